@@ -1,0 +1,15 @@
+using System.ComponentModel;
+using evlalin.Services;
+
+namespace evlalin
+{
+	public abstract partial class AccessObject<T> : AccessObject where T : class, INotifyPropertyChanged, new()
+	{
+		/// <summary>
+		/// Does nothing by default; derived types add their own CSV output.
+		/// </summary>
+		protected virtual void SerializeImpl(CsvMultiSerializer serializer)
+		{
+		}
+	}
+}

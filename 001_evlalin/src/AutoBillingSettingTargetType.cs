@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum AutoBillingSettingTargetType
+{
+    MajorAccount,
+    ChargeAccountNumber,
+    AccountNumber,
+    Customer,
+    Store
+}

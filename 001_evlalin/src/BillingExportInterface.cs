@@ -1,0 +1,15 @@
+namespace evlalin;
+
+public enum BillingExportInterface
+{
+    DecesionOne,
+    ABMIS,
+    DRAVIVO,
+    NCR,
+    Sybeno,
+    Ralsarex,
+    MettlerToledo,
+    Fujitsu,
+    TM,
+    ContractCustomer
+}

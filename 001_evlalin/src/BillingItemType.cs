@@ -1,0 +1,11 @@
+namespace evlalin;
+
+public enum BillingItemType
+{
+    Travel,
+    ReturnTravel,
+    Labor,
+    Parts,
+    Expense,
+    Misc
+}

@@ -1,0 +1,12 @@
+namespace evlalin;
+
+public enum BranchSpecificTextName
+{
+    ContractPaymentInformation,
+    ContractStandardTMRates,
+    ContractOutOfScopeOfContract,
+    TermAndConditions_EN,
+    TermAndConditions_FR,
+    FurtherTermAndConditions_EN,
+    FurtherTermAndConditions_FR
+}

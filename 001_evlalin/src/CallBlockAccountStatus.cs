@@ -1,0 +1,7 @@
+namespace evlalin;
+
+public enum CallBlockAccountStatus
+{
+    Active,
+    Inactive
+}

@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum CallBlockPreauthorizationStatus
+{
+    Pending,
+    Applied,
+    Rejected
+}

@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum CallBlockTxType
+{
+    Load,
+    Redeem,
+    Adjust,
+    VoidRedeem
+}

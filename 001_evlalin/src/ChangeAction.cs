@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum ChangeAction
+{
+    None,
+    Updated,
+    Added,
+    Deleted
+}

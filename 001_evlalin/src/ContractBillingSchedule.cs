@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum ContractBillingSchedule
+{
+    None,
+    Annually,
+    SemiAnnually,
+    Quarterly,
+    Monthly
+}

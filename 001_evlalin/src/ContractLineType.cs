@@ -1,0 +1,7 @@
+namespace evlalin;
+
+public enum ContractLineType
+{
+    Warranty,
+    OnContract,
+}

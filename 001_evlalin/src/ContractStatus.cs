@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum ContractStatus
+{
+    Quote,
+    Active,
+    Canceled,
+    Void
+}

@@ -1,0 +1,13 @@
+namespace evlalin;
+
+public enum ContractType
+{
+    Hardware,
+    Software,
+    HardwareSoftware,
+    Warranty,
+    HardwareWarranty,
+    SoftwareWarranty,
+    TimeMaterial,
+    SalesOrderInstall
+}

@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum CostMode
+{
+    Normal,
+    VariableCost,
+    Promotion,
+    PE   // For Platform eCommerce     
+}

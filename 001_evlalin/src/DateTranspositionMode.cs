@@ -1,0 +1,15 @@
+namespace evlalin;
+
+public enum DateTranspositionMode
+{
+    Year,
+    FiscalYear,
+    Quarter,
+    Month,
+    Week,
+    LastYear,
+    LastFiscalYear,
+    LastQuarter,
+    LastMonth,
+    LastWeek
+}

@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum DelayedAssignmentTargetType
+{
+    Technician,
+    Software,
+    Territory
+}

@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum DispatchNoteStatus
+{
+    Active,
+    Inactive,
+    Deleted
+}

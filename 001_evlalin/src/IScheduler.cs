@@ -1,0 +1,8 @@
+using System.Threading.Tasks;
+
+namespace evlalin;
+
+public interface IScheduler
+{
+    Task<int> GetNext(SchedulerTarget target);
+}

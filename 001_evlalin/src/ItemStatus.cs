@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum ItemStatus
+{
+    Active,
+    Discontinued,
+    Suspended,
+    Deleted
+}

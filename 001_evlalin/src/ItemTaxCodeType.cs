@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum ItemTaxCodeType
+{
+    Default,
+    Taxable,
+    NonTaxable
+}

@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum ItemType
+{
+    Hardware,
+    Software,
+    Maintenance,
+    Other
+}

@@ -1,0 +1,11 @@
+namespace evlalin;
+
+/// <summary>
+/// Describes KeyStatus
+/// </summary>
+public enum KeyStatus
+{
+    Carrying,
+    Stored,
+    NA
+}

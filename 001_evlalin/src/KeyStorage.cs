@@ -1,0 +1,10 @@
+namespace evlalin;
+
+/// <summary>
+/// Describes Storage location of key
+/// </summary>
+public enum KeyStorage
+{
+    Office,
+    Home
+}

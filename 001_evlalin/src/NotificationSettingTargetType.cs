@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum NotificationSettingTargetType
+{
+    WorkOrderID,
+    StoreID,
+    CustomerID
+}

@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum POStatus
+{
+    Created,
+    Approved,
+    Completed,
+    Pending,
+    Received
+}

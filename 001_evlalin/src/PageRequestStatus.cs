@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum PageRequestStatus
+{
+    Pending,
+    Sending,
+    Sent,
+    PartialFailure,
+    Failed
+}

@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum PageRequestTargetType
+{
+    PhoneNumber,
+    Email,
+    Technician,
+    Software,
+    Territory
+}

@@ -1,0 +1,7 @@
+namespace evlalin;
+
+public enum PageType
+{
+    Email = 0,
+    ShortMessageService
+}

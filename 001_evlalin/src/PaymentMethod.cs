@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum PaymentMethod
+{
+    Contract,
+    CallBlock,
+    Charge,
+    NA
+}

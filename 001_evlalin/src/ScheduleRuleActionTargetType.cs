@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum ScheduleRuleActionTargetType
+{
+    Territory,
+    Software,
+    TerritoryGroup,
+    SoftwareGroup,
+    Technician
+}

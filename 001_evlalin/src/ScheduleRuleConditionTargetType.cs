@@ -1,0 +1,10 @@
+namespace evlalin
+{
+    public enum ScheduleRuleConditionTargetType
+    {
+        Territory,
+        Software,
+        TerritoryGroup,
+        SoftwareGroup
+    }
+}

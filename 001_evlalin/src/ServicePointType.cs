@@ -1,0 +1,11 @@
+namespace evlalin;
+
+/// <summary>
+/// The service point types supported by desktop
+/// </summary>
+public enum ServicePointType
+{
+    FreshService,
+    ServiceNow,
+    Abmis
+}

@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum StockRequestStatus
+{
+    Queued,
+    Sent,
+    Shipped,
+    Received
+}

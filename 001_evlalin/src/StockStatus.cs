@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum StockStatus
+{
+    Active,
+    Suspended,
+    Deleted
+}

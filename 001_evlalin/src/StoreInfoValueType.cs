@@ -1,0 +1,12 @@
+namespace evlalin;
+
+public enum StoreInfoValueType
+{
+    PlainText,
+    LongText,
+    Date,
+    PhoneNumber,
+    EmailAddress,
+    Url,
+    Integer
+}

@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum StoreItemStatus
+{
+    Active,
+    Inactive,
+    EOL
+}

@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum StoreStatus
+{
+    Active,
+    Closed,
+    Deleted
+}

@@ -1,0 +1,11 @@
+namespace evlalin;
+
+public enum StripePaymentType
+{
+    Payment,
+
+    /// <summary>
+    /// aka Card and Hold.
+    /// </summary>
+    Preauthorization
+}

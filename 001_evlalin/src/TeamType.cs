@@ -1,0 +1,8 @@
+namespace evlalin;
+
+public enum TeamType
+{
+    Software,
+    FieldService,
+    Supervisor
+}

@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum TechAvailabilityStatus
+{
+    Busy,
+    Break,
+    Lunch,
+    Available
+}

@@ -1,0 +1,7 @@
+namespace evlalin;
+
+public enum ThirdPartyNames
+{
+    Ralsarex = 0,
+    Sybeno
+}

@@ -1,0 +1,6 @@
+namespace evlalin;
+
+public enum WorkOrderAcknowledgeType
+{
+    TaskETAChanged
+}

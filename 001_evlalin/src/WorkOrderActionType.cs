@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum WorkOrderActionType
+{
+    Consume,
+    Return,
+    Request,
+    Discard
+}

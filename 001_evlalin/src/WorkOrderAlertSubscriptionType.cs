@@ -1,0 +1,7 @@
+namespace evlalin;
+
+public enum WorkOrderAlertSubscriptionType
+{
+    AlertsForSelf = 0,
+    AllAlerts = 1
+}

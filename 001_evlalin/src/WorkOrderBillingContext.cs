@@ -1,0 +1,13 @@
+namespace evlalin
+{
+    /// <summary>
+    /// Holds no state or members.
+    /// </summary>
+    public class WorkOrderBillingContext
+    {
+        public WorkOrderBillingContext()
+        {
+
+        }
+    }
+}

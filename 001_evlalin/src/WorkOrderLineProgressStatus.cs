@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum WorkOrderLineProgressStatus
+{
+    Entered,
+    Assigned,
+    Dispatched,
+    Arrived,
+    Completed
+}

@@ -1,0 +1,9 @@
+namespace evlalin;
+
+public enum WorkOrderPageRequestInstanceStatus
+{
+    Pending,
+    Success,
+    TemporaryFailure,
+    PermanentFailure
+}

@@ -1,0 +1,10 @@
+namespace evlalin;
+
+public enum WorkOrderPageRequestStatus
+{
+    Pending,
+    Sent,
+    Acknowledged,
+    Rescinded,
+    Errored
+}

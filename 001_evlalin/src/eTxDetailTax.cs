@@ -1,0 +1,65 @@
+using System.ComponentModel;
+
+namespace evlalin
+{
+  /// <summary>
+  /// Same shape as eTxDetailEcoFeeTax, for ordinary line taxes; TxID, LineNumber and TaxID are all
+  /// marked PrimaryKey.
+  /// </summary>
+  public class eTxDetailTax : INotifyPropertyChanged
+  {
+    private int m_TxID;
+    private int m_LineNumber;
+    private int m_TaxID;
+    private decimal m_Amount;
+
+    protected virtual void OnPropertyChanged(string propertyName)
+    { 
+      if (PropertyChanged != null)
+        PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+    }
+
+    [PrimaryKey]
+    public int TxID
+    {
+      get { return m_TxID; }
+      set { 
+        m_TxID = value;
+        // The string must match the property name exactly, or listeners watching "TxID" are never
+        // told of the change.
+        OnPropertyChanged("TxID"); 
+      }
+    }
+
+    [PrimaryKey]
+    public int LineNumber
+    {
+      get { return m_LineNumber; }
+      set { 
+        m_LineNumber = value;
+        OnPropertyChanged("LineNumber"); 
+      }
+    }
+
+    [PrimaryKey]
+    public int TaxID
+    {
+      get { return m_TaxID; }
+      set { 
+        m_TaxID = value;
+        OnPropertyChanged("TaxID"); 
+      }
+    }
+
+    public decimal Amount
+    {
+      get { return m_Amount; }
+      set { 
+        m_Amount = value;
+        OnPropertyChanged("Amount"); 
+      }
+    }
+
+    public event PropertyChangedEventHandler PropertyChanged;
+  }
+}

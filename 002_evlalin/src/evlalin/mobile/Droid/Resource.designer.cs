@@ -1,0 +1,11 @@
+// This file was automatically generated and should not be edited.
+
+namespace evlalin.mobile.Droid
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+    public partial class Resource {
+        static Resource() {
+            global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace System.Date
+{
+    /// <summary>
+    /// Direction in which to move through time.
+    /// </summary>
+    public enum TemporalDirection
+    {
+        Forward,
+        Backward
+    }
+}
