@@ -43,7 +43,7 @@ namespace System
         /// </summary>
         public void Encrypt(string filename, byte[] data)
         {
-            byte[] encoded = data.Encrypt();
+            byte[] encoded = Crypto.Encrypt(data);
             FileInfo file = GetFile(filename);
             if (file.Exists)
                 file.Delete();
@@ -71,7 +71,7 @@ namespace System
                 return null;
 
             byte[] data = File.ReadAllBytes(file.FullName);
-            return data.Decrypt();
+            return Crypto.Decrypt(data);
         }
         public string DecryptText(string filename)
         {

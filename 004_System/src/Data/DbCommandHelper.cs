@@ -196,7 +196,7 @@ namespace System.Data
         /// the result lines up with the SET slots of UpdateCommand, and the key values must be
         /// appended.
         /// </summary>
-        public static object[] GetValues(object item, IEnumerable<PropertyInfo> properties, bool primarykeyOnly)
+        public static object[] GetValues(object item, IEnumerable<PropertyInfo> properties, bool primarykeyOnly = false)
         {
             List<object> list = new List<object>();
             for (int i = 0; i < properties.Count(); i++)

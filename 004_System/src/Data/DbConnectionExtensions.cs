@@ -543,7 +543,7 @@ namespace System.Data
             }
         }
 
-        public static int Execute(DbConnection conn, DbTransaction trans, string cmd, params object[] parameters)
+        public static int Execute(this DbConnection conn, DbTransaction trans, string cmd, params object[] parameters)
         {
             lock (conn)
             {
@@ -565,7 +565,7 @@ namespace System.Data
             return Execute(trans.Connection, trans, cmd, parameters);
         }
 
-        public static T ExecuteScalar<T>(DbConnection conn, DbTransaction trans, string cmd, params object[] parameters)
+        public static T ExecuteScalar<T>(this DbConnection conn, DbTransaction trans, string cmd, params object[] parameters)
         {
             try
             {
@@ -624,7 +624,7 @@ namespace System.Data
             return (T)Convert.ChangeType(result, typeof(T));
         }
 
-        public static DbCommand CreateDbCommand(DbConnection conn, DbTransaction trans, string cmd, params object[] parameters)
+        public static DbCommand CreateDbCommand(this DbConnection conn, DbTransaction trans, string cmd, params object[] parameters)
         {
             DbCommand dbc = conn.CreateCommand();
 

@@ -83,7 +83,7 @@ namespace System.Data
         /// Runs the select under a lock on the connection, so callers sharing one connection run
         /// their queries one at a time.
         /// </summary>
-        public static DataTable Query(DbConnection conn, DbTransaction trans, string select, params object[] parameters)
+        public static DataTable Query(this DbConnection conn, DbTransaction trans, string select, params object[] parameters)
         {
             lock (conn)
             {
@@ -169,7 +169,7 @@ namespace System.Data
         /// Uses builder-generated commands built from table.TableName, so the table needs a name
         /// and its key columns from the query schema for UPDATE and DELETE to be generated.
         /// </summary>
-        public static void Save(DbConnection conn, DbTransaction trans, DataTable table)
+        public static void Save(this DbConnection conn, DbTransaction trans, DataTable table)
         {
             lock (conn)
             {
@@ -210,7 +210,7 @@ namespace System.Data
         /// Like Query but uses a plain adapter with no command builder; the table is read-only as
         /// far as generated commands go.
         /// </summary>
-        public static DataTable QueryTable(DbConnection conn, DbTransaction trans, string select, params object[] parameters)
+        public static DataTable QueryTable(this DbConnection conn, DbTransaction trans, string select, params object[] parameters)
         {
             lock (conn)
             {
@@ -263,7 +263,7 @@ namespace System.Data
         /// Saves with commands from DbCommandHelper instead of a command builder. A transaction is
         /// opened and committed here only when none is given.
         /// </summary>
-        public static void SaveTable(DbConnection conn, DbTransaction trans, DataTable table)
+        public static void SaveTable(this DbConnection conn, DbTransaction trans, DataTable table)
         {
             lock (conn)
             {

@@ -79,7 +79,7 @@ namespace System.Date
                     direction: direction
                 );
 
-                str = str.SubArray(split_length);
+                str = str[split_length..];
 
                 return true;
             }
@@ -123,7 +123,7 @@ namespace System.Date
                 return false;
             }
 
-            split = split.SubArray(1);
+            split = split[1..];
 
             var weekDayRules = new List<CoalescingObservanceDate.WeekDayRule>();
 

@@ -94,7 +94,7 @@ namespace System.Date
                     offset: offset,
                     day: split[1],
                     beforeAfter: split[2],
-                    latter: split.SubArray(lengthRelativeDate - 1),
+                    latter: split[(lengthRelativeDate - 1)..],
                     date: out date
                 );
             }

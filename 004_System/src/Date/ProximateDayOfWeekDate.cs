@@ -39,7 +39,7 @@ namespace System.Date
 
             Date relativeTo;
             if (!Date.TryParse(
-                String.Join(" ", split.SubArray(3)),
+                String.Join(" ", split[3..]),
                 out relativeTo
             ))
             {

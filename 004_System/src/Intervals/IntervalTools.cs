@@ -72,7 +72,7 @@ namespace System.Intervals {
 			}
 			var traversal = new IntervalTraversal<PointType, SpanType>(intervalSet, intervalSet.FirstStart);
 			if (traversal.MoveForward(remainder)) {
-				return intervalSet.Split(traversal.Cursor).Right;
+				return intervalSet.Split(traversal.Cursor).secondSet;
 			} else {
 				return new IntervalSet<PointType, SpanType>();
 			}

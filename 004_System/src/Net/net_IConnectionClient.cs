@@ -332,7 +332,7 @@ namespace System.Net
 
             var result = await Send(request);
 
-            return result.Element("DataTable").FromXml();
+            return DbTableExtensions.FromXml(result.Element("DataTable"));
         }
 
         public virtual async Task Save(DataTable table)

@@ -21,7 +21,7 @@ namespace System.Xml.Linq
         /// Empty strings and null properties are left out, so after reading back a string property
         /// comes out as "" and never null.
         /// </summary>
-        public static XElement FromObject(object value) 
+        public static XElement FromObject(this object value) 
         {
             if (value == null) return null;
             
