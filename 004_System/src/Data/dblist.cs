@@ -223,14 +223,28 @@ namespace System.Data {
                 throw new ArgumentNullException("parser");
             }
             var list = new DbList<T>();
-            var deserializer = new CsvDeserializer<T>().Bind(parser);
+            var primaryKeys = DbValue.PrimaryKeyProperties(typeof(T).GetRuntimeProperties());
+            var deserializer = new CsvDeserializer<T>(list.GetExtraProperties(primaryKeys)).Bind(parser);
             // Lets parsed values whose nullability does not match the target property be coalesced
             // rather than rejected.
             deserializer.NullablityMismatchCoalescant = true;
-            deserializer.ParseAll(item => {
+            var extras = new List<KeyValuePair<T, Dictionary<string, object>>>();
+            deserializer.ParseAll((item, extra) => {
                 list.Add(item);
+                extras.Add(new KeyValuePair<T, Dictionary<string, object>>(item, extra));
             }, true);
             list.AcceptChanges();
+            // A change set (":state" and the keys' original values ":ov…") comes back with the
+            // states it was written with.
+            foreach (var pair in extras) {
+                if (!(pair.Value[":state"] is ItemState state) || state == ItemState.Unchanged) continue;
+                foreach (var primaryKey in primaryKeys) {
+                    var ov = pair.Value[string.Format(":ov{0}", primaryKey.Name)];
+                    if (ov != null) primaryKey.SetValue(list.ItemsStates[pair.Key].Original, ov);
+                }
+                if (state == ItemState.Deleted) list.Remove(pair.Key);
+                else list.ItemsStates[pair.Key].State = state;
+            }
             return list;
         }
         public static DbList<T> FromCsv(Stream stream) {

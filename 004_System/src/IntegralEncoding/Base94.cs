@@ -5,7 +5,7 @@ namespace System.IntegralEncoding
 {
     /// <summary>
     /// Bytes as printable ASCII ('!'..'~'): the bytes read as one big-endian number written in
-    /// radix 94, each leading zero byte kept as a leading '!'.
+    /// radix 94, each leading zero byte kept as a leading '!'; null is written as "".
     /// </summary>
     public static class Base94
     {
@@ -14,6 +14,7 @@ namespace System.IntegralEncoding
 
         public static string Encode(byte[] data)
         {
+            if (data == null) return "";
             int zeros = 0;
             while (zeros < data.Length && data[zeros] == 0) zeros++;
             var value = new BigInteger(data, isUnsigned: true, isBigEndian: true);

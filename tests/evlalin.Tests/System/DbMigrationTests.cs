@@ -1,0 +1,68 @@
+using System.Data;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+namespace evlalin.Tests.System
+{
+    public class DbMigrationTests
+    {
+        const string Def = @"<DbDef>
+  <Tables>
+    <TableDef><Name>eTestRow</Name>
+      <Indexes><IndexDef><Name>PK</Name><Key>true</Key><Columns>Id</Columns></IndexDef></Indexes>
+      <Columns>
+        <ColumnDef><Name>Id</Name><DataType>int</DataType><Required>true</Required></ColumnDef>
+        <ColumnDef><Name>Name</Name><DataType>nvarchar</DataType><Length>50</Length></ColumnDef>
+        <ColumnDef><Name>Amount</Name><DataType>money</DataType></ColumnDef>
+        <ColumnDef><Name>When</Name><DataType>datetime</DataType></ColumnDef>
+        <ColumnDef><Name>Done</Name><DataType>bit</DataType></ColumnDef>
+        <ColumnDef><Name>Count</Name><DataType>int</DataType></ColumnDef>
+        <ColumnDef><Name>Data</Name><DataType>varbinary</DataType><Length>100</Length></ColumnDef>
+      </Columns>
+    </TableDef>
+  </Tables>
+  <Views><ViewDef><Name>vTestRow</Name><SQL>select Id, upper(Name) as Name from eTestRow</SQL></ViewDef></Views>
+</DbDef>";
+
+        [Fact]
+        public void MigrationCreatesTableAndViewThatWrittenRowsReadBackFrom()
+        {
+            var file = Path.Combine(Path.GetTempPath(), global::System.Guid.NewGuid() + ".db");
+            try
+            {
+                using (var conn = new SqliteConnection("Data Source=" + file))
+                {
+                    conn.Open();
+                    new DbMigration(conn, null, new global::System.Version(1, 0, 0), DbDef.Parse(Def)).Migrate();
+
+                    var list = new DbList<eTestRow>();
+                    list.Add(new eTestRow { Id = 1, Name = "first", Amount = 2.5m });
+                    list.Add(new eTestRow { Id = 2, Name = "second" });
+                    conn.Write(list);
+
+                    using (var cmd = conn.CreateCommand())
+                    {
+                        cmd.CommandText = "select Id, Name from vTestRow order by Id";
+                        using (var reader = cmd.ExecuteReader())
+                        {
+                            Assert.True(reader.Read());
+                            Assert.Equal(1L, reader.GetInt64(0));
+                            Assert.Equal("FIRST", reader.GetString(1));
+                            Assert.True(reader.Read());
+                            Assert.Equal("SECOND", reader.GetString(1));
+                            Assert.False(reader.Read());
+                        }
+                        cmd.CommandText = "select Version from eVersion";
+                        Assert.Equal("1.0.0", cmd.ExecuteScalar());
+                    }
+                }
+            }
+            finally
+            {
+                SqliteConnection.ClearAllPools();
+                File.Delete(file);
+            }
+        }
+    }
+}
