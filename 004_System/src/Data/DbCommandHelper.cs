@@ -386,7 +386,7 @@ namespace System.Data
             else if (value is Int16)
                 p.DbType = DbType.Int16;
             else if (value is Byte)
-                p.DbType = DbType.SByte;
+                p.DbType = DbType.Byte;
             else if (value is DateTime)
                 p.DbType = DbType.DateTime;
             else if (value is DateTime?)

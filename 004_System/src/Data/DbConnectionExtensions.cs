@@ -74,8 +74,9 @@ namespace System.Data
         }
 
         /// <summary>
-        /// Maps result columns to public properties by exact name; columns with no matching
-        /// property are ignored, and DBNull leaves the property at its default value.
+        /// Maps result columns to public properties by exact name, converting a value whose type
+        /// differs; columns with no matching property are ignored, and DBNull leaves the property
+        /// at its default value.
         /// </summary>
         public static IEnumerable<object> Read(this DbDataReader reader, Type type)
         {
@@ -104,6 +105,9 @@ namespace System.Data
                         object value = values[i];
                         if (value != DBNull.Value)
                         {
+                            // Providers such as SQLite give Int64, Double or String where the property is int, decimal, bool or an enum.
+                            Type pt = Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType;
+                            if (!pt.IsInstanceOfType(value)) value = pt.IsEnum ? Enum.Parse(pt, value.ToString()) : Convert.ChangeType(value, pt, Globalization.CultureInfo.InvariantCulture);
                             pi.SetValue(obj, value, null);
                         }
                     }

@@ -151,10 +151,11 @@ namespace System.Data.Async
                     {
                         object val = array[i];
                         // A DBNull value leaves the property at the value the constructor gave it.
-                        // The column type must be assignable to the property type, or SetValue
-                        // throws.
+                        // A value of another type is converted to the property type.
                         if (val != DBNull.Value)
                         {
+                            Type pt = Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType;
+                            if (!pt.IsInstanceOfType(val)) val = pt.IsEnum ? Enum.Parse(pt, val.ToString()) : Convert.ChangeType(val, pt, Globalization.CultureInfo.InvariantCulture);
                             pi.SetValue(t, val, null);
                         }
                     }
