@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Linq;
 using System.Linq.Expressions;
 
@@ -14,8 +15,7 @@ namespace System.Data
         {
             get
             {
-                // Throws on every call, so any code that reads ElementType fails.
-                throw new NotSupportedException();
+                return typeof(T);
             }
         }
 
@@ -49,38 +49,56 @@ namespace System.Data
     }
 
     /// <summary>
-    /// Builds SQL parts from a query. The parts are computed but an empty list is returned.
+    /// Builds SQL parts from a query and reads the rows from the provider's connection.
     /// </summary>
     public static class DataQueryContext
     {
         public static DbList<T> ToDbList<T>(this IOrderedQueryable<T> query)
         {
-            DataQuerySqlStatement queryStatement = new DataQuerySqlStatement(query.Expression);
-            return new DbList<T>();
+            return ToDbList((IQueryable<T>)query);
         }
 
         public static DbList<T> ToDbList<T>(this IQueryable<T> query)
         {
             DataQuerySqlStatement queryStatement = new DataQuerySqlStatement(query.Expression);
-            // DataQueryProvider.Execute always throws, so this overload fails with that provider.
-            query.Provider.Execute<T>(query.Expression);
-            return new DbList<T>();
+            return ((DataQueryProvider)query.Provider).Connection.Read<T>("*", Options(queryStatement), queryStatement.Parameters.ToArray());
         }
 
         public async static System.Threading.Tasks.Task<DbList<T>> ToDbListAsync<T>(this IOrderedQueryable<T> query)
         {
-            await System.Threading.Tasks.Task.CompletedTask;
             DataQuerySqlStatement queryStatement = new DataQuerySqlStatement(query.Expression);
-            return new DbList<T>();
+            return await Async.DbConnectionExtensions.ReadAsync<T>(((DataQueryProvider)query.Provider).Connection, "*", Options(queryStatement), queryStatement.Parameters.ToArray());
+        }
+
+        /// <summary>
+        /// The clauses in SQL order: WHERE, GROUP BY, ORDER BY, then paging (which needs the
+        /// ORDER BY).
+        /// </summary>
+        static string Options(DataQuerySqlStatement statement)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (statement.Filter.Length > 0)
+                sb.AppendFormat(" WHERE {0}", statement.Filter);
+            if (statement.GroupBy.Length > 0)
+                sb.AppendFormat(" GROUP BY {0}", statement.GroupBy);
+            if (statement.Sort.Length > 0)
+                sb.AppendFormat(" ORDER BY {0}", statement.Sort);
+            if (statement.Offset > 0 || statement.Limit >= 0)
+                sb.AppendFormat(" OFFSET {0} ROWS", statement.Offset);
+            if (statement.Limit >= 0)
+                sb.AppendFormat(" FETCH NEXT {0} ROWS ONLY", statement.Limit);
+            return sb.ToString();
         }
     }
 
     /// <summary>
-    /// Provider for DataQuery. Only the generic CreateQuery works; both Execute methods always
-    /// throw.
+    /// Provider for DataQuery over Connection. Only the generic CreateQuery works; both Execute
+    /// methods throw, as queries are run by ToDbList.
     /// </summary>
     public class DataQueryProvider : IQueryProvider
     {
+        public DbConnection Connection { get; set; }
+
         public IQueryable CreateQuery(Expression expression)
         {
             throw new NotSupportedException();

@@ -278,9 +278,9 @@ namespace System.Data
             {
                 return get_value(expression.Right as MemberExpression);
             }
-            else if (expression.Right is MethodCallExpression)
+            else if (!(expression.Right is ConstantExpression))
             {
-                return get_value(expression.Right as MethodCallExpression);
+                return get_value(expression.Right);
             }
             ConstantExpression c = expression.Right as ConstantExpression;
             if (c.Type == typeof(bool))
@@ -301,7 +301,7 @@ namespace System.Data
             return Expression.Lambda<Func<object>>(Expression.Convert(member, typeof(object))).Compile()();
         }
 
-        private static object get_value(MethodCallExpression element)
+        private static object get_value(Expression element)
         {
             return Expression.Lambda(Expression.Convert(element, element.Type)).Compile().DynamicInvoke();
         }

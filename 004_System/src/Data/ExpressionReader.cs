@@ -82,8 +82,14 @@ namespace System.Data
 
         public ExpressionNode ReadMemberExpression(MemberExpression memberExpression)
         {
-            // Only the member name is kept, so a.B.C renders as [C] and captured locals also
-            // render as column names.
+            // A member of the query's parameter is a column, and only its name is kept, so a.B.C
+            // renders as [C]; a captured local or a static member is a value and becomes a
+            // parameter.
+            Expression root = memberExpression;
+            while (root is MemberExpression)
+                root = (root as MemberExpression).Expression;
+            if (root == null || root.NodeType == ExpressionType.Constant)
+                return ExpressionNode.CreateValue("{" + AddParameter(Expression.Lambda(memberExpression).Compile().DynamicInvoke()) + "}");
             return ExpressionNode.CreateValue(string.Format("[{0}]", memberExpression.Member.Name));
         }
 
@@ -137,6 +143,8 @@ namespace System.Data
                 case ExpressionType.Negate:
                 case ExpressionType.NegateChecked : return ExpressionNode.CreateUnary("-", ReadExpression(unaryExpression.Operand));
                 case ExpressionType.Not : return ExpressionNode.CreateUnary("NOT", ReadExpression(unaryExpression.Operand));
+                // A type conversion, such as an int column compared with a long value, leaves the SQL as it is.
+                case ExpressionType.Convert : return ReadExpression(unaryExpression.Operand);
                 default : throw new Exception("unary expression NodeType not supported: " + unaryExpression.NodeType);
             }
         }
