@@ -323,9 +323,9 @@ namespace System
         {
             int useyear;
             if (inclusive)
-                useyear = (dateTime.Month >= month || (dateTime.Month == month && dateTime.Day >= day)) ? dateTime.Year : dateTime.Year;
-            else
                 useyear = (dateTime.Month > month || (dateTime.Month == month && dateTime.Day > day)) ? dateTime.Year + 1 : dateTime.Year;
+            else
+                useyear = (dateTime.Month > month || (dateTime.Month == month && dateTime.Day >= day)) ? dateTime.Year + 1 : dateTime.Year;
 
             if (month == 2 && day == 29)
             {
@@ -451,7 +451,7 @@ namespace System
         }
         public static DateTime FiscalYearEnd(this DateTime dateTime, DateTime fiscalYearEnd)
         {
-            return dateTime.RelativeNextDate(fiscalYearEnd);
+            return dateTime.RelativeNextDate(fiscalYearEnd, true);
         }
 
         public static DateTime FiscalQuarterStart(this DateTime dateTime, DateTime fiscalYearEnd)
@@ -467,7 +467,7 @@ namespace System
         {
             // The nearest quarter end after dateTime is the end of the current quarter.
             return (from quarterStart in fiscalYearEnd.FiscalQuarterEnds()
-                    let quarterEnd = dateTime.RelativeNextDate(quarterStart)
+                    let quarterEnd = dateTime.RelativeNextDate(quarterStart, true)
                     orderby quarterEnd
                     select quarterEnd).FirstOne();
                         
