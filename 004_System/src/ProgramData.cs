@@ -78,8 +78,6 @@ namespace System
             byte[] bytes = this.Decrypt(filename);
             if (bytes == null)
                 return "";
-            // Trailing NUL characters are trimmed because the decrypted bytes may end in zero
-            // padding.
             return Encoding.UTF8.GetString(bytes).TrimEnd('\0');
         }
 

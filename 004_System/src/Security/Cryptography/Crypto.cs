@@ -111,7 +111,7 @@ namespace System.Security.Cryptography
             CryptoStream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read);
 
             byte[] binaryData = new byte[xXml.Length];
-            cs.Read(binaryData, 0, binaryData.Length);
+            cs.ReadAtLeast(binaryData, binaryData.Length, false);
 
             return Encoding.UTF8.GetString(binaryData).TrimEnd('\0');
         }
@@ -157,7 +157,7 @@ namespace System.Security.Cryptography
             CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Read);
 
             byte[] ret = new byte[data.Length];
-            cs.Read(ret, 0, ret.Length);
+            Array.Resize(ref ret, cs.ReadAtLeast(ret, ret.Length, false));
 
             return ret;
         }
