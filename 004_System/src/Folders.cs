@@ -30,7 +30,9 @@ namespace System
         /// </summary>
         public static void SetAppFolder(string appName)
         {
-            DirectoryInfo windows = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Windows));
+            // Where there is no Windows folder (Linux, macOS), the root of the file system is used.
+            string windowsPath = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
+            DirectoryInfo windows = new DirectoryInfo(windowsPath == "" ? Path.GetPathRoot(Path.GetTempPath()) : windowsPath);
             AppDirectory = windows.Root.GetSubDirectory(appName);
 
             // Logs go into a subfolder named after the entry assembly, so several tools sharing
