@@ -51,8 +51,8 @@ namespace System.Net
                         break;
                     }
 
-                    //If the source terminal lost connection, stop the test
-                    if (!SourceClient.Connected)
+                    //If the source terminal lost connection, stop the test (a closed socket polls readable with nothing to read)
+                    if (!SourceClient.Connected || (SourceClient.Client.Poll(0, SelectMode.SelectRead) && SourceClient.Available == 0))
                     {
                         break;
                     }
