@@ -497,7 +497,9 @@ namespace System.Data
             {
                 if (row.Table.Columns.Contains(attribute.Name.LocalName))
                 {
-                    row[attribute.Name.LocalName] = attribute.Value;
+                    // Byte arrays come as Base64 (XElementExtensions.FromObject).
+                    DataColumn column = row.Table.Columns[attribute.Name.LocalName];
+                    row[column] = column.DataType == typeof(byte[]) ? Convert.FromBase64String(attribute.Value) : (object)attribute.Value;
                 }
             }
             // Columns that do not accept DBNull and are absent from the node get a default, so

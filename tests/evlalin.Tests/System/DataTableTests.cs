@@ -26,7 +26,7 @@ namespace evlalin.Tests.System
             list[0].Id = 10;
             list[0].Amount = 4.25m;
             list.Remove(list[1]);
-            list.Add(new eTestRow { Id = 3, Name = "c", Done = true });
+            list.Add(new eTestRow { Id = 3, Name = "c", Done = true, Data = new byte[] { 0, 9 } });
 
             // 001 DbAccess.Write: ChangesToXml -> QueryTable -> XmlWrite -> SaveTable.
             var table = conn.QueryTable("select * from eTestRow where 1=0");
@@ -39,6 +39,7 @@ namespace evlalin.Tests.System
             Assert.Equal(new[] { 3, 10 }, back.Select(r => r.Id));
             Assert.Equal(4.25m, back[1].Amount);
             Assert.True(back[0].Done);
+            Assert.Equal(new byte[] { 0, 9 }, back[0].Data);
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace System.Xml.Linq
         #region public XElement FromObject(object value)
         /// <summary>
         /// Empty strings and null properties are left out, so after reading back a string property
-        /// comes out as "" and never null.
+        /// comes out as "" and never null. Byte arrays are written as Base64, as ToValue reads them.
         /// </summary>
         public static XElement FromObject(this object value) 
         {
@@ -34,7 +34,7 @@ namespace System.Xml.Linq
                 if (o is string && (string)o == "")
                     o = null;
                 if (o != null)
-                    x.SetAttributeValue(pi.Name, o);
+                    x.SetAttrValue(pi.Name, o);
             }
             return x;
         }
