@@ -581,7 +581,7 @@ namespace System.Data
                         var result = dbc.ExecuteScalar();
                         if (result == null)
                             return default(T);
-                        return (T)(object)result;
+                        return (T)Convert.ChangeType(result, typeof(T));
                     }
                 }
             }
@@ -615,7 +615,7 @@ namespace System.Data
             var result = ExecuteScalar(trans.Connection, trans, cmd, parameters);
             if (result == null)
                 return default(T);
-            return (T)result;
+            return (T)Convert.ChangeType(result, typeof(T));
         }
 
         public static T ExecuteScalar<T>(this DbConnection conn, string cmd, params object[] parameters)
@@ -623,8 +623,7 @@ namespace System.Data
             var result= ExecuteScalar(conn, null, cmd, parameters);
             if (result == null)
                 return default(T);
-            // Unlike the transaction overload, this one converts the scalar, so e.g. a long count
-            // can be read as int.
+            // The scalar is converted, so e.g. a long count can be read as int.
             return (T)Convert.ChangeType(result, typeof(T));
         }
 
