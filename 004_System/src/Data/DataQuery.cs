@@ -72,7 +72,7 @@ namespace System.Data
 
         /// <summary>
         /// The clauses in SQL order: WHERE, GROUP BY, ORDER BY, then paging (which needs the
-        /// ORDER BY).
+        /// ORDER BY), whose counts are added to the statement's parameters.
         /// </summary>
         static string Options(DataQuerySqlStatement statement)
         {
@@ -84,9 +84,15 @@ namespace System.Data
             if (statement.Sort.Length > 0)
                 sb.AppendFormat(" ORDER BY {0}", statement.Sort);
             if (statement.Offset > 0 || statement.Limit >= 0)
-                sb.AppendFormat(" OFFSET {0} ROWS", statement.Offset);
+            {
+                sb.AppendFormat(" OFFSET {{{0}}} ROWS", statement.Parameters.Count);
+                statement.Parameters.Add(statement.Offset);
+            }
             if (statement.Limit >= 0)
-                sb.AppendFormat(" FETCH NEXT {0} ROWS ONLY", statement.Limit);
+            {
+                sb.AppendFormat(" FETCH NEXT {{{0}}} ROWS ONLY", statement.Parameters.Count);
+                statement.Parameters.Add(statement.Limit);
+            }
             return sb.ToString();
         }
     }
