@@ -1,4 +1,3 @@
-using evlalin.Services;
 using evlalin.Tools;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Xml.Linq;
 using System.Data;
 using System.Net.Mail;
 using System.Globalization;
-using evlalin.Extensions.Data;
 
 namespace evlalin
 {
@@ -166,7 +164,7 @@ namespace evlalin
 		/// Contains each parameter needed for the condtion, which will be substituted for every instantiation
 		/// of {n} in condition.
 		/// </param>
-		public virtual async Task<DbList<T>> Read<T>(string columns, string filter, string sort, params object[] parameters)
+		public virtual async Task<DbList<T>> Read<T>(string columns = "*", string filter = "", string sort = "", params object[] parameters)
 		{
 			// Offset and limit 0 are passed with no groupBy; how 0 is treated is up to the backend
 			// Read.
@@ -205,10 +203,10 @@ namespace evlalin
 		{
 			var g = new DbList<T>();
 			g.Add(value);
-			// The item is marked as already stored before being set Changed, so Write issues an
+			// The item is marked as already stored before being set Modified, so Write issues an
 			// update instead of an insert.
 			g.AcceptChange(value);
-			g.SetItemState(value, ItemState.Changed);
+			g.SetItemState(value, ItemState.Modified);
 			await Write(g);
 		}
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using evlalin.Services;
 
 namespace evlalin
 {
@@ -350,10 +349,10 @@ namespace evlalin
 			headerList.Add(Header);
 			if (!New)
 			{
-				// Marking the existing header Changed makes the upload issue an update rather than
+				// Marking the existing header Modified makes the upload issue an update rather than
 				// an insert; a New header stays Added.
 				headerList.AcceptChanges();
-				headerList.SetItemState(Header, ItemState.Changed);
+				headerList.SetItemState(Header, ItemState.Modified);
 			}
 			listGroup.Add(headerList);
 		}

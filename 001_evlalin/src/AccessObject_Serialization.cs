@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using evlalin.Services;
+using System.Text;
 
 namespace evlalin
 {

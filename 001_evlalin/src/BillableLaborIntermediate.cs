@@ -1,7 +1,6 @@
 namespace evlalin
 {
     using System;
-    using StandardExtensions;
 
 
     /// <summary>

@@ -3,7 +3,6 @@ namespace evlalin
     using System;
     using System.Collections.Generic;
     using System.Threading.Tasks;
-    using StandardExtensions;
 
 
     /// <summary>

@@ -120,7 +120,7 @@ namespace evlalin {
 
             // The table name comes from the record type's name, so each record type must be named
             // exactly like its table. Only contractGroupID goes in as a {0} parameter.
-            async Task<DbList<T>> fetch<T>() where T : DbRecord, new() {
+            async Task<DbList<T>> fetch<T>() where T : class, new() {
                 string TableName = typeof(T).Name;
                 string sql = "SELECT [" + TableName + "].* \r\n" +
                              "                       FROM [" + TableName + "] \r\n" +
@@ -143,7 +143,7 @@ namespace evlalin {
 
             // Rows are accepted after being added, so a freshly loaded contract starts with no
             // pending inserts for them.
-            DbList<T> addFiltered<T>(DbListGroup group, IEnumerable<T> all, Func<T, bool> predicate) where T : DbRecord, new() {
+            DbList<T> addFiltered<T>(DbListGroup group, IEnumerable<T> all, Func<T, bool> predicate) where T : class, new() {
                 var list = new DbList<T>();
                 foreach(var row in all.Where(predicate)) {
                     list.Add(row);

@@ -64,12 +64,12 @@ namespace evlalin
 			// sort the list there, then return IEnumerable of what's in the list.
 
 			var productTypeCache = new AsyncCache<int, eProductType>(
-				fetch: async (id) => (await ContractRevision.Contract.Access.Read<eProductType>("*", "[ProductTypeID] = {0}", "", id)).FirstOrDefault()
+				supplier: async (id) => (await ContractRevision.Contract.Access.Read<eProductType>("*", "[ProductTypeID] = {0}", "", id)).FirstOrDefault()
 			);
 			// The caches mean each product type or item is read once per call, however many
 			// meta-items refer to it.
 			var itemCache = new AsyncCache<int, eItem>(
-				fetch: async (id) => (await ContractRevision.Contract.Access.Read<eItem>("*", "[ItemID] = {0}", "", id)).FirstOrDefault()
+				supplier: async (id) => (await ContractRevision.Contract.Access.Read<eItem>("*", "[ItemID] = {0}", "", id)).FirstOrDefault()
 			);
 
 			var metaItemTuples = new List<(eContractMetaItem MetaItem, eProductType ProductType, eItem Item)>();

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using evlalin;
-using StandardExtensions.ExceptionHandling;
 
 namespace evlalin
 {

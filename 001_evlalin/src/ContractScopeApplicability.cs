@@ -8,6 +8,11 @@ namespace evlalin;
 public enum ContractScopeApplicability
 {
     /// <summary>
+    /// The boundary between the two kinds of value; it names no reason of its own.
+    /// </summary>
+    OutOfScope = 0,
+
+    /// <summary>
     /// A positive value means the item is covered. A negative value names the reason it is out of
     /// scope.
     /// </summary>

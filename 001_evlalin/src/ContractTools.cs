@@ -534,7 +534,7 @@ namespace evlalin {
                     [WarrantyStartDate] <= {1} AND {1} <= [WarrantyEndDate] 
                  OR [ContractStartDate] <= {1} AND {1} <= [ContractEndDate]
                   )
-                  AND [ContractStatus] = {2}", args: new object[] { storeId, date.Date, ContractStatus.Active });
+                  AND [ContractStatus] = {2}", parameters: new object[] { storeId, date.Date, ContractStatus.Active });
 		}
 
 		/// <summary>
@@ -580,7 +580,7 @@ namespace evlalin {
                       [HWWarrantyStartDate] <= {1} AND {1} <= [HWWarrantyEndDate]
                    OR [HWContractStartDate] <= {1} AND {1} <= [HWContractEndDate]
                     )
-                  )", args: new object[] { storeId, date.Date, ContractStatus.Active });
+                  )", parameters: new object[] { storeId, date.Date, ContractStatus.Active });
 		}
 
 		/// <summary>
@@ -683,7 +683,7 @@ namespace evlalin {
                   SELECT [vContract].*
                   FROM [vContract]
                   JOIN [RelevantContractID] 
-                    ON [vContract].[ContractID] = [RelevantContractID].[ContractID]", args: new object[] { storeId, lowerDateBound.Date, higherDateBound.Date, ContractStatus.Active });
+                    ON [vContract].[ContractID] = [RelevantContractID].[ContractID]", parameters: new object[] { storeId, lowerDateBound.Date, higherDateBound.Date, ContractStatus.Active });
 		}
 
 		/// <summary>
@@ -754,7 +754,7 @@ namespace evlalin {
                     ON [vContractRevision].[ContractID] = [eContract].[ContractID]
                    AND [vContractRevision].[RevisionNumber] = [eContract].[CurrentRevisionNumber]
                   JOIN [RelevantContractID] 
-                    ON [vContractRevision].[ContractID] = [RelevantContractID].[ContractID] ", args: new object[] { storeId, date.Date, ContractStatus.Active });
+                    ON [vContractRevision].[ContractID] = [RelevantContractID].[ContractID] ", parameters: new object[] { storeId, date.Date, ContractStatus.Active });
 		}
 
 		/// <summary>
@@ -816,7 +816,7 @@ namespace evlalin {
 				throw new ArgumentException("`contractItemId' must be positive.");
 
 			var contractItem = 
-                (await access.Read<vContractItem>("*", "[ContractItemID] = {0}", args: contractItemId))
+                (await access.Read<vContractItem>("*", "[ContractItemID] = {0}", parameters: contractItemId))
                 .FirstOrDefault();
 
 			if (contractItem == null)
@@ -849,7 +849,7 @@ namespace evlalin {
 			const double defaultGracePeriod = 5d;
 
 			double gracePeriod;
-			if (!double.TryParse ((await access.Read<eSetting>("*", "[SettingName] = {0}", args: "contract.paymentOverdueGracePeriod"))
+			if (!double.TryParse ((await access.Read<eSetting>("*", "[SettingName] = {0}", parameters: "contract.paymentOverdueGracePeriod"))
 					              .FirstOrDefault()
 					              ?.SettingValue,
 					              System.Globalization.NumberStyles.Number,

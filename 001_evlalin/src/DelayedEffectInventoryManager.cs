@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using StandardExtensions;
 
 namespace evlalin
 {

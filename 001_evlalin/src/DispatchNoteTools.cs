@@ -4,8 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using EvlalinData;
-using StandardExtensions;
 
 namespace evlalin
 {

@@ -22,7 +22,7 @@ namespace evlalin
         public bool InterpolateSubject { get; set; } = true;
         public bool InterpolateBody { get; set; } = true;
 
-        public StringInterpolator.FailedLookupBehavior FailedVariableLookupBehavior { get; set; } = StringInterpolator.FailedLookupBehavior.REMOVE_VARIABLE;
+        public StringInterpolator.FailedLookupBehavior FailedVariableLookupBehavior { get; set; } = StringInterpolator.FailedLookupBehavior.ReturnEmptyString;
 
         /// <summary>
         /// The default handler only writes the message of the exception to the console; set it to

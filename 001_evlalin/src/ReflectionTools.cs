@@ -15,7 +15,7 @@ namespace evlalin
         /// constructor of the runtime type, so a derived object clones as the derived type.
         /// Referenced values are shared, not copied.
         /// </summary>
-        public static T ShallowClone<T>(T obj) where T : class
+        public static T ShallowClone<T>(this T obj) where T : class
         {
             // A null source clones to null instead of throwing.
             if (obj == null) return null;

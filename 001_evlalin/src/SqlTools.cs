@@ -20,28 +20,28 @@ namespace evlalin {
 		public static string AsSqlArray(params int[] values) {
 			return AsSqlArray((IEnumerable<int>)values);
 		}
-		public static string AsSqlArray(IEnumerable<int> values) {
+		public static string AsSqlArray(this IEnumerable<int> values) {
 			return AsSqlArrayImpl(values, value => value.ToString());
 		}
 		
 		public static string AsSqlArray(params string[] values) {
 			return AsSqlArray((IEnumerable<string>)values);
 		}
-		public static string AsSqlArray(IEnumerable<string> values) {
+		public static string AsSqlArray(this IEnumerable<string> values) {
 			return AsSqlArrayImpl(values, MakeString);
 		}
 		
 		public static string AsSqlArray(params DateTime[] values) {
 			return AsSqlArray((IEnumerable<DateTime>)values);
 		}
-		public static string AsSqlArray(IEnumerable<DateTime> values) {
+		public static string AsSqlArray(this IEnumerable<DateTime> values) {
 			return AsSqlArrayImpl(values, value => MakeString(value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
 		}
 		
 		public static string AsSqlArray<TEnum>(params TEnum[] values) where TEnum : Enum {
 			return AsSqlArray((IEnumerable<TEnum>)values);
 		}
-		public static string AsSqlArray<TEnum>(IEnumerable<TEnum> values) where TEnum : Enum {
+		public static string AsSqlArray<TEnum>(this IEnumerable<TEnum> values) where TEnum : Enum {
 			return AsSqlArrayImpl(values, value => MakeString(value.ToString()));
 		}
 		

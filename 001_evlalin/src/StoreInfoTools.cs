@@ -92,10 +92,10 @@ namespace evlalin
 				}
 
 				// The stored history must stay append-only. Any state other than Unchanged or
-				// Inserted aborts before anything is written.
+				// Added aborts before anything is written.
 				foreach (eStoreInfoProperty p in dbList.ItemsStates.Keys)
 				{
-					if (dbList.ItemsStates[p].State != ItemState.Unchanged && dbList.ItemsStates[p].State != ItemState.Inserted)
+					if (dbList.ItemsStates[p].State != ItemState.Unchanged && dbList.ItemsStates[p].State != ItemState.Added)
 						throw new InvalidOperationException("Assertion Failed! Store Info Properties should not be modified or deleted.");
 				}
 

@@ -12,7 +12,7 @@ namespace evlalin {
 		///<summary>
 		///Converts the supplied string into `null` if it is empty.
 		///</summary>
-		public static string NullIfEmpty(string str) {
+		public static string NullIfEmpty(this string str) {
 			if (!string.IsNullOrEmpty(str))
 				return str;
 			return null;
@@ -30,14 +30,14 @@ namespace evlalin {
 		///<returns>
 		///Returns the first of the supplied strings which is not the string empty string.
 		///</returns>
-		public static string CoalesceEmpty(string first, params string[] subsequent) {
+		public static string CoalesceEmpty(this string first, params string[] subsequent) {
 			return Coalesce(str => !string.IsNullOrEmpty(str), first, subsequent);
 		}
 
 		///<returns>
 		///Returns the first of the supplied strings which is not empty nor nothing but whitespace.
 		///</returns>
-		public static string CoalesceWhiteSpace(string first, params string[] subsequent) {
+		public static string CoalesceWhiteSpace(this string first, params string[] subsequent) {
 			return Coalesce(str => !string.IsNullOrWhiteSpace(str), first, subsequent);
 		}
 
@@ -159,7 +159,7 @@ namespace evlalin {
 		///length, or the original object if the provided string's length is already less than or
 		///equal to the max length.
 		///</returns>
-		public static string CutOff(string str, int maxLength) {
+		public static string CutOff(this string str, int maxLength) {
 			return CutOffImpl(str, maxLength, false);
 		}
 
@@ -460,7 +460,7 @@ namespace evlalin {
 				throw new ArgumentException(string.Format("cannot parse `{0}' as type `{1}'", str, typeof(T).Name));
 		}
 
-		public static string Render(object obj, Type type) {
+		public static string Render(this object obj, Type type) {
 			if (TryRender(obj, type, out string str))
 				return str;
 			else

@@ -344,7 +344,7 @@ namespace evlalin
             await this.WriteChunksWithRetry(toAddList);
         }
 
-        private async Task<DbList<T>> readAllInBatch<T>(string orderByPrimaryKey, int batchSize = 50000) where T : DbRow, new()
+        private async Task<DbList<T>> readAllInBatch<T>(string orderByPrimaryKey, int batchSize = 50000) where T : class, new()
         {
             int MAX_RESULT = batchSize;
             var list = new DbList<T>();
@@ -871,7 +871,7 @@ namespace evlalin
         }
 
 
-        private async Task<DbList<T>> ReadLargeData<T>(string keyColumn, string columns, string filter, params object[] parameters) where T : DbRow, new()
+        private async Task<DbList<T>> ReadLargeData<T>(string keyColumn, string columns, string filter, params object[] parameters) where T : class, new()
         {
             int TOP = 50000;
             int currentID = -1;
@@ -913,7 +913,7 @@ namespace evlalin
         /// fails is tried up to 5 more times, 30 seconds apart. After the last failure it is logged
         /// and skipped, and the next chunk is written anyway.
         /// </summary>
-        private async Task WriteChunksWithRetry<T>(DbList<T> list) where T : DbRow, new()
+        private async Task WriteChunksWithRetry<T>(DbList<T> list) where T : class, new()
         {
             int MAX_SIZE = 100;
 

@@ -58,7 +58,7 @@ namespace evlalin
                             Info.StandardName,
                             Info.Id,
                         }.Union(
-                            Aliases).Distinct(new CaseInsensitiveStringEqualityComparer()
+                            Aliases).Distinct(StringComparer.OrdinalIgnoreCase
                         );
                 }
             }

@@ -1937,7 +1937,7 @@ namespace evlalin
         /// There is no batching: filling every property of a new instance raises one event per
         /// property, in assignment order.
         /// </summary>
-        protected virtual void OnPropertyChanged(string propertyName)
+        protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));

@@ -489,10 +489,10 @@ namespace evlalin
             {
                 System.Data.DbItem<eWorkOrderLine> item;
                 // Only lines whose technician changed from a stored value produce a remark; new
-                // lines (state None) are skipped here, unlike in SaveLinesImpl.
+                // lines (state Added) are skipped here, unlike in SaveLinesImpl.
                 if (line.TechnicianID > 0
                     && this.Lines.ItemsStates.TryGetValue(line, out item)
-                    && item.State == System.Data.ItemState.Altered
+                    && item.State == System.Data.ItemState.Modified
                     && item.Original?.TechnicianID != line.TechnicianID
                    )
                 {
@@ -789,8 +789,8 @@ namespace evlalin
                 // when an existing line's technician changed.
                 if ( line.TechnicianID > 0 && Lines.ItemsStates.TryGetValue( line, out item ) )
                 {
-                    if ( item.State == System.Data.ItemState.None
-                      || ( item.State == System.Data.ItemState.Altered && item.Original?.TechnicianID != line.TechnicianID ) )
+                    if ( item.State == System.Data.ItemState.Added
+                      || ( item.State == System.Data.ItemState.Modified && item.Original?.TechnicianID != line.TechnicianID ) )
                     {
                         technicianAssignments.Add(new eTechnicianAssignment
                                                   {

@@ -1,5 +1,3 @@
-using StandardExtensions;
-using StandardExtensions.ComponentModel;
 using System;
 using System.Data.SqlTypes;
 

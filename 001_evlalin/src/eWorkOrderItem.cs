@@ -1,4 +1,3 @@
-using System.Data.Linq;
 using System.Data.SqlClient;
 using System.ComponentModel;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Newtonsoft.Json;
-using StandardExtensions.Properties;
 
 namespace evlalin
 {

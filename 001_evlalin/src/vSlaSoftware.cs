@@ -4,9 +4,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using StandardExtensions.DataSetReaderPro;
-using StandardExtensions.ExceptionHandling;
-using StandardExtensions;
 
 namespace evlalin {
     /// <summary>

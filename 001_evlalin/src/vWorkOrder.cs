@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data.Common;
 
 /* BEGIN Using Clauses For Custom And Other Types */
-using jlib.db;
-using jlib.functions;
 using evlalin;
 /* END Using Clauses For Custom And Other Types */
 
@@ -133,7 +131,7 @@ namespace evlalin
 		/// sees the new value. The method is virtual: an override that does not call the base stops
 		/// the event for every property.
 		/// </summary>
-		protected virtual void OnPropertyChanged(string propertyName)
+		protected virtual void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
 		{
 			// With no subscribers the event field is null and nothing is raised. Without the
 			// check, the call would throw NullReferenceException.

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data.Common;
 
 /* BEGIN Using Clauses For Custom And Other Types */
-using jlib.db;
-using jlib.functions;
 using evlalin;
 /* END Using Clauses For Custom And Other Types */
 

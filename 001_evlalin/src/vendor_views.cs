@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using System.ComponentModel;
-using StandardExtensions.ExtensionMethods;
 
 namespace evlalin
 {

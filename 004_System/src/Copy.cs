@@ -19,6 +19,16 @@ namespace System
         }
 
         /// <summary>
+        /// As Clone&lt;T&gt;, for a type known only at run time.
+        /// </summary>
+        public static object Clone(this object source, Type type)
+        {
+            var copy = Activator.CreateInstance(type);
+            CopyMembers(source, copy);
+            return copy;
+        }
+
+        /// <summary>
         /// Copies every readable public property of src onto the writable one of the same name and
         /// an assignable type on dst, but for the names listed in exceptCsv.
         /// </summary>

@@ -28,13 +28,13 @@ public class UnsubscribeFromUpdatesToWorkOrderResult : RequestResult
 
 /// <summary>
 /// Subscribes by tag. Key, Value and Namespace together select the work orders, and Namespace
-/// defaults to Unknown when the client leaves it unset.
+/// defaults to Default when the client leaves it unset.
 /// </summary>
 public class SubscribeToUpdatesToWorkOrdersByTagArgs : RequestArgs
 {
     public string Key { get; set; }
     public string Value { get; set; }
-    public WorkOrderTagNamespace Namespace { get; set; } = WorkOrderTagNamespace.Unknown;
+    public WorkOrderTagNamespace Namespace { get; set; } = WorkOrderTagNamespace.Default;
 }
 
 public class SubscribeToUpdatesToWorkOrdersByTagResult : RequestResult
@@ -48,7 +48,7 @@ public class UnsubscribeFromUpdatesToWorkOrdersByTagArgs : RequestArgs
 {
     public string Key { get; set; }
     public string Value { get; set; }
-    public WorkOrderTagNamespace Namespace { get; set; } = WorkOrderTagNamespace.Unknown;
+    public WorkOrderTagNamespace Namespace { get; set; } = WorkOrderTagNamespace.Default;
 }
 
 public class UnsubscribeFromUpdatesToWorkOrdersByTagResult : RequestResult

@@ -111,7 +111,7 @@ namespace evlalin.ThirdParty.Ralsarex
 
         public string ActivityStatus { get; set; } = null;
 
-        public AcceptRejectState AcceptRejectState { get; set; } = null;
+        public AcceptRejectState AcceptRejectState { get; set; } = AcceptRejectState.None;
 
         public bool AcceptSent { get; set; } = false; // so we can see whether we have communicated this or not
 
