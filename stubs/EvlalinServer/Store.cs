@@ -1,0 +1,252 @@
+// Stands in for the product's servers (API, report and update): the SQLite store behind them.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Microsoft.Data.Sqlite;
+
+namespace EvlalinServer
+{
+    /// <summary>
+    /// One SQLite connection made from the project's schema (AppContext.Schema through DbMigration).
+    /// Rows are read into the 001 entity types, so SQLite's Int64, double and text come back as the
+    /// types the client's CSV and XML expect. Callers serialise use with lock (store).
+    /// </summary>
+    public class Store : IDisposable
+    {
+        static readonly Assembly EntityAssembly = typeof(evlalin.Access).Assembly;
+        static readonly Regex TopRegex = new Regex(@"^\s*top\s+(\d+)\s+", RegexOptions.IgnoreCase);
+        static readonly Regex FromRegex = new Regex(@"\bfrom\s+\[?(\w+)\]?", RegexOptions.IgnoreCase);
+
+        public SqliteConnection Connection { get; }
+
+        public Store(string file, string seedFile)
+        {
+            var fresh = !File.Exists(file);
+            Connection = new SqliteConnection("Data Source=" + file);
+            Connection.Open();
+            new DbMigration(Connection, null, new Version(1, 0, 0), evlalin.AppContext.Schema).Migrate();
+            // Seed rows go only into a new file, so restarting on the same file keeps its rows.
+            if (fresh && seedFile != null)
+            {
+                Seed(XElement.Load(seedFile));
+            }
+        }
+
+        /// <summary>
+        /// The seed is an XML document whose children are rows: the element is the table (an e*
+        /// entity, or eID), the attributes its columns.
+        /// </summary>
+        public void Seed(XElement root)
+        {
+            using (var trans = Connection.BeginTransaction())
+            {
+                foreach (var row in root.Elements())
+                {
+                    var name = row.Name.LocalName;
+                    if (name == "eID")
+                    {
+                        Connection.Execute(trans, "INSERT INTO [eID] ([IDName], [CurrentID]) VALUES ({0}, {1})",
+                            (string)row.Attribute("IDName"), (int)row.Attribute("CurrentID"));
+                        continue;
+                    }
+                    var type = EntityType(name);
+                    var item = new XElement("Rows", row).ToObject(type);
+                    Generic(nameof(InsertOne), type).Invoke(this, new object[] { trans, item });
+                }
+                trans.Commit();
+            }
+        }
+
+        void InsertOne<T>(DbTransaction trans, T item)
+        {
+            var list = new DbList<T>();
+            list.Add(item);
+            DbConnectionExtensions.Write(Connection, trans, list);
+        }
+
+        public static Type EntityType(string name)
+        {
+            var type = name != null && Regex.IsMatch(name, @"^[ev]\w+$") ? EntityAssembly.GetType("evlalin." + name) : null;
+            return type ?? throw new ArgumentException($"No such table `{name}'.");
+        }
+
+        public static MethodInfo Generic(string name, Type type)
+        {
+            return typeof(Store).GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .MakeGenericMethod(type);
+        }
+
+        /// <summary>
+        /// The client's SQL with T-SQL's leading <c>Top N</c> in the column list moved to a
+        /// trailing LIMIT N.
+        /// </summary>
+        public static string Select(string table, string columns, string options, int limit = 0, int offset = 0)
+        {
+            columns = string.IsNullOrEmpty(columns) ? "*" : columns;
+            var top = TopRegex.Match(columns);
+            if (top.Success)
+            {
+                columns = columns.Substring(top.Length);
+                limit = int.Parse(top.Groups[1].Value, CultureInfo.InvariantCulture);
+            }
+            var sql = "SELECT " + columns + " FROM [" + table + "] " + options;
+            if (limit > 0)
+                sql += " LIMIT " + limit;
+            if (offset > 0)
+                sql += (limit > 0 ? "" : " LIMIT -1") + " OFFSET " + offset;
+            return sql;
+        }
+
+        public DbList<T> ReadList<T>(DbTransaction trans, string sql, params object[] parameters)
+        {
+            var list = new DbList<T>();
+            foreach (T item in ReadObjects(trans, typeof(T), sql, parameters))
+                list.Add(item);
+            list.AcceptChanges();
+            return list;
+        }
+
+        public List<object> ReadObjects(DbTransaction trans, Type type, string sql, params object[] parameters)
+        {
+            var rows = new List<object>();
+            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var reader = command.ExecuteReader())
+            {
+                var pis = Enumerable.Range(0, reader.FieldCount).Select(i => type.GetProperty(reader.GetName(i))).ToArray();
+                while (reader.Read())
+                {
+                    var obj = Activator.CreateInstance(type);
+                    for (int i = 0; i < pis.Length; i++)
+                    {
+                        if (pis[i] != null && pis[i].CanWrite && !reader.IsDBNull(i))
+                            pis[i].SetValue(obj, Coerce(reader.GetValue(i), pis[i].PropertyType));
+                    }
+                    rows.Add(obj);
+                }
+            }
+            return rows;
+        }
+
+        /// <summary>
+        /// SQLite hands back Int64, double, text or blob; this turns them into the property's type.
+        /// </summary>
+        public static object Coerce(object value, Type type)
+        {
+            var target = Nullable.GetUnderlyingType(type) ?? type;
+            if (target.IsInstanceOfType(value))
+                return value;
+            if (target == typeof(DateTime))
+                return value is string s ? DateTime.Parse(s, CultureInfo.InvariantCulture) : new DateTime(Convert.ToInt64(value));
+            if (target == typeof(bool))
+                return value is string b ? b == "1" || bool.Parse(b) : Convert.ToInt64(value) != 0;
+            if (target.IsEnum)
+                return Enum.Parse(target, Convert.ToString(value, CultureInfo.InvariantCulture), true);
+            return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Applies a change-set CSV (states and original keys included) to the entity's table.
+        /// </summary>
+        public void WriteCsv<T>(DbTransaction trans, Stream csv)
+        {
+            DbConnectionExtensions.Write(Connection, trans, DbList<T>.FromCsv(csv));
+        }
+
+        public string ListToCsv<T>(DbList<T> list)
+        {
+            var ms = new MemoryStream();
+            list.ToCsv(ms, false, true);
+            return new StreamReader(new MemoryStream(ms.ToArray())).ReadToEnd();
+        }
+
+        public string ReadCsv<T>(DbTransaction trans, string sql, object[] parameters)
+        {
+            return ListToCsv(ReadList<T>(trans, sql, parameters));
+        }
+
+        /// <summary>
+        /// Free SQL whose first FROM names an entity is typed by that entity; other SQL is typed by
+        /// what SQLite returns.
+        /// </summary>
+        public string QueryCsv(DbTransaction trans, string sql, object[] parameters)
+        {
+            var from = FromRegex.Match(sql);
+            Type type = null;
+            if (from.Success)
+                type = EntityAssembly.GetType("evlalin." + from.Groups[1].Value);
+            if (type != null)
+                return (string)Generic(nameof(ReadCsv), type).Invoke(this, new object[] { trans, sql, parameters });
+            var ms = new MemoryStream();
+            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var reader = command.ExecuteReader())
+                reader.ReadToCsv(ms);
+            return new StreamReader(new MemoryStream(ms.ToArray())).ReadToEnd();
+        }
+
+        /// <summary>
+        /// A DataTable whose columns take their types from the declared column types of the schema
+        /// (datetime, int, money, float, bit …); a computed REAL is taken as decimal, as SQL Server
+        /// sums money into money.
+        /// </summary>
+        public DataTable QueryTable(DbTransaction trans, string sql, object[] parameters)
+        {
+            var table = new DataTable();
+            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var reader = (SqliteDataReader)command.ExecuteReader())
+            {
+                for (int i = 0; i < reader.FieldCount; i++)
+                    table.Columns.Add(reader.GetName(i), ColumnType(reader.GetDataTypeName(i)));
+                while (reader.Read())
+                {
+                    var row = table.NewRow();
+                    for (int i = 0; i < reader.FieldCount; i++)
+                        row[i] = reader.IsDBNull(i) ? DBNull.Value : Coerce(reader.GetValue(i), table.Columns[i].DataType);
+                    table.Rows.Add(row);
+                }
+            }
+            return table;
+        }
+
+        static Type ColumnType(string declared)
+        {
+            switch (declared.ToLowerInvariant())
+            {
+                case "datetime": return typeof(DateTime);
+                case "int": return typeof(int);
+                case "smallint": return typeof(short);
+                case "bigint": case "integer": return typeof(long);
+                case "money": case "real": return typeof(decimal);
+                case "float": return typeof(double);
+                case "bit": return typeof(bool);
+                case "blob": case "varbinary": return typeof(byte[]);
+                default: return typeof(string);
+            }
+        }
+
+        /// <summary>
+        /// eID as 004's CreateID keeps it: a missing row starts at 0, count IDs are reserved and the
+        /// first is returned.
+        /// </summary>
+        public int CreateID(DbTransaction trans, string name, int count)
+        {
+            var current = Connection.ExecuteScalar<object>(trans, "SELECT [CurrentID] FROM [eID] WHERE [IDName] = {0}", name);
+            if (current == null)
+                Connection.Execute(trans, "INSERT INTO [eID] ([IDName], [CurrentID]) VALUES ({0}, {1})", name, count);
+            else
+                Connection.Execute(trans, "UPDATE [eID] SET [CurrentID] = {1} WHERE [IDName] = {0}", name, Convert.ToInt32(current) + count);
+            return (current == null ? 0 : Convert.ToInt32(current)) + 1;
+        }
+
+        public void Dispose()
+        {
+            Connection.Dispose();
+        }
+    }
+}
