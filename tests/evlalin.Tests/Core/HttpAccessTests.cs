@@ -45,6 +45,14 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ReadOfAViewJoinsTheTablesItCarries()
+        {
+            var access = await m_Server.LoginAsync();
+            var task = Assert.Single(await access.Read<vWorkTaskInfo>("*", "TechnicianID = {0}", "WorkOrderID desc, LineNumber", 1));
+            Assert.Equal(("Acme Downtown", "Open", "Tina Tech"), (task.StoreName, task.WOStatus, task.TechnicianUserName));
+        }
+
+        [Fact]
         public async Task InsertUpdateAndDeleteChangeTheRow()
         {
             var access = await m_Server.LoginAsync();
@@ -101,6 +109,19 @@ namespace evlalin.Tests.Core
 
             await tech.ReleaseResourceLock("WO:77");
             Assert.True((await super.LockResource("WO:77")).Successful);
+        }
+
+        [Fact]
+        public async Task ReportServerExchangesTheSessionTokenAndAnswersAPdf()
+        {
+            var access = await m_Server.LoginAsync();
+            var reports = ReportManager.CreateWithAccessToken(m_Server.Server.BaseUrl, access.Token);
+            reports.AddReport("WorkOrder");
+            reports.AddParameters("WorkOrderID", 1001);
+            await reports.AcquireApiTokenAsync();
+
+            var pdf = await new global::System.Net.Http.HttpClient().GetByteArrayAsync(reports.GetUrl());
+            Assert.Equal("%PDF-", global::System.Text.Encoding.ASCII.GetString(pdf, 0, 5));
         }
 
         [Fact]
