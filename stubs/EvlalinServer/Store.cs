@@ -35,7 +35,18 @@ namespace EvlalinServer
             // Seed rows go only into a new file, so restarting on the same file keeps its rows.
             if (fresh && seedFile != null)
             {
-                Seed(XElement.Load(seedFile));
+                try
+                {
+                    Seed(XElement.Load(seedFile));
+                }
+                catch
+                {
+                    // A seed that fails leaves no half-made file behind, so the next start seeds again.
+                    Connection.Dispose();
+                    SqliteConnection.ClearAllPools();
+                    File.Delete(file);
+                    throw;
+                }
             }
         }
 
