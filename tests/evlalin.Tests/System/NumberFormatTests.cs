@@ -2,6 +2,7 @@ using System;
 using System.Barcodes;
 using System.Globalization;
 using Xunit;
+using SysCurrency = System.Currency;
 
 namespace evlalin.Tests.System
 {
@@ -19,7 +20,7 @@ namespace evlalin.Tests.System
             Assert.Equal(1.23m, 1.239m.RoundDown(0.01m));
             Assert.Equal(1.235m, 1.2345m.PriceRound());
             Assert.Equal(1.24m, 1.2341m.PriceRoundUp(0.01m));
-            Assert.Equal(-2.35m, Currency.Round(-2.345m, 0.01m));
+            Assert.Equal(-2.35m, SysCurrency.Round(-2.345m, 0.01m));
             Assert.Equal(2.5, 2.57.RoundDown(0.5));
         }
 
@@ -31,12 +32,12 @@ namespace evlalin.Tests.System
             {
                 CultureInfo.CurrentCulture = new CultureInfo("en-US");
                 var us = CultureInfo.CurrentCulture;
-                Assert.Equal(1234.50m, Currency.Parse("$1,234.50", us));
+                Assert.Equal(1234.50m, SysCurrency.Parse("$1,234.50", us));
                 // Without a separator the digits are cents.
-                Assert.Equal(12.34m, Currency.Parse("1234", us));
-                Assert.Equal(0m, Currency.Parse("", us));
-                Assert.Equal("$0.125", Currency.Format(0.125m));
-                Assert.Equal("$3.10", Currency.Format(3.1m));
+                Assert.Equal(12.34m, SysCurrency.Parse("1234", us));
+                Assert.Equal(0m, SysCurrency.Parse("", us));
+                Assert.Equal("$0.125", SysCurrency.Format(0.125m));
+                Assert.Equal("$3.10", SysCurrency.Format(3.1m));
                 Assert.Equal("$1,234.50", 1234.5m.MoneyFormat());
             }
             finally
