@@ -6,5 +6,7 @@ namespace evlalin;
 public enum KeyStorage
 {
     Office,
-    Home
+    Home,
+    Locker,
+    Warehouse
 }

@@ -6,5 +6,9 @@ public enum WorkOrderLineProgressStatus
     Assigned,
     Dispatched,
     Arrived,
-    Completed
+    Completed,
+    Waiting,
+    Started,
+    TroubleShooting,
+    Driving
 }

@@ -9,6 +9,7 @@ namespace evlalin
 		Open = 1,
 		Closed = 2,
 		Billed = 3,
-		Canceled = 4
+		Canceled = 4,
+		Assigned = 5
 	}
 }

@@ -424,6 +424,18 @@ namespace evlalin
                 OnPropertyChanged("SoftwareName");
             }
         }
+        /// <summary>
+        /// The work order's first remark, shown on the task card after the problem.
+        /// </summary>
+        private string m_FirstRemark;
+        public string FirstRemark
+        {
+            get { return this.m_FirstRemark; }
+            set {
+                this.m_FirstRemark = value;
+                OnPropertyChanged("FirstRemark");
+            }
+        }
         #endregion        
     }
 }

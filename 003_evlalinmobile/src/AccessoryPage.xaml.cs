@@ -92,7 +92,7 @@ namespace evlalin.mobile
 						// Actions added earlier in this loop are already in LineActions, so each
 						// new item gets a number distinct from them.
 						action.ActionNumber       = Unique.MostPositive(wo.LineActions.Where(l => l.LineNumber == LineNumber).Select(a => a.ActionNumber));
-						action.ActionType         = WorkOrderActionType.val.ToString();
+						action.ActionType         = WorkOrderActionType.Consume.ToString();
 						action.Quantity           = item.Qty;
 						action.SerialNumber       = "";
 						action.StockItemID        = item.StockItemID;
@@ -117,7 +117,7 @@ namespace evlalin.mobile
 		{ 
 			// Matches the action type and zero warehouse written by OnOK, so it finds accessories
 			// recorded from this dialog.
-			return (await App.Access.Read<eWorkOrderLineAction>("*", "WorkOrderID = {0} and LineNumber = {1} and ActionType = {2} and WarehouseID = 0", "", WorkOrderID, LineNumber, WorkOrderActionType.val.ToString())).Count > 0;
+			return (await App.Access.Read<eWorkOrderLineAction>("*", "WorkOrderID = {0} and LineNumber = {1} and ActionType = {2} and WarehouseID = 0", "", WorkOrderID, LineNumber, WorkOrderActionType.Consume.ToString())).Count > 0;
 		}
 	}
 }

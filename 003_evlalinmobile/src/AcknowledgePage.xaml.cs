@@ -103,9 +103,9 @@ namespace evlalin.mobile
 
         async Task Accept(vWorkOrderPageRequestInfo reqInfo)
         {
-            // Set Status before CopyMembers so that the update writes Accepted to the stored
+            // Set Status before CopyMembers so that the update writes Acknowledged to the stored
             // request.
-            reqInfo.Status = WorkOrderPageRequestStatus.Accepted.ToString();
+            reqInfo.Status = WorkOrderPageRequestStatus.Acknowledged.ToString();
             eWorkOrderPageAcknowledgement ack = new eWorkOrderPageAcknowledgement()
             {
                 GUID = reqInfo.GUID,

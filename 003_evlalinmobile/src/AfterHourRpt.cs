@@ -1,5 +1,4 @@
 using System;
-using LANSARAWebAPI.Models;
 using System.Collections.ObjectModel;
 
 namespace evlalin.mobile

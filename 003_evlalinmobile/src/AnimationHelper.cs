@@ -10,7 +10,7 @@ namespace evlalin.mobile
         /// Gives brief touch feedback: grows and fades over 125 ms, then restores over 125 ms.
         /// Non-View senders are ignored.
         /// </summary>
-        public static async Task ShowTouched(object sender)
+        public static async Task ShowTouched(this object sender)
         {
             var target = sender as View;
             if (target == null)

@@ -1,5 +1,4 @@
 using evlalin.mobile;
-using evlalin.mobile.report;
 using Microsoft.Data.Sqlite;
 using System;
 using System.IO;

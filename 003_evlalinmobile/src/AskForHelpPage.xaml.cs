@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using evlalin.Model;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using evlalin.lib;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 
-using StandardExtensions;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,3 @@
-using evlalin.mobile.Models;
-using evlalin.mobile.Sqlitedb;
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -8,29 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace evlalin.mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ConsumePartsPage : ContentPage
     {
-        public ConsumePartsPage()
-        {
-            InitializeComponent();
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            // Runs the query and sets BindingContext in a later main-thread callback rather than
-            // inside OnAppearing. The page finishes appearing first, and the binding change still
-            // happens on the UI thread.
-            Device.BeginInvokeOnMainThread(async () =>
-            {
-                List<EventModel> parentEvents = SqliteService.getRecords(@"SELECT event.*, event_contribution.* from event JOIN
-                    event_contribution on event.eventId = event_contribution.eventModelId");
-
-                this.BindingContext = parentEvents;
-            });
-        }
-
         protected override bool OnBackButtonPressed()
         {
             // Returning false leaves the back button to its default handling.

@@ -1,6 +1,4 @@
 using evlalin;
-using evlalin.library.Properties;
-using library;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -63,6 +61,8 @@ namespace evlalin.mobile
 		public ConsumePartsPage()
 		{
 			InitializeComponent();
+
+			c_partList.ItemTemplate = CreatePartItemTemplate();
 
 			c_search.ScanPressed += OnScan;
 			c_search.ItemSelected += C_search_ItemSelected;
@@ -177,7 +177,7 @@ namespace evlalin.mobile
 			{
 				// The own-parts check runs before any other validation, so a request is blocked
 				// for such a customer even when no part has been found yet.
-				if (PartsData.Action == WorkOrderActionType.ServiceCall.ToString())
+				if (PartsData.Action == WorkOrderActionType.Request.ToString())
 				{
 					var wo = await App.Access.Read<eCustomer>("*", "CustomerID in (select CustomerID from vWorkOrder where WorkOrderID = {0})", "", PartsData.WorkOrderID);
 					// No customer row means the check is skipped and the request proceeds.
@@ -203,7 +203,7 @@ namespace evlalin.mobile
 					return;
 				}
 
-				if (PartsData.Action == WorkOrderActionType.Defective.ToString())
+				if (PartsData.Action == WorkOrderActionType.Return.ToString())
 				{
 					if (string.IsNullOrEmpty(PartsData.Defect))
 					{
@@ -221,7 +221,7 @@ namespace evlalin.mobile
 					}
 				}
 
-				if (PartsData.Action == WorkOrderActionType.ServiceCall.ToString())
+				if (PartsData.Action == WorkOrderActionType.Request.ToString())
 				{
 					if (string.IsNullOrEmpty(PartsData.Urgency))
 					{
@@ -239,7 +239,7 @@ namespace evlalin.mobile
 					// Sent after the line is saved but before any defect record, so listeners may
 					// refresh while that write is still pending.
 					MessagingCenter.Send<ContentPage, (int, int)>(this, "PartsUpdate", (WorkOrderID, LineNumber));
-					if (PartsData.Action == WorkOrderActionType.Defective.ToString() ||
+					if (PartsData.Action == WorkOrderActionType.Return.ToString() ||
 							PartsData.Action == WorkOrderActionType.Discard.ToString())
 					{
 						await PartsData.AddDefectivePart(eline.WorkOrderID, eline.LineNumber, eline.ActionNumber, PartsData.Action.ToString());
@@ -248,7 +248,7 @@ namespace evlalin.mobile
 
 				// A consumed part is not cleared here; the defective info page may record a
 				// second, returned action for the same item first.
-				if (PartsData.Action == WorkOrderActionType.Consumed.ToString())
+				if (PartsData.Action == WorkOrderActionType.Consume.ToString())
 				{
 					await HandleAfterConsume();
 				}
@@ -280,11 +280,11 @@ namespace evlalin.mobile
 				using (new InProgress(null))
 				{
 					// Action is switched to the returned type only for this save, then restored to
-					// Consumed so the picker and confirm checks stay on the consume flow.
+					// Consume so the picker and confirm checks stay on the consume flow.
 					PartsData.Action = actionType.ToString();
 					var eline = await PartsData.AddParts();
 					await PartsData.AddDefectivePart(eline.WorkOrderID, eline.LineNumber, eline.ActionNumber, actionType.ToString());
-					PartsData.Action = WorkOrderActionType.Consumed.ToString();
+					PartsData.Action = WorkOrderActionType.Consume.ToString();
 					PartsData.Clear();
 					c_item.Text = "";
 				}
@@ -337,7 +337,7 @@ namespace evlalin.mobile
 
 			// Only consumed serialized parts ask for a serial; cancelling keeps the serial from
 			// the search result.
-			if (PartsData.Action == WorkOrderActionType.Consumed.ToString())
+			if (PartsData.Action == WorkOrderActionType.Consume.ToString())
 			{
 				if (PartsData.Item.Serialized == true)
 				{
@@ -369,7 +369,7 @@ namespace evlalin.mobile
 					// order, line and action number keys.
 					await PartsData.RemoveParts(part);
 
-					if (part.ActionType == WorkOrderActionType.Defective.ToString() ||
+					if (part.ActionType == WorkOrderActionType.Return.ToString() ||
 						part.ActionType == WorkOrderActionType.Discard.ToString())
 					{
 						await PartsData.DeleteDefectivePart(part.WorkOrderID, part.LineNumber, part.ActionNumber);
@@ -397,7 +397,7 @@ namespace evlalin.mobile
 			{
 				// Only lines already recorded as ServiceCall go into the request; the item
 				// currently shown but not added is not included.
-				var reqList = PartsData.PartsList.Where(p => p.ActionType == WorkOrderActionType.ServiceCall.ToString()).ToList();
+				var reqList = PartsData.PartsList.Where(p => p.ActionType == WorkOrderActionType.Request.ToString()).ToList();
 				if (reqList.Count == 0)
 				{
 					throw new Exception("This is no part request");
@@ -445,7 +445,7 @@ namespace evlalin.mobile
 
 					// The note is inserted only after SendMail returns, so a failed send leaves no
 					// note on the work order.
-					await App.Access.QuickWorkOrderRemarkInsert(wo.WorkOrderID, StandardRemarkType.Notes.ToString(), remark, "", false);
+					await App.Access.QuickWorkOrderRemarkInsert(wo.WorkOrderID, StandardRemarkType.Internal.ToString(), remark, "", false);
 				}
 				await App.ShowMessage("Email Sent", Title);
 			}
@@ -633,7 +633,7 @@ namespace evlalin.mobile
 		{
 			// A ServiceCall is a request, so the confirm button reads Add; other actions use their
 			// enum name as the button text.
-			if (PartsData.Action == WorkOrderActionType.ServiceCall.ToString())
+			if (PartsData.Action == WorkOrderActionType.Request.ToString())
 			{
 				c_confirm.ImageSource = new MdiImageSource() { Size = 24, Color = Color.White, Glyph = "\U000F0415" };
 				c_confirm.Text = "Add";

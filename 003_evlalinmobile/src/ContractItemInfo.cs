@@ -1,4 +1,3 @@
-using evlalin.library;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -111,7 +111,7 @@ namespace evlalin.mobile {
             // The page is popped before the event fires, so the handler runs with the calling
             // screen already on top.
             await Navigation.PopAsync( false );
-            ActionConfirmed?.Invoke( this, WorkOrderActionType.DiscardDefectivePartToJunk );
+            ActionConfirmed?.Invoke( this, WorkOrderActionType.Discard );
         }
 
         async void OnReturn( object sender, EventArgs e ) {
@@ -120,7 +120,7 @@ namespace evlalin.mobile {
                 return;
             }
             await Navigation.PopAsync( false );
-            ActionConfirmed?.Invoke( this, WorkOrderActionType.ReturnPart );
+            ActionConfirmed?.Invoke( this, WorkOrderActionType.Return );
         }
 
 

@@ -148,7 +148,7 @@ namespace evlalin.mobile
                     LineNumber = 0,
                     ActionNumber = 0,
                     Defect = c_defect.Text.Trim(),
-                    Status = DefectiveStatus.DeclaredDefective.ToString(),
+                    Status = DefectiveStatus.Queued.ToString(),
                     DefectiveReturnID = 0
                 };
                 // The ID is reserved before the insert so the same object can be saved and then

@@ -47,7 +47,7 @@ namespace evlalin.mobile
         {
             var defects = await App.Access.Read<vDefective>("*",
                 "DefectiveReturnID = 0 and Status = {0} and UserID = {1}", "EnterTime",
-                    DefectiveStatus.New.ToString(), App.UserID);
+                    DefectiveStatus.Queued.ToString(), App.UserID);
 
             m_defectiveParts = defects;
 
@@ -74,7 +74,7 @@ namespace evlalin.mobile
 
             var defects = await App.Access.Read<vDefective>("*",
                 filter, "EnterTime",
-                    DefectiveStatus.New.ToString());
+                    DefectiveStatus.Queued.ToString());
 
             m_defectiveParts = defects;
 

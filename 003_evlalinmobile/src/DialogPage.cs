@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using evlalin.library;
 
 namespace evlalin.mobile
 {

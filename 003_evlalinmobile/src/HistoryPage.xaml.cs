@@ -2,10 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using StandardExtensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using evlalin.library;
 
 namespace evlalin.mobile
     {

@@ -1,5 +1,3 @@
-using evlalin.library;
-using StandardExtensions;
 using System;
 using System.Threading.Tasks;
 

@@ -1,4 +1,3 @@
-using evlalin.library;
 
 using SkiaSharp;
 using SkiaSharp.Views.Forms;

@@ -5,7 +5,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Evlalin.Extensions;
 
 namespace evlalin.mobile
 {
@@ -53,7 +52,7 @@ namespace evlalin.mobile
             m_audit = list.FirstOrDefault();
             if (m_audit == null)
             {
-                m_status = KeyStatus.Unknown;
+                m_status = KeyStatus.NA;
                 value.Glyph = "\uDB83\uDE5F";
                 value.Color = Color.Black;
             }
@@ -80,8 +79,8 @@ namespace evlalin.mobile
             }
             else
             {
-                // A newest row with no start time counts as Unknown, the same as having no rows.
-                m_status = KeyStatus.Unknown;
+                // A newest row with no start time counts as NA, the same as having no rows.
+                m_status = KeyStatus.NA;
                 value.Glyph = "\uDB83\uDE5F";
                 value.Color = Color.Black;
             }
@@ -120,7 +119,7 @@ namespace evlalin.mobile
 			{
 				using ( new InProgress() )
 				{
-					// Stored and Unknown both begin a new carry with a fresh audit row, which
+					// Stored and NA both begin a new carry with a fresh audit row, which
 					// ShowStatus then reads as Carrying.
 					if (m_status != KeyStatus.Carrying)
                     {

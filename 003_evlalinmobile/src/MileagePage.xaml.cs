@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using evlalin.library;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

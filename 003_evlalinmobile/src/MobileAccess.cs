@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Reporting;
 using System.Security.Authentication;
 using System.Threading.Tasks;
 using Xamarin.Essentials;

@@ -207,15 +207,15 @@ namespace evlalin.mobile
                 {
                     WorkOrderID = m_info.WorkOrderID,
                     GUID = TemporalGuidTools.CreateUID(),
-                    Status = WorkOrderPageRequestStatus.Requested.ToString(),
+                    Status = WorkOrderPageRequestStatus.Pending.ToString(),
                     EntryTime = DateTime.UtcNow,
                     NotBefore = null,
                     ReceiverID = tech2.UserID,
                     SenderID = App.UserID,
                     RescinderID = 0
                 };
-                // Pages the new tech with a Requested record. AckowlegePage looks only for Pending
-                // requests, so this one is not acknowledged there until its status changes.
+                // Pages the new tech with a Pending request, which AckowlegePage acknowledges when
+                // that tech opens the task.
                 await App.Access.Insert(req);
 
                 return true;
@@ -314,10 +314,10 @@ namespace evlalin.mobile
                     workOrder.AddInternalRemark($"Task {line.LineNumber}. Dispatch time removed by {App.UserName}.");
                 }
 
-                // Every reversal also resets the line to Measurable and forces the header to
-                // Available, whatever those values were before.
-                line.Status = WorkOrderLineStatus.Measurable.ToString();
-                workOrder.Header.Status = WorkOrderStatus.Available.ToString(); // force into status available
+                // Every reversal also resets the line to Open and forces the header to
+                // Open, whatever those values were before.
+                line.Status = WorkOrderLineStatus.Open.ToString();
+                workOrder.Header.Status = WorkOrderStatus.Open.ToString(); // force into status available
 
                 await workOrder.Save();
                 await workOrder.Unlock();
@@ -459,7 +459,7 @@ namespace evlalin.mobile
                 throw new AppException("This task is not under your name");
 
             // put panels together if possible
-            var dispatchType = await new RemoteTagHelper(m_info.WorkOrderID, App.Access).GetOrDefaultAsync(WorkOrderTagNamespace.Identity, "CloseDialogType");
+            var dispatchType = await new RemoteTagHelper(m_info.WorkOrderID, App.Access).GetOrDefaultAsync(WorkOrderTagNamespace.CloseRequirement, "CloseDialogType");
             var consumePanel = new ConsumePartsPage() { WorkOrderID = m_info.WorkOrderID, LineNumber = m_info.LineNumber };
             if (dispatchType == "SybenoCloseLineDialog" || dispatchType == "RalsarexCloseLineDialog")
             {
@@ -728,7 +728,7 @@ namespace evlalin.mobile
         /// </summary>
         public async Task CheckRalsarexActiveNumber()
         {
-            var dispatchType = await new RemoteTagHelper(m_info.WorkOrderID, App.Access).GetOrDefaultAsync(WorkOrderTagNamespace.Identity, "CloseDialogType");
+            var dispatchType = await new RemoteTagHelper(m_info.WorkOrderID, App.Access).GetOrDefaultAsync(WorkOrderTagNamespace.CloseRequirement, "CloseDialogType");
             if (dispatchType != "RalsarexCloseLineDialog")
                 return;
 

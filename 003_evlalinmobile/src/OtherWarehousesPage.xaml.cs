@@ -1,4 +1,3 @@
-using evlalin.mobile.Models;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -11,7 +11,7 @@ namespace evlalin.mobile
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             string type = value as string;
-            if (type == WorkOrderLineProgressStatus.Complete.ToString())
+            if (type == WorkOrderLineProgressStatus.Completed.ToString())
             {
                 return Color.FromHex("#FF8C00");
             }

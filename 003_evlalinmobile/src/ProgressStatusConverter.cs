@@ -13,7 +13,7 @@ namespace evlalin.mobile
         {
             string type = value as string;
             // Comparison is against the enum name, so it is case-sensitive.
-            if(type==WorkOrderLineProgressStatus.Complete.ToString())
+            if(type==WorkOrderLineProgressStatus.Completed.ToString())
             {
                 return "CO";
             }

@@ -4,9 +4,6 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Windows.Input;
-using evlalin.mobile.Resx;
-using evlalin.model;
-using git.core;
 
 namespace evlalin.mobile
 {

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
-using evlalin.library;
 using System.Text;
-using LANSARAWebAPI.Models;
 using System.IO;
 
 namespace evlalin.mobile

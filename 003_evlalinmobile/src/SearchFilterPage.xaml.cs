@@ -4,7 +4,6 @@ using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using evlalin.library;
 
 namespace evlalin.mobile
 {

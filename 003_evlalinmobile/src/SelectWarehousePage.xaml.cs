@@ -1,4 +1,3 @@
-using StandardExtensions;
 using System;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;

@@ -52,7 +52,7 @@ namespace evlalin.mobile
 							c_warehouse.Text = m_warehouse.WarehouseName;
 					}
 				}
-				DbList<vStockRequest> stockRequests = await App.Access.Read<vStockRequest>("*", "Status = {0} and RequestUserID = {1}", "", StockRequestStatus.Requested.ToString(), App.UserID);
+				DbList<vStockRequest> stockRequests = await App.Access.Read<vStockRequest>("*", "Status = {0} and RequestUserID = {1}", "", StockRequestStatus.Queued.ToString(), App.UserID);
 				m_parts = stockRequests;
 				c_parts.ItemsSource = m_parts;
 			}
@@ -226,7 +226,7 @@ namespace evlalin.mobile
 				req.StockRequestID = await App.Access.CreateID(nameof(eStockRequest.StockRequestID));
 				req.StockItemID = stockItemID;
 				req.Qty = 1;
-				req.Status = StockRequestStatus.Requested.ToString();
+				req.Status = StockRequestStatus.Queued.ToString();
 				req.EnterTime = System.DateTime.Now;
 				req.RequestUserID = App.UserID;
 				await App.Access.Insert(req);

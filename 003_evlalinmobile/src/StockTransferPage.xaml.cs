@@ -1,4 +1,3 @@
-using evlalin.library;
 using Microsoft.Data.Sqlite;
 using System;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
-using StandardExtensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -22,7 +21,7 @@ namespace evlalin.mobile
 			{
 				using (new InProgress(this))
 				{
-					if (await App.Access.HasPermission(Permission.CanSeeAllTechStatus))
+					if (await App.Access.HasPermission(Permission.MobileViewAllTechKeyStatus))
 						c_showAll.IsVisible = true;
 
 					await ShowTeamStatus();
@@ -38,7 +37,7 @@ namespace evlalin.mobile
 		{
 			const string filter = "Status = {0} and  KeyAuditID in (select Max(KeyAuditID) as LastID from vKeyAudit where StartTimeLocal >= {1} group by TechnicianID)";
 
-			var list = (await App.Access.Read<vKeyAudit>("*", filter, "UserName", TechnicianStatus.Assigned.ToString(), DateTime.Now.AddDays(-7))).ToList();
+			var list = (await App.Access.Read<vKeyAudit>("*", filter, "UserName", TechnicianStatus.Active.ToString(), DateTime.Now.AddDays(-7))).ToList();
 			c_status.ItemsSource = list;
 		}
 
@@ -52,7 +51,7 @@ namespace evlalin.mobile
 				string filter = "Status = {0}";
 				filter = filter.AddFilter($"TechnicianID in (select UserID from eTeamMember where {LANSARAUtil.FormatIDFilter("TeamID", LANSARAUtil.ExtractIDList(list, "TeamID"), false)})");
 				filter = filter.AddFilter(@"KeyAuditID in (select Max(KeyAuditID) as LastID from vKeyAudit where StartTimeLocal >= {1} group by TechnicianID)");
-				var status = (await App.Access.Read<vKeyAudit>("*", filter, "UserName", TechnicianStatus.Assigned.ToString(), DateTime.Now.AddDays(-7))).ToList();
+				var status = (await App.Access.Read<vKeyAudit>("*", filter, "UserName", TechnicianStatus.Active.ToString(), DateTime.Now.AddDays(-7))).ToList();
 				c_status.ItemsSource = status;
 			}
 		}

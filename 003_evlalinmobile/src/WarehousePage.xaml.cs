@@ -1,5 +1,3 @@
-using evlalin.mobile.Resources.MD;
-using StandardExtensions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,7 +6,6 @@ using System.Threading.Tasks;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Access = evlalin.library.Access;
 
 namespace evlalin.mobile
 {

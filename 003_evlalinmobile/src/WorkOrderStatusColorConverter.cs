@@ -20,12 +20,12 @@ namespace evlalin.mobile
                 return Color.FromHex("#795548");
             }
 
-            if (type == WorkOrderStatus.Completed.ToString())
+            if (type == WorkOrderStatus.Closed.ToString())
             {
                 return Color.FromHex("#43A047");
             }
 
-            if (type == WorkOrderStatus.Voided.ToString())
+            if (type == WorkOrderStatus.Canceled.ToString())
             {
                 return Color.FromHex("#F44336");
             }

@@ -79,9 +79,9 @@ namespace evlalin.mobile
 			// The tag picks the dialog. "SybenoCloseLineDialog" and "RalsarexCloseLineDialog" get
 			// their own handling, and any other value, including none, falls back to the major,
 			// minor and barrier codes.
-			CloseType = WorkOrder.Tags.GetOrDefault(WorkOrderTagNamespace.CloseReasons, "CloseDialogType");
+			CloseType = WorkOrder.Tags.GetOrDefault(WorkOrderTagNamespace.CloseRequirement, "CloseDialogType");
 
-			string code = WorkOrder.Tags.GetOrDefault<string>(WorkOrderTagNamespace.SybenoProperties, "ResolutionCode");
+			string code = WorkOrder.Tags.GetOrDefault<string>(WorkOrderTagNamespace.Sybeno, "ResolutionCode");
 			DiagnosticCode diagnosticCode = null;
 			ActionCode actionCode = null;
 			EquipmentCode equipmentCode = null;
@@ -132,7 +132,7 @@ namespace evlalin.mobile
 
 				// The stored CloseComplete flag is only trusted once the line has been completed
 				// before. A line that has never been closed defaults to "Complete".
-				if (Line.ProgressStatus == WorkOrderLineProgressStatus.Complete.ToString())
+				if (Line.ProgressStatus == WorkOrderLineProgressStatus.Completed.ToString())
 					CloseInfo.CloseMode = activityInfo.CloseComplete ? "Complete" : "Incomplete";
 				else
 					CloseInfo.CloseMode = "Complete";
@@ -218,13 +218,13 @@ namespace evlalin.mobile
 				if (CloseType == "SybenoCloseLineDialog")
 				{
 					string code = ResolutionCodeTools.CreateResolutionCode(CloseInfo.DiagnosticCode, CloseInfo.ActionCode, CloseInfo.EquipmentCode);
-					WorkOrder.Tags.Set(WorkOrderTagNamespace.SybenoProperties, "ResolutionCode", code);
+					WorkOrder.Tags.Set(WorkOrderTagNamespace.Sybeno, "ResolutionCode", code);
 
 					extra += string.Format("Resolution Code: {0}\n", code);
 					extra += "Equipment:(Action, Model, Terminal, Serial):\n";
 					// Each equipment move is written as one "Action, Model, Terminal, Serial"
 					// line, matching the header above.
-					foreach (EquipmentMove move in new WorkOrderTagObjectHelper(WorkOrder.Tags).GetArray<EquipmentMove>(WorkOrderTagNamespace.SybenoProperties, "EquipmentMoves"))
+					foreach (EquipmentMove move in new WorkOrderTagObjectHelper(WorkOrder.Tags).GetArray<EquipmentMove>(WorkOrderTagNamespace.Sybeno, "EquipmentMoves"))
 					{
 						extra += string.Format("{0}, {1}, {2}, {3}\n", move.Action, move.ModelId, move.TerminalId, move.SerialId);
 					}

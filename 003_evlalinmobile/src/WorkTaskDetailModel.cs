@@ -75,7 +75,7 @@ namespace evlalin.mobile
 
             // The close type is read from the remote tags through HttpAccess, so this cast fails
             // if App.Access is not an HttpAccess.
-            CloseType = await new RemoteTagHelper(m_workOrderID, (HttpAccess)App.Access).GetOrDefaultAsync(WorkOrderTagNamespace.CloseReasons, "CloseDialogType");
+            CloseType = await new RemoteTagHelper(m_workOrderID, (HttpAccess)App.Access).GetOrDefaultAsync(WorkOrderTagNamespace.CloseRequirement, "CloseDialogType");
 
             if ((CloseType == "SybenoCloseLineDialog") || (CloseType == "RalsarexCloseLineDialog"))
             {
@@ -86,7 +86,7 @@ namespace evlalin.mobile
 
                 if (CloseType == "SybenoCloseLineDialog")
                 {
-                    IEnumerable<EquipmentMove> moves = new WorkOrderTagObjectHelper(wo.Tags).GetArray<EquipmentMove>(WorkOrderTagNamespace.SybenoProperties, "EquipmentMoves");
+                    IEnumerable<EquipmentMove> moves = new WorkOrderTagObjectHelper(wo.Tags).GetArray<EquipmentMove>(WorkOrderTagNamespace.Sybeno, "EquipmentMoves");
                     if (moves != null)
                     {
                         SybenoMovement = new ObservableCollection<EquipmentMove>(moves);

@@ -3,14 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace evlalin.mobile
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class WorkTaskDetailPage : ContentPage
 	{
-		public WorkTaskDetailPage()
-		{
-			InitializeComponent();
-		}
-
 		private static DataTemplate CreateWorkItemTemplate()
 		{
 			// The factory runs once per item, so each item gets its own grid and triggers.

@@ -79,6 +79,9 @@ namespace evlalin.mobile
         public WorkTaskDetailPage()
         {
             InitializeComponent();
+            // The part-action rows and the remark cards are built in code (CreateWorkItemTemplate, te).
+            BindableLayout.SetItemTemplate(c_actions, CreateWorkItemTemplate());
+            BindableLayout.SetItemTemplate(c_remark, new DataTemplate(() => new te { parentValues = new object[] { this } }.LoadDataTemplate()));
             // The close and contract pages broadcast LineUpdate after changing a line. The handler
             // reloads only when the message names this page's work order and line, because other
             // open detail pages receive the same message.
@@ -119,6 +122,14 @@ namespace evlalin.mobile
         }
 
 
+        sealed partial class te
+        {
+            /// <summary>
+            /// The page first: its resources and names are looked up through these.
+            /// </summary>
+            internal object[] parentValues;
+        }
+
         private Int32 m_appearingCount;
         /// <summary>
         /// Init runs only on the first appearance. Returning from a pushed page (remarks, history,
@@ -150,7 +161,7 @@ namespace evlalin.mobile
             // "WO-00001234 Details".
             Title = $"WO-{WorkOrderID.ToString("d8")} Details";
 
-            if (await App.Access.HasPermission(Permission.AssignTech))
+            if (await App.Access.HasPermission(Permission.AssignWorkOrderOnMobile))
             {
                 // The assign control is only ever made visible here, and only with the AssignTech
                 // permission. Otherwise it keeps its XAML visibility.

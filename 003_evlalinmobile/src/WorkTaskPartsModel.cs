@@ -124,13 +124,13 @@ namespace evlalin.mobile
         }
 
         /// <summary>
-        /// Sets defaults for a new entry: action Install and, when the technician has a primary
+        /// Sets defaults for a new entry: action Consume and, when the technician has a primary
         /// warehouse that resolves, that warehouse. Writes the backing fields directly, so no
         /// change notification is raised for the warehouse.
         /// </summary>
         public async Task Generate()
         {
-            Action = WorkOrderActionType.Install.ToString();
+            Action = WorkOrderActionType.Consume.ToString();
 
             var util = new CRCUtil(App.Access);
             if (App.Tech != null && App.Tech.PrimaryWarehouseID != 0)
@@ -175,21 +175,21 @@ namespace evlalin.mobile
             lineAction.StockItemID = Item.StockItemID;
             lineAction.IsReplacement = IsReplacement;
 
-            // Defect is stored only for Remove and Replace, urgency only for Order, and the
-            // warehouse only for Install; other action types leave those fields at their defaults.
-            if (lineAction.ActionType == WorkOrderActionType.Remove.ToString() || lineAction.ActionType == WorkOrderActionType.Replace.ToString())
+            // Defect is stored only for Discard and Return, urgency only for Request, and the
+            // warehouse only for Consume; other action types leave those fields at their defaults.
+            if (lineAction.ActionType == WorkOrderActionType.Discard.ToString() || lineAction.ActionType == WorkOrderActionType.Return.ToString())
             {
                 lineAction.Defect = Defect;
             }
 
-            if (lineAction.ActionType == WorkOrderActionType.Order.ToString())
+            if (lineAction.ActionType == WorkOrderActionType.Request.ToString())
             {
                 lineAction.Urgency = Urgency;
             }
 
             lineAction.UserID = App.UserID;
 
-            if (lineAction.ActionType == WorkOrderActionType.Install.ToString())
+            if (lineAction.ActionType == WorkOrderActionType.Consume.ToString())
             {
                 lineAction.WarehouseID = WarehouseID;
             }
@@ -209,7 +209,7 @@ namespace evlalin.mobile
 
             //if the parts is Order, we don't have to add line action to remakrs
             //dispathcer who handle the ordered parts, could add remarks
-            if (vlineAction.ActionType != WorkOrderActionType.Order.ToString())
+            if (vlineAction.ActionType != WorkOrderActionType.Request.ToString())
             {
                 wo.AddInternalRemark(FormatActionRemark(vlineAction));
             }
@@ -229,7 +229,7 @@ namespace evlalin.mobile
 
         /// <summary>
         /// Builds the remark as newline-separated lines; the SN and Defect lines are left out when
-        /// empty, e.g. "Parts Install\nWidget\nQty: 1\n".
+        /// empty, e.g. "Parts Consume\nWidget\nQty: 1\n".
         /// </summary>
         private string FormatActionRemark(vWorkOrderLineAction vlineAction)
         {
@@ -281,8 +281,8 @@ namespace evlalin.mobile
         }
 
         /// <summary>
-        /// Needs Item and App.Tech to be set. A Remove is recorded as Scrapped and any other action
-        /// type as Pending.
+        /// Needs Item and App.Tech to be set. A Discard is recorded as Discarded and any other action
+        /// type as Queued.
         /// </summary>
         public async Task AddDefectivePart(int woID, int lineNumber, int actionNumber, string actionType)
         {
@@ -297,7 +297,7 @@ namespace evlalin.mobile
             defective.LineNumber = lineNumber;
             defective.ActionNumber = actionNumber;
             defective.Defect = Defect;
-            defective.Status = (actionType == WorkOrderActionType.Remove.ToString() ? DefectiveStatus.Scrapped : DefectiveStatus.Pending).ToString();
+            defective.Status = (actionType == WorkOrderActionType.Discard.ToString() ? DefectiveStatus.Discarded : DefectiveStatus.Queued).ToString();
             defective.DefectiveReturnID = 0;
 
             // The ID is obtained before the insert because the record is inserted with its key

@@ -1,7 +1,3 @@
-using evlalin.business.interfaces;
-using evlalin.webapp.mobile.Base;
-using evlalin.webapp.mobile.Services;
-using StandardExtensions.Collections;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;

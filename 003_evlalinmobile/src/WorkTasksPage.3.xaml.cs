@@ -11,6 +11,30 @@ namespace evlalin.mobile
         /// </summary>
         public static bool FreshStart { get; set; } = true;
 
+        ContentPage c_workTasksPage;
+        CollectionView c_tasks;
+
         #endregion
+
+        /// <summary>
+        /// The task card of WorkTasksPage.xaml.
+        /// </summary>
+        object LoadTaskTemplate()
+        {
+            return new WorkTaskCard(this);
+        }
+
+        /// <summary>
+        /// The BUSY card of WorkTasksPage.cs.
+        /// </summary>
+        object LoadBusyTemplate()
+        {
+            return new WorkTaskTemplate { root = this }.LoadDataTemplate();
+        }
+
+        private sealed partial class WorkTaskTemplate
+        {
+            internal WorkTasksPage root;
+        }
     }
 }

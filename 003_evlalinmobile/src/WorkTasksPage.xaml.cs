@@ -124,7 +124,7 @@ namespace evlalin.mobile
             }
         }
 
-        async void OnItemTapped(object sender, EventArgs e)
+        internal async void OnItemTapped(object sender, EventArgs e)
         {
             try
             {
@@ -343,32 +343,32 @@ namespace evlalin.mobile
         #endregion
 
         #region XAML Events
-        async void OnProcess(object sender, EventArgs e)
+        internal async void OnProcess(object sender, EventArgs e)
         {
             var info = (sender as Button).BindingContext as vWorkTaskInfo;
             await ProcessOrder(info);
         }
 
-        async void OnRemark(object sender, EventArgs e)
+        internal async void OnRemark(object sender, EventArgs e)
         {
             var info = (sender as Button).BindingContext as vWorkTaskInfo;
             await ProcessRemark(info);
         }
 
 
-        async void OnETA(object sender, EventArgs e)
+        internal async void OnETA(object sender, EventArgs e)
         {
             var info = (sender as Button).BindingContext as vWorkTaskInfo;
             await SetETA(info);
         }
 
-        async void OnMap(object sender, EventArgs e)
+        internal async void OnMap(object sender, EventArgs e)
         {
             var info = (sender as Button).BindingContext as vWorkTaskInfo;
             await ShowDirection(info);
         }
 
-        async void OnPhone(object sender, EventArgs e)
+        internal async void OnPhone(object sender, EventArgs e)
         {
             var info = (sender as Button).BindingContext as vWorkTaskInfo;
             // Only the contact phone is passed on, so the call goes to the task's contact rather
@@ -376,7 +376,7 @@ namespace evlalin.mobile
             await MakePhoneCall(info.ContactPhone);
         }
 
-        async void OnParts(object sender, EventArgs e)
+        internal async void OnParts(object sender, EventArgs e)
         {
             try
             {
@@ -396,7 +396,7 @@ namespace evlalin.mobile
             }
         }
 
-        async void OnUserTappged(object sender, EventArgs e)
+        internal async void OnUserTappged(object sender, EventArgs e)
         {
             await AnimationHelper.ShowTouched(sender);
 
