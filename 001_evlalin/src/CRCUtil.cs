@@ -35,6 +35,24 @@ namespace evlalin
         }
 
         /// <summary>
+        /// Makes the filter "column like '%word1%' and column like '%word2%' ..." for the words of <paramref name="keywords"/>, each quoted as an SQL string.
+        /// </summary>
+        public static string FormatKeyWordFilter(string column, string keywords)
+        {
+            var words = keywords.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).DefaultIfEmpty("");
+            return string.Join(" and ", words.Select(word => $"{column} like {SqlTools.MakeString("%" + word + "%")}"));
+        }
+
+        /// <summary>
+        /// Gets the int property <paramref name="propertyName"/> of each item, in order.
+        /// </summary>
+        public static List<int> ExtractIDList<T>(IEnumerable<T> list, string propertyName)
+        {
+            var property = typeof(T).GetProperty(propertyName);
+            return list.Select(item => (int)property.GetValue(item)).ToList();
+        }
+
+        /// <summary>
         /// Describes a number of minutes for a report, e.g. "1d 2h 5m".
         /// </summary>
         public static string FormatMinuteDescription(int minutes)

@@ -36,5 +36,11 @@ public enum ContractScopeApplicability
 
     NoContractItem = -8,
 
-    UnknownOutOfScope = -9
+    UnknownOutOfScope = -9,
+
+    ServicedEndOfLife = 3,
+
+    DiagnosticOnly = 4,
+
+    ServicableMetaTagsDefined = 5
 }

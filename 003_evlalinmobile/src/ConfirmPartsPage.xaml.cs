@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace evlalin.mobile
 {
- 	[XamlFilePath( "Views\\ConfirmPartsPage.xaml" )]
 	[XamlCompilation( XamlCompilationOptions.Compile )]
 	public partial class ConfirmPartsPage : DialogPage
 	{

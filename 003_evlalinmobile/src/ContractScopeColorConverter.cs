@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace evlalin.mobile
 {
     /// <summary>
-    /// Green marks any applicability above Unknown; null, Unknown and anything below it show red.
+    /// Green marks any applicability above OutOfScope; null, OutOfScope and anything below it show red.
     /// </summary>
     public class ContractScopeColorConverter : IValueConverter
     {
@@ -13,7 +13,7 @@ namespace evlalin.mobile
                 return Color.Red;
             // The cast assumes the bound value is a ContractScopeApplicability; another boxed type
             // throws here.
-            if((ContractScopeApplicability)value > ContractScopeApplicability.Unknown)
+            if((ContractScopeApplicability)value > ContractScopeApplicability.OutOfScope)
                 return Color.Green;
             else
                 return Color.Red;

@@ -27,11 +27,11 @@ namespace evlalin.mobile
 
             switch (contractType)
             {
-                case ContractType.Hard: return "HARD";
-                case ContractType.Soft: return "SOFT";
-                case ContractType.Both: return "H/S";
-                case ContractType.HardWarranty: return "HWARR";
-                case ContractType.SoftWarranty: return "SWARR";
+                case ContractType.Hardware: return "HARD";
+                case ContractType.Software: return "SOFT";
+                case ContractType.HardwareSoftware: return "H/S";
+                case ContractType.HardwareWarranty: return "HWARR";
+                case ContractType.SoftwareWarranty: return "SWARR";
                 case ContractType.TimeMaterial: return "T&M";
                 case ContractType.Warranty: return "WARR";
             }

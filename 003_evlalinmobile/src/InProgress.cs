@@ -12,9 +12,9 @@ namespace evlalin.mobile
         private Grid m_rootGrid;
         private InProgressView m_inProgressView;
 
-        public InProgress(Page page = null, String title = null)
+        public InProgress(Page page = null, String prompt = null)
         {
-            Acr.UserDialogs.UserDialogs.Instance.ShowLoading(title);
+            Acr.UserDialogs.UserDialogs.Instance.ShowLoading(prompt);
         }
 
         public void Dispose()

@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Acr.UserDialogs;
 using evlalin.ThirdParty.Sybeno;
 using Xamarin.CommunityToolkit.Extensions;

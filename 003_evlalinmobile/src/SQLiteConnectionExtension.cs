@@ -163,7 +163,7 @@ namespace evlalin.mobile
                 foreach (var item in list.ItemsStates.Keys)
                 {
                     var state = list.ItemsStates[item];
-                    if (state.State == ItemState.Created)
+                    if (state.State == ItemState.Added)
                     {
                         var vals = DbCommandHelper.GetValues(item, props, false);
                         conn.Execute(trans, insertcmd, vals);

@@ -443,7 +443,7 @@ namespace evlalin.mobile
                 // The sender must be a Label whose binding context is a vWorkTaskDetail. A
                 // different context makes the "as" cast yield null, which throws here and is shown
                 // by the catch.
-                string techniciandID = (((Label)sender).BindingContext as vWorkTaskDetail).TechnicianID;
+                int techniciandID = (((Label)sender).BindingContext as vWorkTaskDetail).TechnicianID;
                 await OrderHandler.PhoneUser(techniciandID);
             }
             catch (Exception ex)
