@@ -934,8 +934,7 @@ namespace evlalin
         }
         public async Task<bool> RescindPage( string pageGuid )
         {
-            var successful = true;
-            await OperateOnPage( pageGuid, async pageRequest =>
+            return await OperateOnPage( pageGuid, async pageRequest =>
                                           {
                                               await Task.CompletedTask;
 
@@ -943,12 +942,10 @@ namespace evlalin
                                               pageRequest.RescinderID = Access.UserId;
                                               return true;
                                           } );
-            return successful;
         }
         public async Task<bool> AcknowledgePage( string pageGuid )
         {
-            var successful = true;
-            await OperateOnPage( pageGuid, async pageRequest =>
+            return await OperateOnPage( pageGuid, async pageRequest =>
                                           {
                                               pageRequest.Status = WorkOrderPageRequestStatus.Acknowledged.ToString();
 
@@ -960,14 +957,14 @@ namespace evlalin
                                                                   });
                                               return true;
                                           } );
-            return successful;
         }
-        private async Task OperateOnPage(string pageGuid, Func<eWorkOrderPageRequest, Task<bool>> callback)
+        /// <returns>Whether the page was found pending or sent and the change was saved.</returns>
+        private async Task<bool> OperateOnPage(string pageGuid, Func<eWorkOrderPageRequest, Task<bool>> callback)
         {
             var temporaryLock = new TemporaryResourceLock(this.Access, $"WorkOrderPageRequest:{pageGuid}");
-            // Five attempts, 10 ms apart; if the lock is not acquired the operation is skipped
-            // silently.
-            if ( await temporaryLock.AttemptToAcquire(5, TimeSpan.FromMilliseconds(10)) == false ) return;
+            // Five attempts, 10 ms apart; if the lock is not acquired the operation is skipped.
+            if ( await temporaryLock.AttemptToAcquire(5, TimeSpan.FromMilliseconds(10)) == false ) return false;
+            var operated = false;
             await temporaryLock.OperateAsync(async () =>
                                              {
                                                  var request = await this.Access.Query<eWorkOrderPageRequest>().Where(pr => pr.WorkOrderID == WorkOrderId && pr.GUID == pageGuid).FetchOne();
@@ -977,8 +974,9 @@ namespace evlalin
                                                  // acknowledged; pages in other states, or with
                                                  // unparsable status, are left unchanged.
                                                  if ( status != WorkOrderPageRequestStatus.Pending && status != WorkOrderPageRequestStatus.Sent ) return;
-                                                 if ( await callback(request) ) await this.Access.Update( request );
+                                                 if ( await callback(request) ) { await this.Access.Update( request ); operated = true; }
                                              });
+            return operated;
         }
 
         /// <summary>

@@ -40,6 +40,8 @@ namespace evlalin.Tests.Core
         {
             var access = new HttpCsvAccess(Server.BaseUrl);
             await access.Login(email, password);
+            // As the app does after its login: work orders convert times through Tz.
+            await Tz.InitializeIfNecessaryAsync(access);
             return access;
         }
 
