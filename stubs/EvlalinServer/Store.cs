@@ -23,6 +23,8 @@ namespace EvlalinServer
         static readonly Assembly EntityAssembly = typeof(evlalin.Access).Assembly;
         static readonly Regex TopRegex = new Regex(@"^\s*top\s+(\d+)\s+", RegexOptions.IgnoreCase);
         static readonly Regex FromRegex = new Regex(@"\bfrom\s+\[?(\w+)\]?", RegexOptions.IgnoreCase);
+        static readonly Regex SelectTopRegex = new Regex(@"\bselect\s+top\s+(\d+)\s", RegexOptions.IgnoreCase);
+        static readonly Regex IsNullRegex = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase);
 
         public SqliteConnection Connection { get; }
 
@@ -124,10 +126,24 @@ namespace EvlalinServer
             return list;
         }
 
+        /// <summary>
+        /// The client's free SQL with T-SQL's <c>ISNULL(a, b)</c> as IFNULL and the <c>SELECT TOP n</c>
+        /// of its outermost (last) select moved to a trailing LIMIT n.
+        /// </summary>
+        public static string FromTSql(string sql)
+        {
+            sql = IsNullRegex.Replace(sql, "IFNULL(");
+            var tops = SelectTopRegex.Matches(sql);
+            if (tops.Count == 0)
+                return sql;
+            var top = tops[tops.Count - 1];
+            return sql.Substring(0, top.Index) + "SELECT " + sql.Substring(top.Index + top.Length) + " LIMIT " + top.Groups[1].Value;
+        }
+
         public List<object> ReadObjects(DbTransaction trans, Type type, string sql, params object[] parameters)
         {
             var rows = new List<object>();
-            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = command.ExecuteReader())
             {
                 var pis = Enumerable.Range(0, reader.FieldCount).Select(i => type.GetProperty(reader.GetName(i))).ToArray();
@@ -195,7 +211,7 @@ namespace EvlalinServer
             if (type != null)
                 return (string)Generic(nameof(ReadCsv), type).Invoke(this, new object[] { trans, sql, parameters });
             var ms = new MemoryStream();
-            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = command.ExecuteReader())
                 reader.ReadToCsv(ms);
             return new StreamReader(new MemoryStream(ms.ToArray())).ReadToEnd();
@@ -209,7 +225,7 @@ namespace EvlalinServer
         public DataTable QueryTable(DbTransaction trans, string sql, object[] parameters)
         {
             var table = new DataTable();
-            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = (SqliteDataReader)command.ExecuteReader())
             {
                 for (int i = 0; i < reader.FieldCount; i++)

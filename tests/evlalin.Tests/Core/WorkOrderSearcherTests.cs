@@ -1,0 +1,40 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace evlalin.Tests.Core
+{
+    public class WorkOrderSearcherTests : IClassFixture<ServerFixture>
+    {
+        readonly ServerFixture m_Server;
+
+        public WorkOrderSearcherTests(ServerFixture server)
+        {
+            m_Server = server;
+        }
+
+        [Fact]
+        public async Task SearchFindsOrdersByTextAndStatus()
+        {
+            var access = await m_Server.LoginAsync();
+            await access.Insert(new eWorkOrder { WorkOrderID = 1002, StoreName = "Beta Uptown", Status = "Closed", Severity = 2 });
+            await access.Insert(new eWorkOrder { WorkOrderID = 1003, StoreName = "Acme Airport", Status = "Canceled", Severity = 2 });
+            var searcher = new WorkOrderSearcher(access);
+            searcher.Settings.Reset();
+
+            searcher.SearchText = "acme";
+            await searcher.Query();
+            Assert.Equal(1001, Assert.Single(searcher.Results).WorkOrderID);
+
+            searcher.Settings.WorkOrderStatusCanceled = true;
+            await searcher.Query();
+            Assert.Equal(new[] { 1003, 1001 }, searcher.Results.Select(r => r.WorkOrderID));
+
+            searcher.SearchText = "1002";
+            await searcher.Query();
+            Assert.Equal(1002, Assert.Single(searcher.Results).WorkOrderID);
+            await searcher.QueryWithoutSearchTextCondition();
+            Assert.Equal(3, searcher.Results.Count);
+        }
+    }
+}
