@@ -385,10 +385,9 @@ namespace evlalin
             {
                 string day = CoverageTools.DayOfWeekToCoverageDay(current.DayOfWeek).ToString();
                 eCoverageDetail detail = m_quickSearch.GetCoverageDetail(coverageID, day);
-                int startTime = 0, endTime = 0;
+                int startTime = 0, endTime = -1;
                 
-                // With no coverage detail for the day, start and end stay 0, so only the minute at
-                // midnight (00:00) counts for that day.
+                // With no coverage detail for the day, no minute of it counts.
                 if (detail != null)
                 {
                     startTime = (int)detail.StartTime.Value.TimeOfDay.TotalMinutes;

@@ -269,7 +269,7 @@ namespace evlalin
 
         /// <summary>
         /// Counts minutes one by one from start up to but not including end. A day with no coverage
-        /// detail still counts minute 0 (midnight), because sm and em both stay 0.
+        /// detail counts no minute.
         /// </summary>
         private int GetWorkTime( Period period, int coverageID )
         {
@@ -281,7 +281,7 @@ namespace evlalin
                 string coverageDay = CoverageTools.DayOfWeekToCoverageDay( d.DayOfWeek ).ToString();
                 eCoverageDetail detail = m_quickSearch.GetCoverageDetail( coverageID, coverageDay );
 
-                int sm = 0, em = 0;
+                int sm = 0, em = -1;
                 if( detail != null )
                 {
                     sm = (int)detail.StartTime.Value.TimeOfDay.TotalMinutes;
