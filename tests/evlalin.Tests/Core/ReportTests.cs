@@ -57,6 +57,25 @@ namespace evlalin.Tests.Core
         public Task DisposeAsync() => Task.CompletedTask;
 
         [Fact]
+        public async Task AfterHourDataCountsMinutesPastTheWorkdayInTheUsersZone()
+        {
+            // Technician 3 on a Monday, 16:00 to 18:00 Eastern time, then 30 minutes' return travel; hourly rounding.
+            await m_Access.Insert(new eSetting { SettingName = "afterHour.roundingUnit", SettingValue = "60" });
+            await m_Access.Insert(new eServiceType { ServiceTypeID = 7, ServiceTypeName = "HARDWARE CONTRACT" });
+            await m_Access.Insert(new eWorkOrder { WorkOrderID = 2003, StoreName = "Gamma", Status = "Closed" });
+            await m_Access.Insert(new eWorkOrderLine { WorkOrderID = 2003, LineNumber = 1, Status = "Closed", TechnicianID = 3, ServiceTypeID = 7,
+                DispatchTime = Monday.AddHours(21), ArrivalTime = Monday.AddHours(21.5), CompleteTime = Monday.AddHours(23),
+                DispatchTimeLocal = Monday.AddHours(16), CompleteTimeLocal = Monday.AddHours(18), ReturnTravel = 30 });
+            var report = new AfterHourRptData(m_Access) { TechnicianID = 3, FromDate = Monday, ToDate = Monday,
+                WorkHours = new() { new WorkHour(DayOfWeek.Monday, Monday.AddHours(9), Monday.AddHours(17)) } };
+            await report.GenerateData();
+
+            var row = Assert.Single(report.DetailTable.Rows.Cast<global::System.Data.DataRow>());
+            Assert.Equal((90, "02:00:00", "HW CONT"), ((int)row["AfterHourMinutes"], (string)row["PayableMinutes"], (string)row["ServiceType"]));
+            Assert.Equal("Total Time: 01:30:00", report.TotalTime);
+        }
+
+        [Fact]
         public async Task SlaReportCountsCoveredMinutesAgainstTheTarget()
         {
             var report = new SlaLiteData(m_Access) { Sla = new eSla { SlaID = 2 }, FromDate = Monday, ToDate = Monday };
@@ -67,6 +86,14 @@ namespace evlalin.Tests.Core
             Assert.Equal((90, true, 0), (rows[0].WorkTime, rows[0].MeetSla, rows[0].MissedTime));
             Assert.Equal((121, false, 1), (rows[1].WorkTime, rows[1].MeetSla, rows[1].MissedTime));
             Assert.Equal(("Zone A", 0), (rows[1].ZoneName, rows[1].Downtime));
+
+            var full = new SlaData(m_Access) { Sla = new eSla { SlaID = 2 }, FromDate = Monday, ToDate = Monday };
+            await full.GenerateData();
+            Assert.Equal(2, full.SlaWOList.Count);
+            var missed = Assert.Single(full.MissTable.Rows.Cast<global::System.Data.DataRow>());
+            Assert.Equal((2002, "2h 1m", "1m"), ((int)missed["WorkOrderID"], (string)missed["WorkTimeDesc"], (string)missed["MissedTimeDesc"]));
+            full.ApplytMeetFilter(showMissedOnly: true);
+            Assert.Equal(2002, Assert.Single(full.SlaWOList).WorkOrderID);
         }
 
         [Fact]

@@ -109,7 +109,8 @@ namespace evlalin.Tests.Core
 
             var toTech = pages.Single(p => p.ReceiverID == 1).GUID;
             var toSuper = pages.Single(p => p.ReceiverID == 2).GUID;
-            Assert.True(await wo.AcknowledgePage(toTech));
+            Assert.True(await WorkOrderTools.AcceptAllPageRequestsForSelf(wo));
+            Assert.False(await WorkOrderTools.AcceptAllPageRequestsForSelf(wo));
             Assert.False(await wo.RescindPage(toTech));
             Assert.True(await wo.RescindPage(toSuper));
 
