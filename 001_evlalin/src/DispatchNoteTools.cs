@@ -127,8 +127,8 @@ namespace evlalin
                                ELSE 0
                              END
                            WHEN 'MajorAccount' THEN CASE
-                             WHEN [c].[Comparison] = 'Equal' AND [c].[StringValue] = [d].[MajorAccountID]
-                               OR [c].[Comparison] = 'NotEqual' AND [c].[StringValue] <> [d].[MajorAccountID]
+                             WHEN [c].[Comparison] = 'Equal' AND [c].[IntegerValue] = [d].[MajorAccountID]
+                               OR [c].[Comparison] = 'NotEqual' AND [c].[IntegerValue] <> [d].[MajorAccountID]
                                THEN 1
                                ELSE 0
                              END

@@ -25,6 +25,8 @@ namespace EvlalinServer
         static readonly Regex FromRegex = new Regex(@"\bfrom\s+\[?(\w+)\]?", RegexOptions.IgnoreCase);
         static readonly Regex SelectTopRegex = new Regex(@"\bselect\s+top\s+(\d+)\s", RegexOptions.IgnoreCase);
         static readonly Regex IsNullRegex = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase);
+        static readonly Regex AnyRegex = new Regex(@"=\s*any\s*\(", RegexOptions.IgnoreCase);
+        static readonly Regex AllRegex = new Regex(@"([\w\]\[.]+)\s*=\s*all\s*\(", RegexOptions.IgnoreCase);
 
         public SqliteConnection Connection { get; }
 
@@ -127,12 +129,22 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// The client's free SQL with T-SQL's <c>ISNULL(a, b)</c> as IFNULL and the <c>SELECT TOP n</c>
-        /// of its outermost (last) select moved to a trailing LIMIT n.
+        /// The client's free SQL with T-SQL's <c>ISNULL(a, b)</c> as IFNULL, <c>v = ANY (subquery)</c> as
+        /// <c>v IN (subquery)</c>, <c>v = ALL (subquery)</c> as <c>NOT EXISTS (subquery EXCEPT SELECT v)</c>,
+        /// and the <c>SELECT TOP n</c> of its outermost (last) select moved to a trailing LIMIT n.
         /// </summary>
         public static string FromTSql(string sql)
         {
             sql = IsNullRegex.Replace(sql, "IFNULL(");
+            sql = AnyRegex.Replace(sql, " IN (");
+            for (var all = AllRegex.Match(sql); all.Success; all = AllRegex.Match(sql))
+            {
+                int start = all.Index + all.Length, end = start;
+                for (int depth = 1; depth > 0; end++)
+                    depth += sql[end] == '(' ? 1 : sql[end] == ')' ? -1 : 0;
+                sql = sql.Substring(0, all.Index) + "NOT EXISTS (" + sql.Substring(start, end - 1 - start) + " EXCEPT SELECT "
+                    + all.Groups[1].Value + ")" + sql.Substring(end);
+            }
             var tops = SelectTopRegex.Matches(sql);
             if (tops.Count == 0)
                 return sql;
@@ -199,12 +211,14 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// Free SQL whose first FROM names an entity is typed by that entity; other SQL is typed by
+        /// Free SQL whose outer FROM names an entity is typed by that entity; other SQL is typed by
         /// what SQLite returns.
         /// </summary>
         public string QueryCsv(DbTransaction trans, string sql, object[] parameters)
         {
-            var from = FromRegex.Match(sql);
+            // The outer select's FROM: the first outside parentheses (after any WITH's bodies).
+            var from = FromRegex.Matches(sql).FirstOrDefault(m => sql.Take(m.Index).Count(c => c == '(') == sql.Take(m.Index).Count(c => c == ')'))
+                ?? FromRegex.Match(sql);
             Type type = null;
             if (from.Success)
                 type = EntityAssembly.GetType("evlalin." + from.Groups[1].Value);

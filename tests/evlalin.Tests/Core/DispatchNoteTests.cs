@@ -5,8 +5,56 @@ using Xunit;
 
 namespace evlalin.Tests.Core
 {
-    public class DispatchNoteTests
+    public class DispatchNoteTests : IClassFixture<ServerFixture>
     {
+        readonly ServerFixture m_Server;
+
+        public DispatchNoteTests(ServerFixture server)
+        {
+            m_Server = server;
+        }
+
+        static async Task Note(Access access, string description, double priority, string visibility, DispatchNoteStatus status,
+            params (int Clause, string Property, string Comparison, object Value)[] terms)
+        {
+            var note = new DispatchNote(access);
+            note.Create();
+            (note.Header.Description, note.Header.OrderPriority, note.Header.Visibility, note.Status) = (description, priority, visibility, status);
+            var predicate = new DispatchNoteConditionPredicate();
+            foreach (var clause in terms.GroupBy(t => t.Clause))
+            {
+                predicate.Clauses.Add(new DispatchNoteConditionClause());
+                foreach (var term in clause)
+                    predicate.Clauses.Last().Terms.Add(new DispatchNoteConditionTerm { Property = Enum.Parse<DispatchNoteProperty>(term.Property),
+                        Comparison = Enum.Parse<DispatchNoteComparison>(term.Comparison), Value = term.Value });
+            }
+            foreach (var row in predicate.GetConditionEntities(note.DispatchNoteId))
+                note.Conditions.Add(row);
+            await note.Save();
+        }
+
+        [Fact]
+        public async Task StoreGetsTheActiveNotesWhoseConditionsItMeets()
+        {
+            var access = await m_Server.LoginAsync();
+            await access.Insert(new eCustomer { CustomerID = 30, BizName = "Acme", MajorAccountID = 9 });
+            await access.Insert(new eStore { StoreID = 30, CustomerID = 30, City = "Ottawa", Province = "ON" });
+            await access.Insert(new eStoreSoftware { StoreID = 30, SoftwareID = 4 });
+            await access.Insert(new eCustomer { CustomerID = 32, BizName = "Beta" });
+            await access.Insert(new eStore { StoreID = 32, CustomerID = 32, City = "Montreal", Province = "QC" });
+            await Note(access, "Ottawa or Ontario without POS", 1, "All", DispatchNoteStatus.Active,
+                (1, "City", "Equal", "Ottawa"), (2, "Province", "Equal", "ON"), (2, "Software", "NotEqual", 4));
+            await Note(access, "Everyone", 2, "All", DispatchNoteStatus.Active);
+            await Note(access, "Major account", 3, "All", DispatchNoteStatus.Active, (1, "MajorAccount", "Equal", 9));
+            await Note(access, "Retired", 0, "All", DispatchNoteStatus.Inactive);
+            await Note(access, "Partners only", 4, "ThirdParty", DispatchNoteStatus.Active);
+
+            var notes = await DispatchNoteTools.GetDispatchNotesForStore(access, 30, DispatchNoteVisibility.FirstParty);
+            Assert.Equal(new[] { "Ottawa or Ontario without POS", "Everyone", "Major account" }, notes.Select(n => n.Description));
+            notes = await DispatchNoteTools.GetDispatchNotesForStore(access, 32, DispatchNoteVisibility.All);
+            Assert.Equal(new[] { "Everyone", "Partners only" }, notes.Select(n => n.Description));
+        }
+
         [Fact]
         public async Task ConditionRowsBecomeClausesAndAreWrittenBackRenumbered()
         {
