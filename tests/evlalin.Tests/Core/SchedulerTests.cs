@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -38,6 +39,10 @@ namespace evlalin.Tests.Core
             Assert.Equal(1, await scheduler.GetNextForSoftware(4, ScheduleLevel.Level1));
             Assert.Equal(5, await scheduler.GetNextForSoftware(4, ScheduleLevel.Level2));
             Assert.Equal(0, await scheduler.GetNextForSoftware(9, ScheduleLevel.Level1));
+
+            var records = await ScheduleTools.GetScheduleRecordsForSoftware(access, 4, ScheduleLevel.Level1);
+            Assert.Equal(new[] { (1, "Tina Tech"), (2, "Sam Super"), (3, null) }, records.Select(r => (r.UserID, r.UserName)));
+            Assert.Equal("POS", records.Last().SoftwareGroup);
         }
 
         [Fact]
