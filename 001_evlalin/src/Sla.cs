@@ -186,8 +186,10 @@ namespace evlalin
 				throw new ArgumentOutOfRangeException( nameof( severity ),
 					string.Format( "Severity is out of range ({0} < 1 || {0} > 4).", severity ) );
 
-			// The earliest CreatedTime over all lines, whatever the severity; null when no line
-			// has a created time.
+			// The earliest CreatedTime over all lines while the order is at that severity; null
+			// when it is at another one or no line has a created time.
+			if ( workOrder.Header.Severity != severity )
+				return null;
 			return workOrder.Lines.Where( line => line.CreatedTime.HasValue ).Select( line => line.CreatedTime ).Min();
 		}
 
@@ -206,8 +208,10 @@ namespace evlalin
 				throw new ArgumentOutOfRangeException( nameof( severity ),
 					string.Format( "Severity is out of range ({0} < 1 || {0} > 4).", severity ) );
 
-			// The latest CompleteTime over all lines, whatever the severity; null when no line is
-			// complete.
+			// The latest CompleteTime over all lines while the order is at that severity; null
+			// when it is at another one or no line is complete.
+			if ( workOrder.Header.Severity != severity )
+				return null;
 			return workOrder.Lines.Where( line => line.CompleteTime.HasValue ).Select( line => line.CompleteTime ).Max();
 		}
 

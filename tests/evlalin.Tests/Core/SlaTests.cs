@@ -30,6 +30,9 @@ namespace evlalin.Tests.Core
             await m_Access.Insert(new eSlaZone { SlaID = 1, SlaZoneID = 1, SlaZoneName = "City" });
             await m_Access.Insert(new eSlaZoneDetail { SlaID = 1, SlaZoneID = 1, Severity = 3, CoverageID = 5,
                 HardwareResponseTime = 60, HardwareSolutionTime = 480 });
+            // Severity 2's targets do not apply to an order at severity 3.
+            await m_Access.Insert(new eSlaZoneDetail { SlaID = 1, SlaZoneID = 1, Severity = 2, CoverageID = 5,
+                HardwareResponseTime = 1, HardwareSolutionTime = 1 });
             foreach (var day in new[] { "Monday", "Tuesday" })
                 await m_Access.Insert(new eCoverageDetail { CoverageID = 5, Day = day,
                     StartTime = new DateTime(1972, 1, 1, 9, 0, 0), EndTime = new DateTime(1972, 1, 1, 17, 0, 0) });
