@@ -47,6 +47,22 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task OrderFromAStoreTakesItsAddressAndDefaultRemarks()
+        {
+            var access = await m_Server.LoginAsync();
+            await access.Insert(new eCustomer { CustomerID = 40, BizName = "Delta" });
+            await access.Insert(new eStore { StoreID = 40, CustomerID = 40, StoreName = "Delta North", City = "Laval", Phone = "5145550100" });
+            await access.Insert(new eCustomerDefaultWorkOrderRemark { CustomerID = 40, RemarkNumber = 1, RemarkType = "External", Content = "Ask for the manager" });
+            var store = (await access.ReadWhere<vCustomerStore>("StoreID = {0}", 40)).Single();
+
+            var wo = WorkOrder.CreateFromStore(access, store);
+            Assert.Equal(("Delta North", "Laval", "5145550100"), (wo.Header.StoreName, wo.Header.City, wo.Header.ContactPhone));
+            await wo.Save();
+            var remark = (await access.ReadWhere<eWorkOrderRemark>("WorkOrderID = {0}", wo.WorkOrderId)).Single();
+            Assert.Equal(("Ask for the manager", "System"), (remark.Content, remark.UserName));
+        }
+
+        [Fact]
         public async Task SaveDetectsProgressAndNotifiesTheServer()
         {
             var access = await m_Server.LoginAsync();
@@ -67,6 +83,8 @@ namespace evlalin.Tests.Core
             var notice = Assert.Single(m_Server.Server.Api.Notifications, n => n.Contains("work order 1001"));
             Assert.Contains("TechAssigned", notice);
             Assert.Contains("NewRemark", notice);
+            Assert.Contains(await access.ReadWhere<eWorkOrderRemark>("WorkOrderID = {0}", 1001),
+                r => r.Content == "Technician on Line: 1 has changed from: Tina Tech to: Sam Super");
         }
 
         [Fact]
