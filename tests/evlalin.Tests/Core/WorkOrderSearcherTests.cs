@@ -35,6 +35,9 @@ namespace evlalin.Tests.Core
             Assert.Equal(1002, Assert.Single(searcher.Results).WorkOrderID);
             await searcher.QueryWithoutSearchTextCondition();
             Assert.Equal(3, searcher.Results.Count);
+
+            searcher.Settings.Clear();
+            await Assert.ThrowsAsync<SearchException>(() => searcher.Query());
         }
     }
 }
