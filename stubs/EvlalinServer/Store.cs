@@ -23,6 +23,10 @@ namespace EvlalinServer
         static readonly Assembly EntityAssembly = typeof(evlalin.Access).Assembly;
         static readonly Regex TopRegex = new Regex(@"^\s*top\s+(\d+)\s+", RegexOptions.IgnoreCase);
         static readonly Regex FromRegex = new Regex(@"\bfrom\s+\[?(\w+)\]?", RegexOptions.IgnoreCase);
+        static readonly Regex SelectTopRegex = new Regex(@"\bselect\s+top\s+(\d+)\s", RegexOptions.IgnoreCase);
+        static readonly Regex IsNullRegex = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase);
+        static readonly Regex AnyRegex = new Regex(@"=\s*any\s*\(", RegexOptions.IgnoreCase);
+        static readonly Regex AllRegex = new Regex(@"([\w\]\[.]+)\s*=\s*all\s*\(", RegexOptions.IgnoreCase);
 
         public SqliteConnection Connection { get; }
 
@@ -124,10 +128,34 @@ namespace EvlalinServer
             return list;
         }
 
+        /// <summary>
+        /// The client's free SQL with T-SQL's <c>ISNULL(a, b)</c> as IFNULL, <c>v = ANY (subquery)</c> as
+        /// <c>v IN (subquery)</c>, <c>v = ALL (subquery)</c> as <c>NOT EXISTS (subquery EXCEPT SELECT v)</c>,
+        /// and the <c>SELECT TOP n</c> of its outermost (last) select moved to a trailing LIMIT n.
+        /// </summary>
+        public static string FromTSql(string sql)
+        {
+            sql = IsNullRegex.Replace(sql, "IFNULL(");
+            sql = AnyRegex.Replace(sql, " IN (");
+            for (var all = AllRegex.Match(sql); all.Success; all = AllRegex.Match(sql))
+            {
+                int start = all.Index + all.Length, end = start;
+                for (int depth = 1; depth > 0; end++)
+                    depth += sql[end] == '(' ? 1 : sql[end] == ')' ? -1 : 0;
+                sql = sql.Substring(0, all.Index) + "NOT EXISTS (" + sql.Substring(start, end - 1 - start) + " EXCEPT SELECT "
+                    + all.Groups[1].Value + ")" + sql.Substring(end);
+            }
+            var tops = SelectTopRegex.Matches(sql);
+            if (tops.Count == 0)
+                return sql;
+            var top = tops[tops.Count - 1];
+            return sql.Substring(0, top.Index) + "SELECT " + sql.Substring(top.Index + top.Length) + " LIMIT " + top.Groups[1].Value;
+        }
+
         public List<object> ReadObjects(DbTransaction trans, Type type, string sql, params object[] parameters)
         {
             var rows = new List<object>();
-            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = command.ExecuteReader())
             {
                 var pis = Enumerable.Range(0, reader.FieldCount).Select(i => type.GetProperty(reader.GetName(i))).ToArray();
@@ -183,19 +211,21 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// Free SQL whose first FROM names an entity is typed by that entity; other SQL is typed by
+        /// Free SQL whose outer FROM names an entity is typed by that entity; other SQL is typed by
         /// what SQLite returns.
         /// </summary>
         public string QueryCsv(DbTransaction trans, string sql, object[] parameters)
         {
-            var from = FromRegex.Match(sql);
+            // The outer select's FROM: the first outside parentheses (after any WITH's bodies).
+            var from = FromRegex.Matches(sql).FirstOrDefault(m => sql.Take(m.Index).Count(c => c == '(') == sql.Take(m.Index).Count(c => c == ')'))
+                ?? FromRegex.Match(sql);
             Type type = null;
             if (from.Success)
                 type = EntityAssembly.GetType("evlalin." + from.Groups[1].Value);
             if (type != null)
                 return (string)Generic(nameof(ReadCsv), type).Invoke(this, new object[] { trans, sql, parameters });
             var ms = new MemoryStream();
-            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = command.ExecuteReader())
                 reader.ReadToCsv(ms);
             return new StreamReader(new MemoryStream(ms.ToArray())).ReadToEnd();
@@ -209,7 +239,7 @@ namespace EvlalinServer
         public DataTable QueryTable(DbTransaction trans, string sql, object[] parameters)
         {
             var table = new DataTable();
-            using (var command = Connection.CreateDbCommand(trans, sql, parameters))
+            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = (SqliteDataReader)command.ExecuteReader())
             {
                 for (int i = 0; i < reader.FieldCount; i++)
