@@ -1,4 +1,3 @@
-using evlalin.library;
 using System;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;
@@ -6,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace evlalin.mobile
 {
- 	[XamlFilePath( "Views\\ConfirmPartsPage.xaml" )]
 	[XamlCompilation( XamlCompilationOptions.Compile )]
 	public partial class ConfirmPartsPage : DialogPage
 	{
