@@ -1,6 +1,5 @@
 using Xamarin.CommunityToolkit.Helpers;
 using Android.Runtime;
-using Java.Lang;
 
 namespace Xamarin.CommunityToolkit.Initializer
 {

@@ -1,12 +1,23 @@
 using Android.Content;
 using Android.Util;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 
+[assembly: Dependency(typeof(evlalin.mobile.Droid.LocationReporter))]
 namespace evlalin.mobile.Droid
 {
     public class LocationReporter : ILocationReporter
     {
         public int Interval { get; set; }
+
+        /// <summary>
+        /// Reports the location every Interval, as Start does.
+        /// </summary>
+        public void ReportLocation()
+        {
+            Start();
+        }
+
         /// <summary>
         /// Sends the interval in milliseconds as an intent extra; the service reads it on every
         /// start command, so a later Start with a new Interval changes the delay between reports.

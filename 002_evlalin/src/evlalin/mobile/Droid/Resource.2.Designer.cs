@@ -9,6 +9,9 @@ namespace evlalin.mobile.Droid {
 		
 		public partial class Style {
 
+			// aapt resource value: 0x7f130000
+			public const int MainTheme = 2131951616;
+
 			static Style() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
