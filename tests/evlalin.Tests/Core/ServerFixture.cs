@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using EvlalinServer;
 
@@ -27,11 +28,34 @@ namespace evlalin.Tests.Core
         readonly string m_Dir = Path.Combine(Path.GetTempPath(), "evlalin-test-" + Guid.NewGuid().ToString("N"));
 
         public ServerFixture()
+            : this("")
+        {
+        }
+
+        ServerFixture(string rows, params string[] options)
         {
             Directory.CreateDirectory(m_Dir);
-            File.WriteAllText(Path.Combine(m_Dir, "seed.xml"), Seed);
+            File.WriteAllText(Path.Combine(m_Dir, "seed.xml"), Seed.Replace("</Seed>", rows + "</Seed>"));
             Server = Program.Start(new[] { "--db", Path.Combine(m_Dir, "test.db"), "--seed", Path.Combine(m_Dir, "seed.xml"),
-                "--mail", Path.Combine(m_Dir, "mail"), "--storage", Path.Combine(m_Dir, "storage") });
+                "--mail", Path.Combine(m_Dir, "mail"), "--storage", Path.Combine(m_Dir, "storage") }.Concat(options).ToArray());
+        }
+
+        /// <summary>
+        /// A server with these rows besides the usual ones, started with these options (e.g.
+        /// "--version", "7.0").
+        /// </summary>
+        public static ServerFixture Start(string rows, params string[] options)
+        {
+            return new ServerFixture(rows, options);
+        }
+
+        /// <summary>
+        /// Runs a query on the server's store, between its requests.
+        /// </summary>
+        public global::System.Data.DataTable Query(string sql, params object[] parameters)
+        {
+            lock (Server.Store)
+                return Server.Store.QueryTable(null, sql, parameters);
         }
 
         public Server Server { get; }

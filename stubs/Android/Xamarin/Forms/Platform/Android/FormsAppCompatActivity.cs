@@ -72,12 +72,35 @@ namespace Xamarin.Forms.Platform.Android
             if (page == m_shownPage)
                 return;
             m_shownPage?.SendDisappearing();
+            if (m_shownPage is Shell oldShell)
+                oldShell.Navigated -= OnShellNavigated;
             m_shownPage = page;
             if (page != null)
             {
                 page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
+            if (page is Shell shell)
+            {
+                shell.Navigated += OnShellNavigated;
+                ShowShellContent(shell);
+            }
+        }
+
+        void OnShellNavigated(object sender, ShellNavigatedEventArgs e)
+        {
+            ShowShellContent((Shell)sender);
+        }
+
+        /// <summary>
+        /// What the Shell's renderer does for the section shown: makes its content's page (from
+        /// the content's template, the first time) and puts it on screen.
+        /// </summary>
+        static void ShowShellContent(Shell shell)
+        {
+            var content = shell.CurrentItem?.CurrentItem?.CurrentItem;
+            if (content != null)
+                ((IShellContentController)content).GetOrCreateContent().IsPlatformEnabled = true;
         }
 
         protected override void OnStart()

@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using Android.OS;
+using evlalin.mobile;
+using evlalin.mobile.Droid;
+using evlalin.Tests.Core;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Host = AndroidHost.Host;
+
+namespace evlalin.Tests.Mobile
+{
+    /// <summary>
+    /// The app started as AndroidHost starts it (MainActivity on the main Looper), on a phone of
+    /// its own (empty storage, no position), against a test server; and a user's hands on it.
+    /// Everything runs on the main thread and waits at most Timeout. Tests that use it share the
+    /// "App" collection: the app's state is the process's.
+    /// </summary>
+    public sealed class AppDriver : IDisposable
+    {
+        public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(15);
+
+        readonly string m_Root = Path.Combine(Path.GetTempPath(), "evlalin-phone-" + Guid.NewGuid().ToString("N"));
+        readonly Task<MainActivity> m_Launch;
+        int m_DialogsSeen;
+
+        /// <summary>
+        /// Launches the app against the server (also as report and update server unless
+        /// updateUrl is given). The launch goes on in the background, since the app may ask
+        /// something before its first page shows.
+        /// </summary>
+        public AppDriver(ServerFixture server, string updateUrl = null)
+        {
+            Xamarin.Essentials.FileSystem.RootDirectory = m_Root;
+            Xamarin.Essentials.Geolocation.Position = null;
+            lock (UserDialogs.Shown)
+                m_DialogsSeen = UserDialogs.Shown.Count;
+            var url = server.Server.BaseUrl;
+            m_Launch = Task.Run(() => Host.Launch(url, url, updateUrl ?? url));
+        }
+
+        /// <summary>
+        /// The activity, once its launch has run.
+        /// </summary>
+        public MainActivity Activity
+        {
+            get { return m_Launch.WaitAsync(Timeout).GetAwaiter().GetResult(); }
+        }
+
+        /// <summary>
+        /// Runs the function on the main thread and returns its result; throws what it throws, or
+        /// TimeoutException when the main thread doesn't get to it in time.
+        /// </summary>
+        public T Run<T>(Func<T> func)
+        {
+            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                try
+                {
+                    done.SetResult(func());
+                }
+                catch (Exception e)
+                {
+                    done.SetException(e);
+                }
+            });
+            return done.Task.WaitAsync(Timeout).GetAwaiter().GetResult();
+        }
+
+        public void Run(Action action)
+        {
+            Run(() =>
+            {
+                action();
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Waits until the condition, checked on the main thread, holds.
+        /// </summary>
+        public void WaitUntil(Func<bool> condition, string what)
+        {
+            Poll(() => Run(condition), what);
+        }
+
+        void Poll(Func<bool> condition, string what)
+        {
+            var end = DateTime.UtcNow + Timeout;
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException($"Waited for {what}; dialogs: {string.Join(" / ", NewDialogs())}");
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Waits for a page of type T to be on screen and returns it.
+        /// </summary>
+        public T WaitForPage<T>() where T : Page
+        {
+            WaitUntil(() => Host.CurrentPage is T, "a " + typeof(T).Name);
+            return (T)Run(() => Host.CurrentPage);
+        }
+
+        /// <summary>
+        /// The page on screen.
+        /// </summary>
+        public Page CurrentPage
+        {
+            get { return Run(() => Host.CurrentPage); }
+        }
+
+        /// <summary>
+        /// The elements of the page on screen of type T, in tree order, matching the filter.
+        /// </summary>
+        public List<T> Find<T>(Func<T, bool> filter = null) where T : Element
+        {
+            return Run(() => Descendants(Host.CurrentPage).OfType<T>().Where(e => filter == null || filter(e)).ToList());
+        }
+
+        /// <summary>
+        /// Types the text into the entry showing that placeholder.
+        /// </summary>
+        public void SetEntry(string placeholder, string text)
+        {
+            var entry = Find<Entry>(e => e.Placeholder == placeholder).Single();
+            Run(() => entry.Text = text);
+        }
+
+        /// <summary>
+        /// Taps the button with that text.
+        /// </summary>
+        public void Click(string text)
+        {
+            var button = Find<Button>(b => b.Text == text).Single();
+            Run(() => ((IButtonController)button).SendClicked());
+        }
+
+        /// <summary>
+        /// Taps the toolbar item of the page on screen, or the flyout's menu item, with that text.
+        /// </summary>
+        public void Tap(string text)
+        {
+            Run(() =>
+            {
+                var item = Host.CurrentPage.ToolbarItems.Cast<MenuItem>()
+                    .Concat(Descendants(Shell.Current).OfType<MenuItem>())
+                    .First(m => m.Text == text);
+                ((IMenuItemController)item).Activate();
+            });
+        }
+
+        /// <summary>
+        /// The Back key.
+        /// </summary>
+        public void Back()
+        {
+            var activity = Activity;
+            Run(() => activity.OnBackPressed());
+        }
+
+        /// <summary>
+        /// Waits for the next dialog (a page's or one of the app's UserDialogs), answers it and
+        /// returns what it showed. The main thread may be waiting for the answer, so this runs
+        /// off it.
+        /// </summary>
+        public string Answer(string answer)
+        {
+            string shown = null;
+            Poll(() =>
+            {
+                if (PageDialog.Current != null)
+                {
+                    shown = PageDialog.Current.ToString();
+                    PageDialog.Current.Answer(answer);
+                    return true;
+                }
+                var dialogs = NewDialogs();
+                if (dialogs.Count == 0)
+                    return false;
+                shown = dialogs[0];
+                m_DialogsSeen++;
+                UserDialogs.Answer(answer);
+                return true;
+            }, "a dialog");
+            return shown;
+        }
+
+        /// <summary>
+        /// The app's UserDialogs shown and not yet answered here.
+        /// </summary>
+        public List<string> NewDialogs()
+        {
+            lock (UserDialogs.Shown)
+                return UserDialogs.Shown.Skip(m_DialogsSeen).ToList();
+        }
+
+        static IEnumerable<Element> Descendants(Element element)
+        {
+            if (element == null)
+                yield break;
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+                foreach (var descendant in Descendants(child))
+                    yield return descendant;
+        }
+
+        /// <summary>
+        /// Ends the app as its process ends: the activity finishes, the main Looper stops (with the
+        /// services on it), and the app's static state goes.
+        /// </summary>
+        public void Dispose()
+        {
+            if (m_Launch.Wait(Timeout) && m_Launch.Status == TaskStatus.RanToCompletion)
+                Run(() => m_Launch.Result.Finish());
+            Looper.MainLooper.WaitUntilIdle(Timeout);
+            Looper.MainLooper.Quit();
+            App.ReportLocationRunning = false;
+            App.UserID = 0;
+            App.Tech = null;
+            Directory.Delete(m_Root, true);
+        }
+    }
+}
