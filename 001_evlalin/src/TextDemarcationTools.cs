@@ -76,7 +76,7 @@ namespace evlalin
 			{
 				int searchIndex;
 				string searchTerm;
-				(searchIndex, searchTerm) = text.IndexOfAny(new string[] { "Work Order", "WO", "Workorder" }, startSearchIndex, System.StringComparison.OrdinalIgnoreCase);
+				(searchIndex, searchTerm) = text.IndexOfAny(new string[] { "Work Order", "Workorder", "WO" }, startSearchIndex, System.StringComparison.OrdinalIgnoreCase);
 				startSearchIndex = searchIndex + (searchTerm?.Length ?? 0);
 
 				if(searchIndex >= 0 && TryReadWorkOrderId(text, startSearchIndex, out int workOrderId))

@@ -16,8 +16,7 @@ namespace evlalin
 		public T Value { get; set; }
 		
 		/// <summary>
-		/// Only one waiter at a time. A negative timeout waits without limit. After a timeout the
-		/// wait source stays set, so later calls throw until SubmitValue runs.
+		/// Only one waiter at a time. A negative timeout waits without limit.
 		/// </summary>
 		public async Task<T> RetrieveAsync(int timeout = -1)
 		{
@@ -42,6 +41,14 @@ namespace evlalin
 			if(completedTask == waitSource.Task)
 			{
 				return waitSource.Task.Result;
+			}
+
+			lock(Mutex)
+			{
+				if(_WaitSource == waitSource)
+				{
+					_WaitSource = null;
+				}
 			}
 
 			throw new TimeoutException("The given value could not be retrieved within the given timeout period.");
