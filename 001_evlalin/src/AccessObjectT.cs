@@ -168,13 +168,13 @@ namespace evlalin
 			// straight through.
 			if (!lockResult.Successful)
 			{
-				// The given userNameProducer is ignored; the lock holder's name is always looked
-				// up in eUser by the id the exception factory passes in.
-				throw await LockAcquisitionFailureException.CreateAsync(lockResult, async (int id) =>
+				// Without a userNameProducer the lock holder's name is looked up in eUser by the id
+				// the exception factory passes in.
+				throw await LockAcquisitionFailureException.CreateAsync(lockResult, userNameProducer ?? (async (int id) =>
 				{
 					var userList = await Access.ReadWhere<eUser>("[UserID] = {0}", id);
 					return userList?.FirstOrDefault()?.UserName;
-				});
+				}));
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace evlalin
 
         public override int Id { get { return CallBlocksAccountId; } protected set { CallBlocksAccountId = value; } }
 
-        public override string IdName { get { return "CallBlocksAccountID"; } }
+        public override string IdName { get { return "CallBlockAccountID"; } }
 
         public override string ResourceDescriptorPrefix => CallBlocksAccountDescriptorPrefix;
 
@@ -40,7 +40,7 @@ namespace evlalin
 
         protected override void UnloadImpl() { CallBlocksAccountId = -1; }
 
-        protected override Query[][] GetLoadQueries(int id) { throw new NotImplementedException(); }
+        protected override Query[][] GetLoadQueries(int id) { return new[] { Query.New<eCallBlockAccount>("WHERE [CallBlockAccountID] = {0}", id) }; }
 
         protected override async Task LoadImpl(int callBlocksAccountId, DbListGroup listGroup)
         {
@@ -50,7 +50,12 @@ namespace evlalin
             await LoadHeaderImpl();
         }
 
-        protected override Task SaveImpl(DbListGroup listGroup) { throw new NotImplementedException(); }
+        protected override Task SaveImpl(DbListGroup listGroup)
+        {
+            SaveCustomersImpl(listGroup);
+            SaveStoresImpl(listGroup);
+            return Task.CompletedTask;
+        }
 
         async Task LoadHeaderImpl()
         {
@@ -89,7 +94,7 @@ namespace evlalin
             // Nothing is written when no header has been created or loaded.
             if (Header == null) return;
             // The header's id and balance are brought into line with this object before the base
-            // save writes it. Because Balance is always 0, the saved balance is 0.
+            // save writes it.
             if (Header.CallBlockAccountID != CallBlocksAccountId) Header.CallBlockAccountID = CallBlocksAccountId;
             if (Header.Balance != Balance) Header.Balance = Balance;
             base.SaveHeader(listGroup);
@@ -105,7 +110,7 @@ namespace evlalin
 
         #region custom code
 
-        public int Balance { get { return 0; } }
+        public int Balance { get { return Header?.Balance ?? 0; } }
 
         #endregion
     }

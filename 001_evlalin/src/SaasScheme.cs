@@ -20,7 +20,8 @@ namespace evlalin
 		private eSaasPlan SaasPlan;
 
 		/// <summary>
-		/// This overload only stores access; it computes nothing.
+		/// An eSaas row carries its price before discount and its discount; this fills in the
+		/// subtotal, taxes and total from them.
 		/// </summary>
 		public async Task Compute(Access access, eSaas saas)
 		{
@@ -30,7 +31,9 @@ namespace evlalin
 			}
 
 			this.Access = access;
-			await Task.CompletedTask;
+			saas.SubTotal = saas.SubTotalBeforeDiscount - saas.Discount;
+			saas.Taxes = await ComputeTaxes(saas.TaxCodeID, saas.SubTotal);
+			saas.Total = saas.SubTotal + saas.Taxes;
 		}
 
 		public async Task Compute(Access access, eTxSaas saas)
@@ -51,7 +54,7 @@ namespace evlalin
 			Saas.SubTotalBeforeDiscount = ComputeSubTotalBeforeDiscount();
 			Saas.Discount = ComputeDiscount();
 			Saas.SubTotal = Saas.SubTotalBeforeDiscount - Saas.Discount;
-			Saas.Taxes = await ComputeTaxes();
+			Saas.Taxes = await ComputeTaxes(Saas.TaxCodeID, Saas.SubTotal);
 			Saas.Total = Saas.SubTotal + Saas.Taxes;
 			Saas.CostRatio = await FindCostRatio();
 			await Task.CompletedTask;
@@ -82,16 +85,16 @@ namespace evlalin
 				(Saas.MonthsOfTerm - Saas.QtyOfMonthFree) * (BaseMonthlyPrice() - FunctionalMonthlyPriceOverLanes());
 		}
 
-		private async Task<decimal> ComputeTaxes()
+		private async Task<decimal> ComputeTaxes(int taxCodeId, decimal subTotal)
 		{
-			var taxes = await Access.ReadWhere<eTax>("[TaxID] IN (SELECT [TaxID] FROM [eTaxCodeDetail] WHERE [TaxCodeID] = {0})", Saas.TaxCodeID);
+			var taxes = await Access.ReadWhere<eTax>("[TaxID] IN (SELECT [TaxID] FROM [eTaxCodeDetail] WHERE [TaxCodeID] = {0})", taxCodeId);
 			decimal taxTotal = 0.00M;
 
 			foreach(var tax in taxes)
 			{
 				// Each tax rate is applied to the discounted subtotal and the results are summed,
 				// so taxes do not compound.
-				taxTotal += (decimal)tax.TaxRate * Saas.SubTotal;
+				taxTotal += (decimal)tax.TaxRate * subTotal;
 			}
 
 			return taxTotal;
