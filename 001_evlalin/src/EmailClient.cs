@@ -56,7 +56,7 @@ namespace evlalin
         {
             var request = new XElement("Request");
 
-            request.SetAttrValue("Secret", "YOUR-EMAIL-SERVICE-SECRET");
+            request.SetAttrValue("Secret", ServiceSecret);
 
             request.SetAttrValue("To", mm.To.ToString());
             request.SetAttrValue("Subject", mm.Subject);
@@ -73,11 +73,11 @@ namespace evlalin
                 request.Add(file);
             }
 
-            // The client is created once and reused by later calls.
-            if (Client == null)
+            // The client is created once and reused by later calls to the same address.
+            if (Client == null || Client.BaseAddress != ServiceAddress)
             {
                 Client = new HttpClient();
-                Client.BaseAddress = new Uri("https://message.example");
+                Client.BaseAddress = ServiceAddress;
             }
 
             // Task.Run followed by Result blocks the caller until the service answers; a failed
@@ -100,5 +100,15 @@ namespace evlalin
         }
 
         static HttpClient Client { get; set; }
+
+        /// <summary>
+        /// The mail service that <c>email/send</c> goes to.
+        /// </summary>
+        public static Uri ServiceAddress { get; set; } = new Uri("https://message.example");
+
+        /// <summary>
+        /// The secret the mail service expects in each request.
+        /// </summary>
+        public static string ServiceSecret { get; set; } = "YOUR-EMAIL-SERVICE-SECRET";
     }
 }

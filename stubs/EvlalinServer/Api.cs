@@ -289,6 +289,20 @@ namespace EvlalinServer
                 request.GetAttrValue<bool>("IsBodyHtml"), attachments);
         }
 
+        /// <summary>
+        /// The mail service's <c>email/send</c>: To, Subject, IsBodyHtml, Body and attachments (as
+        /// EmailClient sends them), refused when the secret differs from the one the server was given.
+        /// </summary>
+        public void SendEmail(XElement request, string secret)
+        {
+            if (secret != null && request.GetAttrValue<string>("Secret") != secret)
+                throw new UnauthorizedAccessException("Bad mail service secret.");
+            var attachments = request.Elements("Attachment").Select(a => new MailAttachment(a.GetAttrValue<string>("Name"), null,
+                Convert.FromBase64String((string)a.Element("Data") ?? ""))).ToArray();
+            m_Mailer.Send(null, request.GetAttrValue<string>("To"), null, null, request.GetAttrValue<string>("Subject"),
+                (string)request.Element("Body") ?? "", request.GetAttrValue<bool>("IsBodyHtml"), attachments);
+        }
+
         void Notify(XElement request, int userId)
         {
             var line = $"{DateTime.UtcNow:u} work order {request.GetAttrValue<int>("WorkOrderID")}: {request.GetAttrValue<string>("Progression")} (user {userId})";

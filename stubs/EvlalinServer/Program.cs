@@ -62,6 +62,7 @@ namespace EvlalinServer
                 .Split(',', StringSplitOptions.RemoveEmptyEntries).Select(r => r.Trim().Split('/').Last()).ToArray()));
             app.MapGet("/report/{name}", (HttpRequest request, string name) => server.Report(request, new[] { name }));
             app.MapGet("/api/download/crc2-mobile/version", () => Results.Text(version, "text/plain"));
+            app.MapPost("/email/send", (HttpContext context) => server.SendEmail(context, Option("--mail-secret", null)));
 
             app.StartAsync().GetAwaiter().GetResult();
             server.BaseUrl = app.Urls.First().TrimEnd('/');
@@ -148,6 +149,29 @@ namespace EvlalinServer
             scheme.CompressXml(response, reply);
             context.Response.ContentType = "application/xml";
             await context.Response.Body.WriteAsync(reply.ToArray());
+        }
+
+        /// <summary>
+        /// The mail service: one gzipped request, answered with a gzipped response (an error in it
+        /// when the message is refused).
+        /// </summary>
+        public async Task SendEmail(HttpContext context, string secret)
+        {
+            var body = new MemoryStream();
+            await context.Request.Body.CopyToAsync(body);
+            body.Position = 0;
+            var response = System.Net.HttpExtensions.CreateResponse();
+            try
+            {
+                lock (Store)
+                    Api.SendEmail(GZip.UnzipXml(body), secret);
+            }
+            catch (Exception ex)
+            {
+                response.SetError(ex);
+            }
+            using (var zipped = GZip.Zip(response))
+                await zipped.CopyToAsync(context.Response.Body);
         }
 
         /// <summary>

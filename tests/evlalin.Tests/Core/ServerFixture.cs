@@ -36,6 +36,11 @@ namespace evlalin.Tests.Core
 
         public Server Server { get; }
 
+        /// <summary>
+        /// Where the server writes the mail it sends.
+        /// </summary>
+        public string MailDir => Path.Combine(m_Dir, "mail");
+
         public async Task<HttpCsvAccess> LoginAsync(string email = "tech@example.com", string password = "Secret#1")
         {
             var access = new HttpCsvAccess(Server.BaseUrl);
