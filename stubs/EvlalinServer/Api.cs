@@ -269,7 +269,10 @@ namespace EvlalinServer
             foreach (var query in request.Elements("Query"))
             {
                 var table = m_Store.QueryTable(trans, query.GetAttrValue<string>("QueryText"), query.Parameters());
-                table.TableName = query.Attribute("Table")?.Value ?? "Table" + (n == 0 ? "" : n.ToString());
+                // An unnamed query is answered as the table its FROM names (the callers read
+                // Tables["eStore"]), else as Table, Table1, ...
+                var from = System.Text.RegularExpressions.Regex.Match(query.GetAttrValue<string>("QueryText"), @"\bFROM\s+\[?(\w+)\]?", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                table.TableName = query.Attribute("Table")?.Value ?? (from.Success && !dataSet.Tables.Contains(from.Groups[1].Value) ? from.Groups[1].Value : "Table" + (n == 0 ? "" : n.ToString()));
                 dataSet.Tables.Add(table);
                 n++;
             }

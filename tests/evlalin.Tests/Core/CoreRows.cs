@@ -5,7 +5,7 @@ namespace evlalin.Tests.Core
 {
     /// <summary>
     /// Rows several Core tests share. Tz is one instance for the whole process, so every test
-    /// that needs it loads the same two zones (North American rules since 2007, as a Windows
+    /// that needs it loads the same three zones (North American rules since 2007, as a Windows
     /// registry would serialize them).
     /// </summary>
     static class CoreRows
@@ -15,7 +15,7 @@ namespace evlalin.Tests.Core
             var rule = TimeZoneInfo.AdjustmentRule.CreateAdjustmentRule(new DateTime(2007, 1, 1), DateTime.MaxValue.Date, TimeSpan.FromHours(1),
                 TimeZoneInfo.TransitionTime.CreateFloatingDateRule(new DateTime(1, 1, 1, 2, 0, 0), 3, 2, DayOfWeek.Sunday),
                 TimeZoneInfo.TransitionTime.CreateFloatingDateRule(new DateTime(1, 1, 1, 2, 0, 0), 11, 1, DayOfWeek.Sunday));
-            foreach (var (name, hours) in new[] { ("Eastern", -5), ("Pacific", -8) })
+            foreach (var (name, hours) in new[] { ("Eastern", -5), ("Central", -6), ("Pacific", -8) })
             {
                 var zone = TimeZoneInfo.CreateCustomTimeZone(name + " Standard Time", TimeSpan.FromHours(hours), $"(UTC{hours:00}:00) {name} Time (US & Canada)",
                     name + " Standard Time", name + " Daylight Time", new[] { rule });

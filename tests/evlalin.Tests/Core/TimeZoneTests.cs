@@ -33,7 +33,7 @@ namespace evlalin.Tests.Core
             Assert.Equal("Eastern Standard Time", TimeZones.GetTimeZone("est5edt").Id);
             Assert.Equal("Pacific Standard Time", TimeZones.Default.Id);
             Assert.Null(TimeZones.GetTimeZone("Mars Standard Time"));
-            Assert.Equal(2, TimeZones.GetTimeZonesForCountry("Canada").Count);
+            Assert.Equal(3, TimeZones.GetTimeZonesForCountry("Canada").Count);
             Assert.Throws<ArgumentException>(() => TimeZones.GetTimeZonesForCountry("Atlantis"));
         }
     }
