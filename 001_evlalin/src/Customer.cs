@@ -390,11 +390,13 @@ namespace evlalin
 					store.CustomerID = this.CustomerId;
 			}
 
-			// New stores without a positive ID get fresh IDs from CreateID. Because StoreSoftwares
-			// is connected on StoreID, its software rows follow the new IDs. Territories and store
-			// remarks are not connected, so they are not renumbered with them.
+			// New stores without a positive ID get fresh IDs from CreateID. The store-level lists
+			// are connected on StoreID, so their rows follow the new IDs.
 			await new IdFetcher<eStore>(nameof(eStore.StoreID))
 				.Connect(this.StoreSoftwares, nameof(eStoreSoftware.StoreID))
+				.Connect(this.StoreTerritories, nameof(eStoreTerritory.StoreID))
+				.Connect(this.StoreRemarks, nameof(eStoreRemark.StoreID))
+				.Connect(this.StoreDefaultWorkOrderRemarks, nameof(eStoreDefaultWorkOrderRemark.StoreID))
 				.Reassign(this.Stores, async (count) => await this.Access.CreateID(nameof(eStore.StoreID), Int32.MaxValue, count), id => id > 0, false);
 
 			listGroup.Add(this.Stores);
