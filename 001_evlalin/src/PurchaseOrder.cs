@@ -423,6 +423,7 @@ namespace evlalin
             else
             {
                 rcv.Qty = rcv.Qty - removeQty;
+                rcv.Cost = DecimalExtensions.Multiply(rcv.UnitCost, rcv.Qty);
             }
 
             if(rcv.ReceivingID!=0)
@@ -432,6 +433,7 @@ namespace evlalin
                 // 2.
                 var toDelete = Copy.Clone<ePurchaseReceiving>(rcv);
                 toDelete.Qty = removeQty;
+                toDelete.Cost = DecimalExtensions.Multiply(toDelete.UnitCost, removeQty);
                 this.ToDeleteReceivings.Add(toDelete);
             }
 
