@@ -1832,8 +1832,9 @@ namespace evlalin {
                     section.SubTotalBeforeDiscount - section.Discount - section.SectionDiscount -
                         sectionDetails.Sum(d => d.RevisionDiscountPortion));
                 san.Check(() => section.Total == section.Taxes + section.SubTotal);
-                // Only revision 0 amounts are summed for the section subtotal.
-                san.Check(() => sectionDetails.Sum(d => d.Revision == 0 ? d.Amount : 0m) == section.SubTotal);
+                // Only revision 0 amounts, less their discount portions, are summed for the section
+                // subtotal.
+                san.Check(() => sectionDetails.Sum(d => d.Revision == 0 ? d.Amount - d.RevisionDiscountPortion - d.SectionDiscountPortion : 0m) == section.SubTotal);
                 san.Check(() => sectionDetails.Sum(d => d.Cost) == section.Cost);
                 san.Check(() => sectionDetails.Sum(d => d.Discount) == section.Discount);
             }

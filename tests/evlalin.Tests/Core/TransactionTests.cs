@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace evlalin.Tests.Core
+{
+    public class TransactionTests : IClassFixture<ServerFixture>
+    {
+        readonly ServerFixture m_Server;
+
+        public TransactionTests(ServerFixture server)
+        {
+            m_Server = server;
+        }
+
+        async Task<Access> SetUpAsync()
+        {
+            var access = await m_Server.LoginAsync();
+            if ((await access.ReadAll<eTax>()).Count > 0)
+                return access;
+            await CoreRows.InitTzAsync(access);
+            await access.Insert(new eSetting { SettingName = "tx.adminFeeRatio", SettingValue = "0.02" });
+            await access.Insert(new eSetting { SettingName = "tx.saasCostRatio", SettingValue = "0.3" });
+            await access.Insert(new eTax { TaxID = 1, TaxName = "GST", TaxRate = 0.05 });
+            await access.Insert(new eTax { TaxID = 2, TaxName = "PST", TaxRate = 0.07 });
+            foreach (var (code, tax) in new[] { (10, 1), (10, 2), (11, 1) })
+                await access.Insert(new eTaxCodeDetail { TaxCodeID = code, TaxID = tax });
+            await access.Insert(new eEcoFee { EcoFeeID = 1, EcoFeeName = "Electronics" });
+            await access.Insert(new eEcoFeeDetail { EcoFeeID = 1, LineNumber = 1, Province = "ON", Fee = 1.5m });
+            return access;
+        }
+
+        [Fact]
+        public async Task CalculateTotalSpreadsTheRevisionDiscountAndTaxesLinesAndEcoFees()
+        {
+            var access = await SetUpAsync();
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.TxSaas = new eTxSaas();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 10;
+            tx.Tx.ShipProvince = "ON";
+            tx.Revisions.Add(new eTxRevision { TxID = tx.Tx.TxID, Revision = 0, RevisionDiscount = 10m });
+            var section = tx.AddSection();
+            await tx.AddItem(new eItem { ItemID = 1, ItemName = "Terminal", UnitPrice = 100m, UnitCostCAD = 60m, TaxCodeID = 10, EcoFeeID = 1 }, 2, section.TxSectionID, 0, 0);
+            await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, UnitCostCAD = 20m, UnitCostUSD = 15m, TaxCodeID = 11 }, 1, section.TxSectionID, 0, 0);
+
+            await tx.CalculateTotal();
+            tx.CheckSanity();
+
+            Assert.Equal(new[] { 8m, 2m }, tx.Details.Select(d => d.RevisionDiscountPortion));
+            // Line 1 pays GST and PST on 192.00, line 2 (its code has GST only) GST on 48.00; the eco fee of 2 × 1.50 is taxed like line 1.
+            Assert.Equal(new[] { (1, 12.15m), (2, 13.65m) }, tx.TxTaxes.OrderBy(t => t.TaxID).Select(t => (t.TaxID, t.Amount)));
+            Assert.Equal((240m, 25.80m, 3m, 268.80m), (tx.Tx.Subtotal, tx.Tx.Taxes, tx.Tx.EcoFee, tx.Tx.Total));
+            Assert.Equal((100m, 0.4167, 2.80m), (tx.Tx.Profit, tx.Tx.Margin, tx.Tx.AdminFee));
+            Assert.Equal((240m, 265.80m), (section.SubTotal, section.Total));
+
+            var clone = tx.Clone();
+            clone.Details[0].Qty = 5;
+            Assert.Equal((2, tx.Tx.TxID), (tx.Details[0].Qty, clone.Tx.TxID));
+
+            await access.Insert(new eCustomer { CustomerID = 8, BizName = "Yankee", TaxCodeID = 11, Contact = "Joe", Email = "joe@example.com" });
+            await tx.ChangeCustomerCurrency(8, "USD");
+            Assert.Equal((11, "Joe", "USD"), (tx.Tx.TaxCodeID, tx.Tx.Contact, tx.Tx.CurrencyCode));
+        }
+
+        [Fact]
+        public async Task SaasIsPricedByLanesTermAndFreeMonths()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eSaasPlan { SaasPlanID = 1, SaasPlanName = "POS", SaasPlanPrice = 80m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.TxSaas = new eTxSaas { SaasPlanID = 1, MonthsOfTerm = 12, Lanes = 3, PricePerLane = 60m, QtyOfMonthFree = 1, TaxCodeID = 10 };
+            await tx.CalculateSaas();
+            // 12 months of 3 × 80.00; one month free, and the other 11 at 2 × 60.00 + 50.00 a month.
+            var saas = tx.TxSaas;
+            Assert.Equal((2880m, 1010m, 1870m, 224.40m, 2094.40m, 0.3), (saas.SubTotalBeforeDiscount, saas.Discount, saas.SubTotal, saas.Taxes, saas.Total, saas.CostRatio));
+
+            var older = new eSaas { SubTotalBeforeDiscount = 100m, Discount = 10m, TaxCodeID = 11 };
+            await new SaasScheme().Compute(access, older);
+            Assert.Equal((90m, 4.5m, 94.5m), (older.SubTotal, older.Taxes, older.Total));
+        }
+    }
+}
