@@ -1,0 +1,57 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace evlalin.Tests.Core
+{
+    public class BillingTests : IClassFixture<ServerFixture>
+    {
+        readonly ServerFixture m_Server;
+
+        public BillingTests(ServerFixture server)
+        {
+            m_Server = server;
+        }
+
+        [Fact]
+        public async Task ABatchLocksClosedOrdersAndSavesThemBilled()
+        {
+            var access = await m_Server.LoginAsync();
+            await CoreRows.InitTzAsync(access);
+            await access.Insert(new eWorkOrder { WorkOrderID = 2001, StoreName = "Acme", Status = WorkOrderStatus.Closed.ToString() });
+            await access.Insert(new eWorkOrderLine { WorkOrderID = 2001, LineNumber = 1, Status = "Closed", CompleteTime = DateTime.UtcNow.AddDays(-4) });
+            var closed = new WorkOrder(access);
+            await closed.Load(2001);
+            var open = new WorkOrder(access);
+            await open.Load(1001);
+
+            var batch = new BillingBatch();
+            Assert.Null(await batch.AddWorkOrder(closed));
+            Assert.Contains("cannot be billed", await batch.AddWorkOrder(open));
+            Assert.Contains("already present", await batch.AddWorkOrder(closed));
+
+            var super = await m_Server.LoginAsync("super@example.com", "Secret#2");
+            var elsewhere = new WorkOrder(super);
+            await elsewhere.Load(2001);
+            Assert.Contains("is locked", await new BillingBatch().AddWorkOrder(elsewhere));
+
+            await batch.Save();
+            Assert.Equal("Billed", (await access.ReadWhere<eWorkOrder>("WorkOrderID = 2001")).Single().Status);
+            Assert.Single(await access.ReadAll<eBillingBatch>());
+            await batch.Release();
+            Assert.Equal(0, batch.Count);
+            Assert.True((await super.LockResource(closed.ResourceDescriptor)).Successful);
+        }
+
+        [Fact]
+        public async Task LaborIsBilledByTheHourAndActionsAsOneLine()
+        {
+            var labor = new BillableLaborIntermediate(await m_Server.LoginAsync()) { LineNumber = 2, ItemType = BillingItemType.Labor, HourlyRate = 80m, Duration = TimeSpan.FromMinutes(90), AfterHours = true }.ToWorkOrderItem(10);
+            Assert.Equal((1.5m, 80m, 10, "Labor"), (labor.Quantity, labor.UnitPrice, labor.TaxCodeID, labor.ItemType));
+            Assert.EndsWith("(After Hours)", labor.Description);
+            var action = new BillableActionIntermediate { ActionType = WorkOrderActionType.Consume, ItemDescription = "Paper roll", ItemType = BillingItemType.Parts, Price = 4.5m }.ToWorkOrderItem(11);
+            Assert.Equal(("Consume Paper roll", 1m, 4.5m), (action.Description, action.Quantity, action.UnitPrice));
+        }
+    }
+}
