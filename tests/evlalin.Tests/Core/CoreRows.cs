@@ -12,6 +12,11 @@ namespace evlalin.Tests.Core
     {
         public static async Task InitTzAsync(Access access)
         {
+            if ((await access.ReadAll<eTimeZone>()).Count > 0)
+            {
+                await Tz.InitializeAsync(access);
+                return;
+            }
             var rule = TimeZoneInfo.AdjustmentRule.CreateAdjustmentRule(new DateTime(2007, 1, 1), DateTime.MaxValue.Date, TimeSpan.FromHours(1),
                 TimeZoneInfo.TransitionTime.CreateFloatingDateRule(new DateTime(1, 1, 1, 2, 0, 0), 3, 2, DayOfWeek.Sunday),
                 TimeZoneInfo.TransitionTime.CreateFloatingDateRule(new DateTime(1, 1, 1, 2, 0, 0), 11, 1, DayOfWeek.Sunday));

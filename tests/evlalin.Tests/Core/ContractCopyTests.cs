@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace evlalin.Tests.Core
+{
+    public class ContractCopyTests : IClassFixture<ServerFixture>
+    {
+        readonly ServerFixture m_Server;
+
+        public ContractCopyTests(ServerFixture server)
+        {
+            m_Server = server;
+        }
+
+        static readonly DateTime Start = new DateTime(2025, 1, 1), End = new DateTime(2025, 12, 31);
+
+        /// <summary>
+        /// A saved contract for store 40 with a terminal (active) and a scanner (discontinued).
+        /// </summary>
+        async Task<Contract> SavedContractAsync(Access access)
+        {
+            await CoreRows.InitTzAsync(access);
+            if ((await access.ReadWhere<eStore>("StoreID = 40")).Count == 0)
+            {
+                await access.Insert(new eStore { StoreID = 40, StoreName = "Acme West", TaxCodeID = 7 });
+                await access.Insert(new eProductType { ProductTypeID = 3, Code = "POS", Name = "Terminal", HardwareOrSoftware = "Hardware" });
+                await access.Insert(new eItem { ItemID = 100, ItemName = "Terminal", Status = ItemStatus.Active.ToString() });
+                await access.Insert(new eItem { ItemID = 101, ItemName = "Scanner", Status = ItemStatus.Discontinued.ToString() });
+                await access.Insert(new eItemToProductTypeMapping { ItemID = 100, ProductTypeID = 3 });
+                await access.Insert(new eContractPricingScheme { ContractPricingSchemeID = 5, Name = "Standard" });
+                await access.Insert(new eContractPricingSchemeDetail { ContractPricingSchemeID = 5, ProductTypeID = 3, PricePerAnnum = 250m, TaxCodeID = 8 });
+            }
+            var contract = new Contract(access);
+            contract.Create();
+            contract.Header.StoreID = 40;
+            var revision = contract.Revisions.Single();
+            revision.ContractPricingSchemeID = 5;
+            revision.HWContractStartDate = Start;
+            revision.HWContractEndDate = End;
+            contract.Sections.Add(new eContractSection { SectionNumber = 1, SectionName = "Hardware", PricingType = ContractSectionPricingType.PerItem.ToString() });
+            foreach (var (id, item) in new[] { (-1, 100), (-2, 101) })
+                contract.Items.Add(new eContractItem { ContractItemID = id, SectionNumber = 1, ItemID = item, ProductTypeID = 3, Quantity = 1, PricePerAnnum = 200m,
+                    HardwareOrSoftware = "Hardware", ContractStartDate = Start, ContractEndDate = End });
+            await contract.Save();
+            return contract;
+        }
+
+        [Fact]
+        public async Task ARenewalRepricesActiveItemsMovesEndOfLifeOnesAndTakesTheNewDates()
+        {
+            var access = await m_Server.LoginAsync();
+            var original = await SavedContractAsync(access);
+
+            var renewal = await new ContractDuplicator(original)
+            {
+                StoreID = 40,
+                HWContractStartDate = Start.AddYears(1),
+                HWContractEndDate = End.AddYears(1),
+            }.DuplicateAsync();
+            await renewal.Save();
+
+            var loaded = new Contract(access);
+            await loaded.Load(renewal.ContractId);
+            Assert.Equal((original.ContractId, 7), (loaded.Header.DuplicatedFromContractID, loaded.Revisions.Single().TaxCodeID));
+            var item = loaded.Items.Single();
+            Assert.Equal((100, 250m, 8), (item.ItemID, item.PricePerAnnum, item.TaxCodeID));
+            Assert.Equal((Start.AddYears(1), End.AddYears(1)), (item.ContractStartDate, item.ContractEndDate));
+            Assert.Equal("EOL", loaded.MetaSections.Single().MetaTag);
+            Assert.Equal(101, loaded.MetaItems.Single().ItemID);
+        }
+
+        [Fact]
+        public async Task AMergePoolsSectionsOfTheSameName()
+        {
+            var access = await m_Server.LoginAsync();
+            var first = await SavedContractAsync(access);
+            var second = await SavedContractAsync(access);
+
+            var merged = await new ContractMerger(new[] { first, second }) { StoreID = 40, TaxCodeID = 7, ContractPricingSchemeID = 5 }.MergeAsync();
+            await merged.Save();
+
+            var loaded = new Contract(access);
+            await loaded.Load(merged.ContractId);
+            Assert.Equal("Hardware", loaded.Sections.Single().SectionName);
+            Assert.Equal(new[] { 100, 100, 101, 101 }, loaded.Items.Select(i => i.ItemID).OrderBy(i => i));
+        }
+    }
+}
