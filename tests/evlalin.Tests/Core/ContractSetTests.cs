@@ -5,11 +5,11 @@ using Xunit;
 
 namespace evlalin.Tests.Core
 {
-    public class ContractCopyTests : IClassFixture<ServerFixture>
+    public class ContractSetTests : IClassFixture<ServerFixture>
     {
         readonly ServerFixture m_Server;
 
-        public ContractCopyTests(ServerFixture server)
+        public ContractSetTests(ServerFixture server)
         {
             m_Server = server;
         }
@@ -17,14 +17,17 @@ namespace evlalin.Tests.Core
         static readonly DateTime Start = new DateTime(2025, 1, 1), End = new DateTime(2025, 12, 31);
 
         /// <summary>
-        /// A saved contract for store 40 with a terminal (active) and a scanner (discontinued).
+        /// A priced and saved contract for store 40 (Ontario) with a terminal (active) and a scanner
+        /// (discontinued), each 200.00 a year, taxed 5 %.
         /// </summary>
         async Task<Contract> SavedContractAsync(Access access)
         {
             await CoreRows.InitTzAsync(access);
             if ((await access.ReadWhere<eStore>("StoreID = 40")).Count == 0)
             {
-                await access.Insert(new eStore { StoreID = 40, StoreName = "Acme West", TaxCodeID = 7 });
+                await access.Insert(new eStore { StoreID = 40, StoreName = "Acme West", Province = "ON", TaxCodeID = 7 });
+                await access.Insert(new eTax { TaxID = 1, TaxName = "HST", TaxRate = 0.05 });
+                await access.Insert(new eTaxCodeDetail { TaxCodeID = 8, TaxID = 1 });
                 await access.Insert(new eProductType { ProductTypeID = 3, Code = "POS", Name = "Terminal", HardwareOrSoftware = "Hardware" });
                 await access.Insert(new eItem { ItemID = 100, ItemName = "Terminal", Status = ItemStatus.Active.ToString() });
                 await access.Insert(new eItem { ItemID = 101, ItemName = "Scanner", Status = ItemStatus.Discontinued.ToString() });
@@ -37,12 +40,14 @@ namespace evlalin.Tests.Core
             contract.Header.StoreID = 40;
             var revision = contract.Revisions.Single();
             revision.ContractPricingSchemeID = 5;
+            revision.TaxCodeID = 8;
             revision.HWContractStartDate = Start;
             revision.HWContractEndDate = End;
-            contract.Sections.Add(new eContractSection { SectionNumber = 1, SectionName = "Hardware", PricingType = ContractSectionPricingType.PerItem.ToString() });
+            contract.Sections.Add(new eContractSection { SectionNumber = 1, SectionName = "Hardware", MetaTag = "Hardware", PricingType = ContractSectionPricingType.PerItem.ToString() });
             foreach (var (id, item) in new[] { (-1, 100), (-2, 101) })
-                contract.Items.Add(new eContractItem { ContractItemID = id, SectionNumber = 1, ItemID = item, ProductTypeID = 3, Quantity = 1, PricePerAnnum = 200m,
+                contract.Items.Add(new eContractItem { ContractItemID = id, SectionNumber = 1, ItemID = item, ProductTypeID = 3, Quantity = 1, PricePerAnnum = 200m, TaxCodeID = 8,
                     HardwareOrSoftware = "Hardware", ContractStartDate = Start, ContractEndDate = End });
+            await contract.Calculate();
             await contract.Save();
             return contract;
         }
@@ -85,6 +90,34 @@ namespace evlalin.Tests.Core
             await loaded.Load(merged.ContractId);
             Assert.Equal("Hardware", loaded.Sections.Single().SectionName);
             Assert.Equal(new[] { 100, 100, 101, 101 }, loaded.Items.Select(i => i.ItemID).OrderBy(i => i));
+        }
+    
+        [Fact]
+        public async Task AGroupLocksItsContractsAndTotalsThem()
+        {
+            var access = await m_Server.LoginAsync();
+            var contracts = new[] { await SavedContractAsync(access), await SavedContractAsync(access) };
+            var group = new ContractGroup(access);
+            group.Create();
+            foreach (var contract in contracts)
+                group.Details.Add(new eContractGroupDetail { ContractID = contract.ContractId });
+            await group.Save();
+
+            var loaded = new ContractGroup(access);
+            await loaded.Load(group.ContractGroupId);
+            await loaded.LoadContracts();
+            await loaded.LockContracts();
+            var super = await m_Server.LoginAsync("super@example.com", "Secret#2");
+            Assert.False((await super.LockResource(contracts[1].ResourceDescriptor)).Successful);
+
+            var totals = loaded.GetTotals();
+            Assert.Equal((800m, 840m, 840m), (totals.HWSectionTotal, totals.Total, totals.TotalSchedulePayments));
+            Assert.Equal((1, 40m), (totals.TaxTotals.Single().TaxID, totals.TaxTotals.Single().TaxAmount));
+            Assert.Equal(("ON", 800m), (totals.HWSectionProvTotals.Single().Province, totals.HWSectionProvTotals.Single().ProvTotal));
+            Assert.False(loaded.UpdateContractGroupRenewedTime());
+
+            await loaded.UnlockContracts();
+            Assert.True((await super.LockResource(contracts[1].ResourceDescriptor)).Successful);
         }
     }
 }
