@@ -45,10 +45,11 @@ namespace evlalin
             var lines = from m in taxRows
                         select new {
                             Name = m.Name,
-                            Parts = m.Parts,
-                            Labor = m.Labor,
-                            Shipping = m.Shipping,
-                            Taxable = m.Taxable
+                            // Lower-cased as in processTaxRows, so a "Y" in the sheet reads as yes.
+                            Parts = m.Parts?.ToLower(),
+                            Labor = m.Labor?.ToLower(),
+                            Shipping = m.Shipping?.ToLower(),
+                            Taxable = m.Taxable?.ToLower()
                         };
 
             var grouped = from m in lines
