@@ -92,14 +92,64 @@ namespace evlalin.Tools
 			}
 		}
 		
+		/// <summary>
+		/// A state split between zones gets the zone most of its people live in.
+		/// </summary>
 		private System.TimeZoneInfo GuessInAmerica(string state, string city)
 		{
-			return null;
+			switch (state)
+			{
+				case "Connecticut": case "Delaware": case "District of Columbia": case "Florida": case "Georgia":
+				case "Kentucky": case "Maine": case "Maryland": case "Massachusetts": case "Michigan":
+				case "New Hampshire": case "New Jersey": case "New York": case "North Carolina": case "Ohio":
+				case "Pennsylvania": case "Rhode Island": case "South Carolina": case "Vermont": case "Virginia":
+				case "West Virginia":
+					return Tz.Instance.GetInfo("Eastern Standard Time");
+				case "Indiana":
+					return Tz.Instance.GetInfo("US Eastern Standard Time");
+				case "Alabama": case "Arkansas": case "Illinois": case "Iowa": case "Kansas": case "Louisiana":
+				case "Minnesota": case "Mississippi": case "Missouri": case "Nebraska": case "North Dakota":
+				case "Oklahoma": case "South Dakota": case "Tennessee": case "Texas": case "Wisconsin":
+					return Tz.Instance.GetInfo("Central Standard Time");
+				case "Colorado": case "Idaho": case "Montana": case "New Mexico": case "Utah": case "Wyoming":
+					return Tz.Instance.GetInfo("Mountain Standard Time");
+				case "Arizona":
+					return Tz.Instance.GetInfo("US Mountain Standard Time");
+				case "California": case "Nevada": case "Oregon": case "Washington":
+					return Tz.Instance.GetInfo("Pacific Standard Time");
+				case "Alaska":
+					return Tz.Instance.GetInfo("Alaskan Standard Time");
+				case "Hawaii":
+					return Tz.Instance.GetInfo("Hawaiian Standard Time");
+				case "Puerto Rico": case "U.S. Virgin Islands":
+					return Tz.Instance.GetInfo("SA Western Standard Time");
+				case "Guam": case "Northern Mariana Islands":
+					return Tz.Instance.GetInfo("West Pacific Standard Time");
+				case "American Samoa":
+					return Tz.Instance.GetInfo("UTC-11");
+				default:
+					return null;
+			}
 		}
 		
+		/// <summary>
+		/// Most of Mexico keeps central time; the states listed keep another.
+		/// </summary>
 		private System.TimeZoneInfo GuessInMexico(string state, string city)
 		{
-			return null;
+			switch (state)
+			{
+				case "Baja California":
+					return Tz.Instance.GetInfo("Pacific Standard Time (Mexico)");
+				case "Sonora":
+					return Tz.Instance.GetInfo("US Mountain Standard Time");
+				case "Baja California Sur": case "Sinaloa": case "Nayarit":
+					return Tz.Instance.GetInfo("Mountain Standard Time (Mexico)");
+				case "Quintana Roo":
+					return Tz.Instance.GetInfo("Eastern Standard Time (Mexico)");
+				default:
+					return Tz.Instance.GetInfo("Central Standard Time (Mexico)");
+			}
 		}
 
 		/// <summary>

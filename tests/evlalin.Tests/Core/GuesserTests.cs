@@ -41,6 +41,9 @@ namespace evlalin.Tests.Core
             Assert.Equal("Central Standard Time", (await guesser.Guess("Canada", "Ontario", "Kenora")).Id);
             Assert.Equal("Eastern Standard Time", (await guesser.Guess("Canada", "Ontario", "Ottawa")).Id);
             Assert.Equal("Pacific Standard Time", (await guesser.Guess("Canada", "British Columbia", "Victoria")).Id);
+            Assert.Equal("Central Standard Time", (await guesser.Guess("United States", "Texas", "Austin")).Id);
+            Assert.Equal("Eastern Standard Time", (await guesser.Guess(new eWorkOrder { Country = "United States", Province = "Ohio" })).Id);
+            Assert.Null(await guesser.Guess("United States", "Atlantis", ""));
             Assert.Null(await guesser.Guess("Atlantis", "", ""));
         }
     }
