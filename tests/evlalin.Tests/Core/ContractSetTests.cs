@@ -77,6 +77,29 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ASectionTakesItemsPricedByTheSchemeAndGoesWithItsItems()
+        {
+            var access = await m_Server.LoginAsync();
+            var contract = new Contract(access);
+            await contract.Load((await SavedContractAsync(access)).ContractId);
+            var revision = contract.GetCurrentRevision();
+            await revision.Sections.Single().AddItemAsync(100, "Terminal", new eProductType { ProductTypeID = 3, HardwareOrSoftware = "Hardware" }, 0);
+            await revision.UpdatePricesAsync();
+            await contract.Save();
+
+            var loaded = new Contract(access);
+            await loaded.Load(contract.ContractId);
+            Assert.Equal(new[] { (250m, 8), (250m, 8), (250m, 8) }, loaded.Items.Select(i => (i.PricePerAnnum, i.TaxCodeID)));
+            Assert.Equal((1, (DateTime?)Start, (DateTime?)End), (loaded.Items[2].Quantity, loaded.Items[2].ContractStartDate, loaded.Items[2].ContractEndDate));
+
+            revision = loaded.GetCurrentRevision();
+            revision.DeleteSection(revision.Sections.Single());
+            await loaded.Save();
+            Assert.Empty(await access.ReadWhere<eContractItem>("ContractID = {0}", loaded.ContractId));
+            Assert.Empty(await access.ReadWhere<eContractSection>("ContractID = {0}", loaded.ContractId));
+        }
+
+        [Fact]
         public async Task AMergePoolsSectionsOfTheSameName()
         {
             var access = await m_Server.LoginAsync();
