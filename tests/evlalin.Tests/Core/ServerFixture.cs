@@ -48,14 +48,7 @@ namespace evlalin.Tests.Core
             // As the app does after its login: work orders and reports convert times through Tz,
             // which knows the zone the users' rows name.
             if (!Tz.Initialized)
-            {
-                // Without its daylight-saving rules: those of the IANA zones do not survive
-                // TimeZoneInfo's serialisation on Linux.
-                var eastern = TimeZoneInfo.CreateCustomTimeZone("Eastern Standard Time", TimeSpan.FromHours(-5), "(UTC-05:00) Eastern Time", "Eastern Standard Time");
-                if ((await access.ReadWhere<eTimeZone>("TimeZoneID = {0}", eastern.Id)).Count == 0)
-                    await access.Insert(new eTimeZone { TimeZoneID = eastern.Id, SerializedString = eastern.ToSerializedString() });
-                await Tz.InitializeAsync(access);
-            }
+                await CoreRows.InitTzAsync(access);
             return access;
         }
 
