@@ -269,7 +269,10 @@ namespace EvlalinServer
             foreach (var query in request.Elements("Query"))
             {
                 var table = m_Store.QueryTable(trans, query.GetAttrValue<string>("QueryText"), query.Parameters());
-                table.TableName = query.Attribute("Table")?.Value ?? "Table" + (n == 0 ? "" : n.ToString());
+                // An unnamed query is answered as the table its FROM names (the callers read
+                // Tables["eStore"]), else as Table, Table1, ...
+                var from = System.Text.RegularExpressions.Regex.Match(query.GetAttrValue<string>("QueryText"), @"\bFROM\s+\[?(\w+)\]?", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                table.TableName = query.Attribute("Table")?.Value ?? (from.Success && !dataSet.Tables.Contains(from.Groups[1].Value) ? from.Groups[1].Value : "Table" + (n == 0 ? "" : n.ToString()));
                 dataSet.Tables.Add(table);
                 n++;
             }
@@ -287,6 +290,20 @@ namespace EvlalinServer
             m_Mailer.Send(request.GetAttrValue<string>("From"), request.GetAttrValue<string>("To"), request.GetAttrValue<string>("CC"),
                 request.GetAttrValue<string>("Bcc"), request.GetAttrValue<string>("Subject"), (string)request.Element("Body") ?? "",
                 request.GetAttrValue<bool>("IsBodyHtml"), attachments);
+        }
+
+        /// <summary>
+        /// The mail service's <c>email/send</c>: To, Subject, IsBodyHtml, Body and attachments (as
+        /// EmailClient sends them), refused when the secret differs from the one the server was given.
+        /// </summary>
+        public void SendEmail(XElement request, string secret)
+        {
+            if (secret != null && request.GetAttrValue<string>("Secret") != secret)
+                throw new UnauthorizedAccessException("Bad mail service secret.");
+            var attachments = request.Elements("Attachment").Select(a => new MailAttachment(a.GetAttrValue<string>("Name"), null,
+                Convert.FromBase64String((string)a.Element("Data") ?? ""))).ToArray();
+            m_Mailer.Send(null, request.GetAttrValue<string>("To"), null, null, request.GetAttrValue<string>("Subject"),
+                (string)request.Element("Body") ?? "", request.GetAttrValue<bool>("IsBodyHtml"), attachments);
         }
 
         void Notify(XElement request, int userId)
