@@ -96,7 +96,7 @@ namespace evlalin.Tests.Mobile
             while (!condition())
             {
                 if (DateTime.UtcNow > end)
-                    throw new TimeoutException($"Waited for {what}; dialogs: {string.Join(" / ", NewDialogs())}");
+                    throw new TimeoutException($"Waited for {what}; on screen: {Describe()}; dialogs: {string.Join(" / ", NewDialogs())}; uncaught: {string.Join(" / ", Looper.MainLooper.UncaughtExceptions)}");
                 Thread.Sleep(20);
             }
         }
@@ -108,6 +108,18 @@ namespace evlalin.Tests.Mobile
         {
             WaitUntil(() => Host.CurrentPage is T, "a " + typeof(T).Name);
             return (T)Run(() => Host.CurrentPage);
+        }
+
+        string Describe()
+        {
+            try
+            {
+                return Run(() => Host.CurrentPage?.GetType().Name + " (" + Shell.Current?.CurrentState?.Location + ")");
+            }
+            catch (TimeoutException)
+            {
+                return "(the main thread is busy)";
+            }
         }
 
         /// <summary>
@@ -145,16 +157,22 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Taps the toolbar item of the page on screen, or the flyout's menu item, with that text.
+        /// Taps the toolbar item of the page on screen with that text, else the flyout's item with
+        /// that title.
         /// </summary>
         public void Tap(string text)
         {
             Run(() =>
             {
-                var item = Host.CurrentPage.ToolbarItems.Cast<MenuItem>()
-                    .Concat(Descendants(Shell.Current).OfType<MenuItem>())
-                    .First(m => m.Text == text);
-                ((IMenuItemController)item).Activate();
+                var item = Host.CurrentPage.ToolbarItems.FirstOrDefault(t => t.Text == text);
+                if (item != null)
+                {
+                    ((IMenuItemController)item).Activate();
+                    return;
+                }
+                var shell = (IShellController)Shell.Current;
+                shell.OnFlyoutItemSelected(shell.GenerateFlyoutGrouping().SelectMany(g => g)
+                    .First(e => (e as MenuItem)?.Text == text || (e as BaseShellItem)?.Title == text));
             });
         }
 
@@ -221,6 +239,11 @@ namespace evlalin.Tests.Mobile
         {
             if (m_Launch.Wait(Timeout) && m_Launch.Status == TaskStatus.RanToCompletion)
                 Run(() => m_Launch.Result.Finish());
+            // Dialogs left open are dismissed, so their answers don't go to the next run.
+            foreach (var dialog in NewDialogs())
+                UserDialogs.Answer("");
+            while (PageDialog.Current != null)
+                PageDialog.Current.Answer(null);
             Looper.MainLooper.WaitUntilIdle(Timeout);
             Looper.MainLooper.Quit();
             App.ReportLocationRunning = false;

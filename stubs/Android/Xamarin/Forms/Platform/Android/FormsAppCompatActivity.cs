@@ -73,7 +73,7 @@ namespace Xamarin.Forms.Platform.Android
                 return;
             m_shownPage?.SendDisappearing();
             if (m_shownPage is Shell oldShell)
-                oldShell.Navigated -= OnShellNavigated;
+                oldShell.PropertyChanged -= OnShellPropertyChanged;
             m_shownPage = page;
             if (page != null)
             {
@@ -82,14 +82,19 @@ namespace Xamarin.Forms.Platform.Android
             }
             if (page is Shell shell)
             {
-                shell.Navigated += OnShellNavigated;
+                shell.PropertyChanged += OnShellPropertyChanged;
                 ShowShellContent(shell);
             }
         }
 
-        void OnShellNavigated(object sender, ShellNavigatedEventArgs e)
+        /// <summary>
+        /// The Shell tells that it navigates (and waits for the new page to appear) by changing its
+        /// CurrentState.
+        /// </summary>
+        void OnShellPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            ShowShellContent((Shell)sender);
+            if (e.PropertyName == Shell.CurrentStateProperty.PropertyName)
+                ShowShellContent((Shell)sender);
         }
 
         /// <summary>
