@@ -177,6 +177,17 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
+        /// Fills the login page and taps Login.
+        /// </summary>
+        public void LogIn(string email = "tech@example.com", string password = "Secret#1")
+        {
+            WaitForPage<LoginPage>();
+            SetEntry("Email", email);
+            SetEntry("Password", password);
+            Click("Login");
+        }
+
+        /// <summary>
         /// The Back key.
         /// </summary>
         public void Back()

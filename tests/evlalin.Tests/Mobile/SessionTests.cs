@@ -25,26 +25,18 @@ namespace evlalin.Tests.Mobile
   <eWorkOrderPageRequest GUID='5d1f0a52-7b6a-4c1e-9f3e-2a4b8c6d0e11' WorkOrderID='1001' ReceiverID='2' SenderID='1' Status='Pending' EntryTime='2026-01-05 10:00:00' />
 ";
 
-        static void LogIn(AppDriver app, string email, string password)
-        {
-            app.WaitForPage<LoginPage>();
-            app.SetEntry("Email", email);
-            app.SetEntry("Password", password);
-            app.Click("Login");
-        }
-
         [Fact]
         public void LoginWithRightPasswordGoesHomeOrToPagingAndWrongOneStays()
         {
             using (var server = ServerFixture.Start(Rows.Replace("ReportLocation='true'", "")))
             using (var app = new AppDriver(server))
             {
-                LogIn(app, "tech@example.com", "wrong");
+                app.LogIn("tech@example.com", "wrong");
                 Assert.Equal("Alert: LANSARA Mobile: Invalid email or password. [Ok]", app.Answer("Ok"));
                 Assert.IsType<LoginPage>(app.CurrentPage);
                 Assert.Equal(0, App.UserID);
 
-                LogIn(app, "tech@example.com", "Secret#1");
+                app.LogIn("tech@example.com", "Secret#1");
                 app.WaitForPage<WorkTasksPage>();
                 Assert.Equal(1, App.UserID);
                 Assert.Equal("Tina Tech", App.Tech.UserName);
@@ -54,7 +46,7 @@ namespace evlalin.Tests.Mobile
                 Assert.False(app.Run(() => Shell.Current.Items[0].IsVisible));
 
                 app.Tap("Logout");
-                LogIn(app, "super@example.com", "Secret#2");
+                app.LogIn("super@example.com", "Secret#2");
                 app.WaitForPage<AcknowledgePage>();
                 Assert.Equal(2, App.UserID);
             }
@@ -66,14 +58,14 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows.Replace("ReportLocation='true'", "")))
             using (var app = new AppDriver(server))
             {
-                LogIn(app, "tech@example.com", "Secret#1");
+                app.LogIn("tech@example.com", "Secret#1");
                 app.WaitForPage<WorkTasksPage>();
                 app.Back();
                 Assert.Equal("Confirm: LANSARA Mobile: Do you want to logout? [Yes/No]", app.Answer("Yes"));
                 app.WaitForPage<LoginPage>();
                 Assert.True(app.Run(() => Shell.Current.Items[0].IsVisible));
 
-                LogIn(app, "tech@example.com", "Secret#1");
+                app.LogIn("tech@example.com", "Secret#1");
                 app.WaitForPage<WorkTasksPage>();
                 app.Tap("Logout");
                 app.WaitForPage<LoginPage>();
@@ -87,13 +79,13 @@ namespace evlalin.Tests.Mobile
             using (var app = new AppDriver(server))
             {
                 Geolocation.Position = new Location(40.75, -73.99);
-                LogIn(app, "super@example.com", "Secret#2");
+                app.LogIn("super@example.com", "Secret#2");
                 app.WaitForPage<AcknowledgePage>();
                 Thread.Sleep(1500);
                 Assert.Equal(0, server.Query("SELECT * FROM eTechnicianPosition").Rows.Count);
 
                 app.Tap("Logout");
-                LogIn(app, "tech@example.com", "Secret#1");
+                app.LogIn("tech@example.com", "Secret#1");
                 app.WaitForPage<WorkTasksPage>();
                 var sql = "SELECT UserID, Latitude, Longitude, Time FROM eTechnicianPosition ORDER BY Time";
                 var end = DateTime.UtcNow + AppDriver.Timeout;
