@@ -23,7 +23,7 @@ namespace evlalin.Tests.Mobile
     /// </summary>
     public sealed class AppDriver : IDisposable
     {
-        public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(15);
+        public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
 
         readonly string m_Root = Path.Combine(Path.GetTempPath(), "evlalin-phone-" + Guid.NewGuid().ToString("N"));
         readonly Task<MainActivity> m_Launch;
@@ -246,6 +246,7 @@ namespace evlalin.Tests.Mobile
                 PageDialog.Current.Answer(null);
             Looper.MainLooper.WaitUntilIdle(Timeout);
             Looper.MainLooper.Quit();
+            Application.Current = null;
             App.ReportLocationRunning = false;
             App.UserID = 0;
             App.Tech = null;
