@@ -237,20 +237,26 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         public void Dispose()
         {
-            if (m_Launch.Wait(Timeout) && m_Launch.Status == TaskStatus.RanToCompletion)
-                Run(() => m_Launch.Result.Finish());
-            // Dialogs left open are dismissed, so their answers don't go to the next run.
-            foreach (var dialog in NewDialogs())
-                UserDialogs.Answer("");
-            while (PageDialog.Current != null)
-                PageDialog.Current.Answer(null);
-            Looper.MainLooper.WaitUntilIdle(Timeout);
-            Looper.MainLooper.Quit();
-            Application.Current = null;
-            App.ReportLocationRunning = false;
-            App.UserID = 0;
-            App.Tech = null;
-            Directory.Delete(m_Root, true);
+            try
+            {
+                // Dialogs left open are dismissed, so their answers don't go to the next run.
+                foreach (var dialog in NewDialogs())
+                    UserDialogs.Answer("");
+                while (PageDialog.Current != null)
+                    PageDialog.Current.Answer(null);
+                if (Task.WaitAny(new Task[] { m_Launch }, Timeout) == 0 && m_Launch.Status == TaskStatus.RanToCompletion)
+                    Run(() => m_Launch.Result.Finish());
+                Looper.MainLooper.WaitUntilIdle(Timeout);
+            }
+            finally
+            {
+                Looper.MainLooper.Quit();
+                Application.Current = null;
+                App.ReportLocationRunning = false;
+                App.UserID = 0;
+                App.Tech = null;
+                Directory.Delete(m_Root, true);
+            }
         }
     }
 }
