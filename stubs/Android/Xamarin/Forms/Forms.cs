@@ -1,7 +1,7 @@
 // Stands in for Xamarin.Forms.Forms from Xamarin.Forms.Platform.Android: Init sets Xamarin.Forms up
 // on the Android activity: its platform services (main-thread dispatch and timers on the main
-// Looper, named font sizes, hashes, the app's storage), the system styles, the device idiom, and
-// Xamarin.Forms' warnings in the log.
+// Looper, named font sizes, hashes, the app's storage), the system styles, the store of
+// Application.Properties, the device idiom, and Xamarin.Forms' warnings in the log.
 using Android.Content;
 using Android.OS;
 using Xamarin.Forms.Internals;
@@ -34,6 +34,7 @@ namespace Xamarin.Forms
             // gives them one on the looper now running.
             Ticker.SetDefault(Device.PlatformServices.CreateTicker());
             DependencyService.Register<ISystemResourcesProvider, AndroidSystemResourcesProvider>();
+            DependencyService.Register<IDeserializer, Deserializer>();
             IsInitialized = true;
         }
     }
