@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.OS;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -69,9 +70,14 @@ namespace AndroidHost
             };
             handler.Post(watch);
 
-            var activity = Host.Launch(api, Option("--report", api), Option("--update", api));
+            // The launch may wait for an answer (an alert at start), so it runs beside the input.
+            var launch = Task.Run(() => Host.Launch(api, Option("--report", api), Option("--update", api)));
             ended.Wait();
-            Host.Instrumentation.RunOnMainSync(activity.Finish);
+            if (launch.IsCompletedSuccessfully)
+            {
+                Host.Instrumentation.RunOnMainSync(launch.Result.Finish);
+                Looper.MainLooper.WaitUntilIdle(TimeSpan.FromSeconds(5));
+            }
         }
     }
 }
