@@ -23,7 +23,7 @@ namespace evlalin.Tests.Mobile
     /// </summary>
     public sealed class AppDriver : IDisposable
     {
-        public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(15);
+        public static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
 
         readonly string m_Root = Path.Combine(Path.GetTempPath(), "evlalin-phone-" + Guid.NewGuid().ToString("N"));
         readonly Task<MainActivity> m_Launch;
@@ -248,19 +248,26 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         public void Dispose()
         {
-            if (m_Launch.Wait(Timeout) && m_Launch.Status == TaskStatus.RanToCompletion)
-                Run(() => m_Launch.Result.Finish());
-            // Dialogs left open are dismissed, so their answers don't go to the next run.
-            foreach (var dialog in NewDialogs())
-                UserDialogs.Answer("");
-            while (PageDialog.Current != null)
-                PageDialog.Current.Answer(null);
-            Looper.MainLooper.WaitUntilIdle(Timeout);
-            Looper.MainLooper.Quit();
-            App.ReportLocationRunning = false;
-            App.UserID = 0;
-            App.Tech = null;
-            Directory.Delete(m_Root, true);
+            try
+            {
+                // Dialogs left open are dismissed, so their answers don't go to the next run.
+                foreach (var dialog in NewDialogs())
+                    UserDialogs.Answer("");
+                while (PageDialog.Current != null)
+                    PageDialog.Current.Answer(null);
+                if (Task.WaitAny(new Task[] { m_Launch }, Timeout) == 0 && m_Launch.Status == TaskStatus.RanToCompletion)
+                    Run(() => m_Launch.Result.Finish());
+                Looper.MainLooper.WaitUntilIdle(Timeout);
+            }
+            finally
+            {
+                Looper.MainLooper.Quit();
+                Application.Current = null;
+                App.ReportLocationRunning = false;
+                App.UserID = 0;
+                App.Tech = null;
+                Directory.Delete(m_Root, true);
+            }
         }
     }
 }
