@@ -1,6 +1,6 @@
 // Stands in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity: the activity that shows a
 // Xamarin.Forms Application. It shows the application's MainPage (the page appears, the one it
-// replaces disappears), passes the activity's lifecycle on to the application (start, sleep,
+// replaces disappears; so do a tabbed page's tabs as they are chosen), passes the activity's lifecycle on to the application (start, sleep,
 // resume), shows the dialogs its pages ask for (PageDialog) and offers the Back key to the page
 // first. There is no screen: nothing is drawn.
 using System;
@@ -64,6 +64,28 @@ namespace Xamarin.Forms.Platform.Android
         void OnPageAppearing(object sender, Page page)
         {
             page.IsPlatformEnabled = true;
+            if (page is TabbedPage tabs)
+            {
+                tabs.PropertyChanging -= OnTabChanging;
+                tabs.PropertyChanging += OnTabChanging;
+                tabs.CurrentPageChanged -= OnTabChanged;
+                tabs.CurrentPageChanged += OnTabChanged;
+            }
+        }
+
+        /// <summary>
+        /// What the tab bar does when another tab is chosen: the tab left disappears and the one
+        /// chosen appears.
+        /// </summary>
+        static void OnTabChanging(object sender, PropertyChangingEventArgs e)
+        {
+            if (e.PropertyName == nameof(TabbedPage.CurrentPage))
+                ((TabbedPage)sender).CurrentPage?.SendDisappearing();
+        }
+
+        static void OnTabChanged(object sender, EventArgs e)
+        {
+            ((TabbedPage)sender).CurrentPage?.SendAppearing();
         }
 
         void ShowMainPage()
