@@ -68,6 +68,45 @@ namespace evlalin.Tests.Mobile
             }
         }
 
+        [Fact]
+        public void ReviewTheVarianceAndPostTheCount()
+        {
+            var counted = @"<eInventoryCountDetail InventoryCountDetailID='1' InventoryCountID='1' UserID='2' StartTime='2026-01-05T15:00:00' EndTime='2026-01-05T16:00:00' />
+  <eInventoryCountTx InventoryCountTxID='1' InventoryCountDetailID='1' StockItemID='2' Count='38' />
+  <eInventoryCountTx InventoryCountTxID='2' InventoryCountDetailID='1' StockItemID='3' Count='6' />
+";
+            using (var server = ServerFixture.Start(Rows + counted))
+            using (var app = new AppDriver(server))
+            {
+                app.LogIn();
+                app.WaitForPage<WorkTasksPage>();
+                app.Tap("Inventory Count");
+                app.WaitForPage<InventoryCountBatchPage>();
+                Pick(app, "Van 1", "Van 1");
+                app.Click("Result");
+                app.WaitForPage<InventoryCountResultPage>();
+                var list = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => list.ItemsSource != null, "the result");
+                Assert.Equal(new[] { ("Cable", 5d, 6d, 1d), ("Paper roll", 40d, 38d, -2d) },
+                    app.Run(() => list.ItemsSource.Cast<vInventoryCountResult>().Select(r => (r.ItemName, r.OnHandBeforeCount, r.Count, r.Variant)).ToArray()));
+
+                app.Click("Post");
+                Assert.Equal("Confirm: Inventory Count: Post inventory count? [Yes/No]", app.Answer("No"));
+                app.Click("Post");
+                Assert.Equal("Confirm: Inventory Count: Post inventory count? [Yes/No]", app.Answer("Yes"));
+                Assert.Equal("Alert: Inventory Count: Posted [Ok]", app.Answer("Ok"));
+                app.WaitForPage<InventoryCountBatchPage>();
+                var counts = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => ItemNames(counts).Length == 0, "the posted count to leave the list");
+
+                Assert.False(server.Query("SELECT CompletedDate FROM eInventoryCount").Rows[0]["CompletedDate"] is global::System.DBNull);
+                var stock = server.Query("SELECT StockItemID, TotalQty FROM eInventory WHERE WarehouseID = 2 ORDER BY StockItemID").Rows.Cast<global::System.Data.DataRow>()
+                    .Select(r => (Id(r["StockItemID"]), Id(r["TotalQty"])));
+                Assert.Equal(new[] { (1, 2), (2, 38), (3, 6) }, stock);
+                Assert.Equal(2, server.Query("SELECT * FROM eInventoryTx WHERE ReferenceID = 1 AND TxType = 'InventoryCount'").Rows.Count);
+            }
+        }
+
         /// <summary>
         /// Waits for the list on screen to show these items, then selects the one named pick.
         /// </summary>
