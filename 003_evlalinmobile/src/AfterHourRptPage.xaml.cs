@@ -206,6 +206,14 @@ namespace evlalin.mobile
 		}
 		private async void OnGeneratePDF(object sender, EventArgs e)
 		{
+			try
+			{
+				await GeneratePDF();
+			}
+			catch (Exception exc)
+			{
+				await App.ShowMessage(exc, Title);
+			}
 		}
 
 		private async Task GeneratePDF()

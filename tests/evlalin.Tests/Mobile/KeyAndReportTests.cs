@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using evlalin.mobile;
 using evlalin.Tests.Core;
@@ -100,6 +102,58 @@ namespace evlalin.Tests.Mobile
             app.Click("View Tech Key Status");
             app.WaitForPage<TechKeyStatusPage>();
             return app.Find<CollectionView>().Single();
+        }
+
+        [Fact]
+        public void AfterHoursReportAsPageAndPdfAndAReportFromTheServer()
+        {
+            // Work order 1002 was worked on a Saturday (after hours all day), 1003 on a Wednesday
+            // around noon UTC (within 8:00-17:00 here).
+            var rows = Rows + @"<eWorkOrder WorkOrderID='1002' StoreID='0' Status='Closed' ProblemDescription='No power' />
+  <eWorkOrderLine WorkOrderID='1002' LineNumber='1' Status='Closed' TechnicianID='1' CreatedTime='2026-11-28T13:00:00' DispatchTime='2026-11-28T13:30:00' ArrivalTime='2026-11-28T14:00:00' CompleteTime='2026-11-28T15:30:00' ReturnTravel='30' />
+  <eWorkOrder WorkOrderID='1003' StoreID='0' Status='Closed' />
+  <eWorkOrderLine WorkOrderID='1003' LineNumber='1' Status='Closed' TechnicianID='1' CreatedTime='2026-11-25T11:00:00' DispatchTime='2026-11-25T11:30:00' ArrivalTime='2026-11-25T12:00:00' CompleteTime='2026-11-25T13:00:00' />
+";
+            using (var server = ServerFixture.Start(rows))
+            using (var app = new AppDriver(server))
+            {
+                app.LogIn();
+                app.WaitForPage<WorkTasksPage>();
+                app.Tap("After Hours Report");
+                app.WaitForPage<AfterHourRptPage>();
+                var dates = app.Find<DatePicker>();
+                app.Run(() => (dates[0].Date, dates[1].Date) = (new DateTime(2026, 11, 30), new DateTime(2026, 11, 29)));
+                app.Click("Generate");
+                Assert.Equal("Alert: After Hours Report: `start' must be less than `end'. [Ok]", app.Answer("Ok"));
+
+                app.Run(() => dates[0].Date = new DateTime(2026, 11, 23));
+                app.Click("Generate");
+                var viewer = app.WaitForPage<RptViewerPage>();
+                var web = app.Find<WebView>().Single();
+                app.WaitUntil(() => web.Source != null, "the report shown");
+                var html = app.Run(() => ((HtmlWebViewSource)web.Source).Html);
+                Assert.Contains("<td>00001002</td>", html);
+                Assert.DoesNotContain("00001003", html);
+                Assert.Contains("<td style=\"text-align: right\">1.50</td>", html);
+                Assert.Equal("After Hours Report", app.Run(() => viewer.Title));
+
+                app.Back();
+                app.WaitForPage<AfterHourRptPage>();
+                var opened = Xamarin.Essentials.Launcher.Opened.Count;
+                app.Click("PDF File");
+                app.WaitUntil(() => Xamarin.Essentials.Launcher.Opened.Count > opened, "the PDF");
+                var pdf = Xamarin.Essentials.Launcher.Opened.Last();
+                Assert.Equal(Path.Combine(Xamarin.Essentials.FileSystem.CacheDirectory, "AfterHour.pdf"), pdf);
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+
+                app.Run(() => UIHelper.ViewReport(" ", new Dictionary<string, object>()));
+                Assert.Equal("Alert: View Report: `reportNames' may not contain any string swhich are empty or white space. (Parameter 'reportNames') [Ok]", app.Answer("Ok"));
+                app.Run(() => UIHelper.ViewReport("WorkOrder", new Dictionary<string, object> { ["WorkOrderID"] = 1002 }));
+                app.WaitUntil(() => Xamarin.Essentials.Launcher.Opened.Last().EndsWith("WorkOrder.pdf"), "the report");
+                var report = File.ReadAllText(Xamarin.Essentials.Launcher.Opened.Last());
+                Assert.Contains("(Report: WorkOrder) '", report);
+                Assert.Contains("(User: 1) '", report);
+            }
         }
 
         static string Keys(CollectionView list)
