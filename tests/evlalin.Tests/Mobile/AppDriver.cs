@@ -262,5 +262,49 @@ namespace evlalin.Tests.Mobile
             App.Tech = null;
             Directory.Delete(m_Root, true);
         }
+
+        /// <summary>
+        /// Makes the views of the items of the CollectionView on screen as its renderer does: each
+        /// from the item template (or the template its selector picks), bound to its item, a logical
+        /// child of the list. Returns them in the items' order.
+        /// </summary>
+        public List<View> ShowItems()
+        {
+            return Run(() =>
+            {
+                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().Single();
+                foreach (var old in ((IElementController)list).LogicalChildren.ToList())
+                    list.RemoveLogicalChild(old);
+                var views = new List<View>();
+                foreach (var item in list.ItemsSource ?? new object[0])
+                {
+                    var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+                    var view = (View)template.CreateContent();
+                    view.BindingContext = item;
+                    list.AddLogicalChild(view);
+                    views.Add(view);
+                }
+                return views;
+            });
+        }
+
+        /// <summary>
+        /// Taps the first view on screen that has a tap gesture and is bound to the item (a card,
+        /// a label of it): the gesture's handler and command run.
+        /// </summary>
+        public void TapOn(object item, Func<View, bool> filter = null)
+        {
+            var view = Find<View>(v => v.BindingContext == item && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && (filter == null || filter(v))).First();
+            Run(() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view));
+        }
+
+        /// <summary>
+        /// Taps the button with that text that is bound to the item (one of a list's cards).
+        /// </summary>
+        public void Click(object item, string text)
+        {
+            var button = Find<Button>(b => b.Text == text && b.BindingContext == item).Single();
+            Run(() => ((IButtonController)button).SendClicked());
+        }
     }
 }

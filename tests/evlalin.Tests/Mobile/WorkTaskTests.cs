@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using evlalin.mobile;
+using evlalin.Tests.Core;
+using Xamarin.Forms;
+using Xunit;
+
+namespace evlalin.Tests.Mobile
+{
+    [Collection("App")]
+    public class WorkTaskTests
+    {
+        /// <summary>
+        /// Besides the fixture's 1001/1 (Tina's, Dispatched): 1002 for the hidden customer 2, 1003
+        /// at an Acme store with Tina's waiting line, a closed line and Sam's dispatched line; Tina's
+        /// lunch break (busy now) and an old one; Tina and Sam (user 2) are technicians of team 1.
+        /// </summary>
+        const string Rows = @"<eTechnician UserID='1' Status='Active' />
+  <eTechnician UserID='2' Status='Active' />
+  <eTeam TeamID='1' TeamName='Toronto' />
+  <eTeamMember TeamID='1' UserID='1' />
+  <eTeamMember TeamID='1' UserID='2' />
+  <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='2' />
+  <eCustomer CustomerID='1' AccountNumber='ACME01' BizName='Acme Stores' Status='Active' />
+  <eStore StoreID='1' CustomerID='1' StoreName='Acme Uptown' SiteID='U01' TimeZone='Eastern Standard Time' />
+  <eCustomer CustomerID='2' AccountNumber='HIDE01' BizName='Hidden Co' Status='Active' />
+  <eStore StoreID='2' CustomerID='2' StoreName='Hidden Store' SiteID='H01' TimeZone='Eastern Standard Time' />
+  <eWorkOrder WorkOrderID='1002' StoreID='2' StoreName='Hidden Store' Status='Open' TimeZone='Eastern Standard Time' Severity='3' />
+  <eWorkOrderLine WorkOrderID='1002' LineNumber='1' Status='Open' ProgressStatus='Arrived' TechnicianID='1' />
+  <eWorkOrder WorkOrderID='1003' StoreID='1' StoreName='Acme Uptown' Address='20 King St' City='Toronto' Province='ON' Country='CA' Postal='M5H 1A1' Contact='Ann' ContactPhone='555-0111' AltContact='Bob' AltContactPhone='555-0122' Status='Open' TimeZone='Eastern Standard Time' Severity='1' ProblemDescription='No power' />
+  <eWorkOrderLine WorkOrderID='1003' LineNumber='1' Status='Open' ProgressStatus='Waiting' TechnicianID='1' />
+  <eWorkOrderLine WorkOrderID='1003' LineNumber='2' Status='Closed' ProgressStatus='Completed' TechnicianID='1' />
+  <eWorkOrderLine WorkOrderID='1003' LineNumber='3' Status='Open' ProgressStatus='Dispatched' TechnicianID='2' />
+  <eBusy BusyID='7' UserID='1' BusyReasonID='1' BusyReason='Lunch' Description='Back soon' StartTime='2026-01-05T17:00:00' DoNotPage='true' />
+  <eBusy BusyID='8' UserID='1' BusyReasonID='1' BusyReason='Lunch' StartTime='2025-01-05T17:00:00' EndTime='2025-01-05T18:00:00' />
+";
+
+        static string Ids(WorkTasksPage page)
+        {
+            return string.Join(",", page.WorkTaskData.WorkTasks.Select(t => t.Status == "BUSY" ? "busy" + t.WorkOrderID : t.WorkOrderID + "/" + t.LineNumber));
+        }
+
+        /// <summary>
+        /// Does what starts a search (none: the first one) and waits for the list on screen to show
+        /// its result.
+        /// </summary>
+        static void WaitForList(AppDriver app, Action search = null)
+        {
+            var list = app.Find<CollectionView>().Single();
+            if (search != null)
+            {
+                app.Run(() => list.ItemsSource = null);
+                search();
+            }
+            app.WaitUntil(() => list.ItemsSource != null, "the task list");
+        }
+
+        /// <summary>
+        /// Puts the server's time zones in (the ones Core tests use), logs in and waits for Home's
+        /// first list.
+        /// </summary>
+        static WorkTasksPage Home(ServerFixture server, AppDriver app, string email = "tech@example.com", string password = "Secret#1")
+        {
+            CoreRows.InitTzAsync(server.LoginAsync().GetAwaiter().GetResult()).GetAwaiter().GetResult();
+            app.LogIn(email, password);
+            var page = app.WaitForPage<WorkTasksPage>();
+            WaitForList(app);
+            return page;
+        }
+
+        [Fact]
+        public void HomeListsMyOpenTasksAndBusyTimeWithoutHiddenCustomersAndSorts()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                var page = Home(server, app);
+                Assert.Equal("1003/1,1001/1,busy7", Ids(page));
+                app.ShowItems();
+                Assert.Single(app.Find<Label>(l => l.Text == "00001003"));
+                Assert.Single(app.Find<Label>(l => l.Text == "BUSY"));
+
+                app.Tap(page.ToolbarItems[0].Text);
+                Assert.StartsWith("[dialog] Sort Work Order By", app.Answer("Cancel"));
+                Assert.Equal("1003/1,1001/1,busy7", Ids(page));
+                app.Tap(page.ToolbarItems[0].Text);
+                app.Answer("Customer");
+                app.WaitUntil(() => Ids(page) == "busy7,1001/1,1003/1", "the list sorted by customer");
+            }
+        }
+
+        [Fact]
+        public void TeamListsTheTasksOfMyTeamsMembers()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                var page = Home(server, app);
+                WaitForList(app, () => app.Click("Team"));
+                Assert.Equal("1003/1,1003/3,1001/1,busy7", Ids(page));
+
+                server.Query("DELETE FROM eTeamMember WHERE UserID = 1");
+                app.Click("Team");
+                Assert.Equal("Alert: Work Tasks: Cannot find your teams [Ok]", app.Answer("Ok"));
+                WaitForList(app, () => app.Click("My WO"));
+                Assert.Equal("1003/1,1001/1,busy7", Ids(page));
+            }
+        }
+    }
+}
