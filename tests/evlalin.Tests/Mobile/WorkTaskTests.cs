@@ -46,7 +46,8 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         static void WaitForList(AppDriver app, Action search = null)
         {
-            var list = app.Find<CollectionView>().Single();
+            var home = (WorkTasksPage)app.Run(() => ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).Page);
+            var list = app.Run(() => ((Grid)home.Content).Children.OfType<CollectionView>().Single());
             if (search != null)
             {
                 app.Run(() => list.ItemsSource = null);
@@ -104,6 +105,64 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("Alert: Work Tasks: Cannot find your teams [Ok]", app.Answer("Ok"));
                 WaitForList(app, () => app.Click("My WO"));
                 Assert.Equal("1003/1,1001/1,busy7", Ids(page));
+            }
+        }
+
+        /// <summary>
+        /// Picks, in the list of the dialog page on screen, the item that the filter names, and
+        /// taps OK.
+        /// </summary>
+        static void Pick<T>(AppDriver app, Func<T, bool> filter)
+        {
+            var list = app.Find<CollectionView>().Single();
+            app.WaitUntil(() => list.ItemsSource != null, "the dialog's list");
+            app.Run(() => list.SelectedItem = list.ItemsSource.Cast<T>().Single(filter));
+            app.Click("OK");
+        }
+
+        [Fact]
+        public void FindTasksByWorkOrderNumberOrByFilter()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                var page = Home(server, app);
+                var search = (WorkTaskSearchHander)app.Run(() => Shell.GetSearchHandler(page));
+                app.Run(() => search.Query = "abc");
+                app.Run(() => ((ISearchHandlerController)search).QueryConfirmed());
+                Assert.Equal("Alert: Work Tasks: Invalid work order ID [Ok]", app.Answer("Ok"));
+                WaitForList(app, () => app.Run(() =>
+                {
+                    search.Query = "0001003";
+                    ((ISearchHandlerController)search).QueryConfirmed();
+                }));
+                Assert.Equal("1003/1,1003/2,1003/3", Ids(page));
+
+                app.Click("More");
+                app.WaitForPage<SearchFilterPage>();
+                app.Click(app.Find<ImageButton>()[0]);
+                app.WaitForPage<SelectTechPage>();
+                Pick<eUser>(app, u => u.UserName == "Sam Super");
+                app.WaitForPage<SearchFilterPage>();
+                Assert.Equal("Sam Super", app.Find<Entry>(e => e.Placeholder == "Technician").Single().Text);
+                SearchFilterPage.SearchData.CompletedSelected = true;
+                app.Click("Search");
+                Assert.Equal("Alert: LANSARA Mobile: Please set the date range when completed WOs are included [Ok]", app.Answer("Ok"));
+                SearchFilterPage.SearchData.CompletedSelected = false;
+                WaitForList(app, () => app.Click("Search"));
+                Assert.Equal("1003/3", Ids(page));
+
+                app.Click("More");
+                app.WaitForPage<SearchFilterPage>();
+                app.Click(app.Find<ImageButton>()[1]);
+                app.Click(app.Find<ImageButton>()[2]);
+                app.WaitForPage<SelectTeamPage>();
+                Pick<eTeam>(app, t => t.TeamName == "Toronto");
+                app.WaitForPage<SearchFilterPage>();
+                var showHidden = app.Find<CheckBox>().Last();
+                app.Run(() => showHidden.IsChecked = true);
+                WaitForList(app, () => app.Click("Search"));
+                Assert.Equal("1003/3,1002/1,1001/1,busy7", Ids(page));
             }
         }
     }
