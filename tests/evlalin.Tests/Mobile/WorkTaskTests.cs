@@ -165,5 +165,42 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("1003/3,1002/1,1001/1,busy7", Ids(page));
             }
         }
+
+        /// <summary>
+        /// Taps the card of the task on Home and waits for its details.
+        /// </summary>
+        static WorkTaskDetailPage Open(AppDriver app, WorkTasksPage page, int workOrderID, int lineNumber)
+        {
+            app.ShowItems();
+            app.TapOn(page.WorkTaskData.WorkTasks.Single(t => t.WorkOrderID == workOrderID && t.LineNumber == lineNumber));
+            var detail = app.WaitForPage<WorkTaskDetailPage>();
+            app.WaitUntil(() => detail.Title == $"WO-{workOrderID:d8} Details" && detail.BindingContext != null, "the task's details");
+            return detail;
+        }
+
+        [Fact]
+        public void TappingACardShowsTheTaskRemarksPartsAndActionsAndAcknowledgesItsPages()
+        {
+            using (var server = ServerFixture.Start(Rows + @"<eWorkOrderRemark WorkOrderRemarkID='1' WorkOrderID='1003' UserID='2' UserName='Sam Super' Time='2026-01-05T14:00:00' Content='Customer called in.' RemarkType='Internal' />
+  <eWorkOrderLineAction WorkOrderID='1003' LineNumber='1' ActionNumber='1' StockItemID='2' ActionType='Consume' Quantity='3' />
+  <eWorkOrderTag WorkOrderID='1003' Namespace='CloseRequirement' Key='CloseDialogType' Value='SybenoCloseLineDialog' />"))
+            using (var app = new AppDriver(server))
+            {
+                var page = Home(server, app);
+                server.Query("INSERT INTO eWorkOrderPageRequest (GUID, WorkOrderID, ReceiverID, SenderID, Status) VALUES ('5d1f0a52', 1003, 1, 2, 'Pending')");
+                var detail = Open(app, page, 1003, 1);
+                app.WaitUntil(() => detail.FindByName<Frame>("c_sybeno").IsVisible, "the parts and equipment moves");
+                var labels = app.Find<Label>().Select(l => l.Text).ToList();
+                Assert.Contains("Acme Uptown", labels);
+                Assert.Contains("No power", labels);
+                Assert.Contains("Customer called in.", labels);
+                Assert.Contains("Qty: 3", labels);
+                Assert.True(app.Find<Button>(b => b.Text == "Lock").Single().IsVisible);
+                Assert.False(app.Find<Button>(b => b.Text == "Unlock" || b.Text == "Assign").Any(b => b.IsVisible));
+                Assert.Contains("Paper roll", labels);
+                Assert.Equal("Acknowledged", server.Query("SELECT Status FROM eWorkOrderPageRequest").Rows[0][0]);
+                Assert.Equal(1L, Convert.ToInt64(server.Query("SELECT COUNT(*) FROM eWorkOrderPageAcknowledgement WHERE AcknowledgingUserID = 1").Rows[0][0]));
+            }
+        }
     }
 }
