@@ -648,7 +648,7 @@ namespace System.Data
 
 
 
-                    param.Value = value;
+                    param.Value = value ?? DBNull.Value;
                     if (value is string)
                     {
                         param.DbType = System.Data.DbType.String;

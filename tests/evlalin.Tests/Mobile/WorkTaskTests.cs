@@ -202,5 +202,61 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(1L, Convert.ToInt64(server.Query("SELECT COUNT(*) FROM eWorkOrderPageAcknowledgement WHERE AcknowledgingUserID = 1").Rows[0][0]));
             }
         }
+
+        /// <summary>
+        /// The server's row of the line, once the condition on it holds.
+        /// </summary>
+        static global::System.Data.DataRow Line(ServerFixture server, AppDriver app, int workOrderID, int lineNumber, Func<global::System.Data.DataRow, bool> until)
+        {
+            global::System.Data.DataRow row = null;
+            app.WaitUntil(() => until(row = server.Query("SELECT * FROM eWorkOrderLine WHERE WorkOrderID = {0} AND LineNumber = {1}", workOrderID, lineNumber).Rows[0]), $"line {workOrderID}/{lineNumber} saved");
+            return row;
+        }
+
+        static string Remarks(ServerFixture server, int workOrderID)
+        {
+            return string.Join(" | ", server.Query("SELECT Content FROM eWorkOrderRemark WHERE WorkOrderID = {0} ORDER BY WorkOrderRemarkID", workOrderID).Rows.Cast<global::System.Data.DataRow>().Select(r => r[0]));
+        }
+
+        [Fact]
+        public void ActnClaimsDispatchesAndArrivesWithTheEtaAndSingleDispatchChecks()
+        {
+            using (var server = ServerFixture.Start(Rows + @"<eEtaChangeNotificationSetting EtaChangeNotificationSettingID='1' AccountNumber='ACME01' />
+  <eWorkOrder WorkOrderID='1004' StoreID='1' StoreName='Acme Uptown' Status='Open' TimeZone='Eastern Standard Time' Severity='2' />
+  <eWorkOrderLine WorkOrderID='1004' LineNumber='1' Status='Open' ProgressStatus='Dispatched' TechnicianID='1' />
+  <eWorkOrderLine WorkOrderID='1004' LineNumber='2' Status='Open' ProgressStatus='Arrived' TechnicianID='1' DispatchTime='2026-01-05T15:00:00' />"))
+            using (var app = new AppDriver(server))
+            {
+                var page = Home(server, app);
+                Assert.Equal("1004/1,1004/2,1003/1,1001/1,busy7", Ids(page));
+                app.ShowItems();
+                var tasks = page.WorkTaskData.WorkTasks.ToList();
+                app.Click(tasks[0], "ACTN");
+                Assert.Equal("Alert: Work Tasks: Please set ETA first [Ok]", app.Answer("Ok"));
+
+                app.Click(tasks[2], "ACTN");
+                Assert.Equal("Confirm: Work Order: Assign it to yoursefl? [Yes/No]", app.Answer("Yes"));
+                Assert.Equal("Assigned", Line(server, app, 1003, 1, r => r["ProgressStatus"].ToString() != "Waiting")["ProgressStatus"]);
+                Assert.Equal("*** Task 1. Assigned to Tina Tech", Remarks(server, 1003));
+
+                app.Click(tasks[3], "ACTN");
+                Assert.Equal("Confirm: Work Order: Dispatch now? [Yes/No]", app.Answer("Yes"));
+                Assert.Equal("Alert: Work Tasks: You have dispatched yourself on other work orders. Please finish them first [Ok]", app.Answer("Ok"));
+                server.Query("UPDATE eTechnician SET AllowMultipleDispatch = 1 WHERE UserID = 1");
+                app.Click(tasks[3], "ACTN");
+                app.Answer("Yes");
+                Assert.Equal("Dispatched", Line(server, app, 1001, 1, r => r["DispatchTime"] != DBNull.Value)["ProgressStatus"]);
+                Assert.Equal("*** Task 1. Tina Tech dispatched", Remarks(server, 1001));
+
+                app.Click(tasks[1], "ACTN");
+                Assert.Equal("Confirm: Work Order: Arrived on site? [Yes/No]", app.Answer("Yes"));
+                Line(server, app, 1004, 2, r => r["ArrivalTime"] != DBNull.Value);
+                Assert.Equal("*** Task 2. Tina Tech arrived on site", Remarks(server, 1004));
+                app.WaitUntil(() => server.Query("SELECT * FROM eMutex").Rows.Count == 0, "the locks released");
+                Assert.True(server.Query("SELECT * FROM eChangeGroup").Rows.Count >= 3);
+                app.WaitUntil(() => server.Server.Api.Notifications.Count(n => n.Contains("1001: TechDispatched") || n.Contains("1004: TechArrivedOnSite")) == 2, "the progress notifications");
+                app.WaitUntil(() => tasks[1].ArrivalTimeLocal != null, "the card refreshed");
+            }
+        }
     }
 }

@@ -346,8 +346,9 @@ namespace System.Xml.Linq
 
             foreach (XElement x in p.Elements(childName))
             {
-                string s = x.Attribute(typeAttribName).Value;
-                object o = x.ToValue(Type.GetType(s));
+                // A value without a type is a null.
+                XAttribute s = x.Attribute(typeAttribName);
+                object o = s == null ? null : x.ToValue(Type.GetType(s.Value));
                 list.Add(o);
             }
             return list.ToArray();
@@ -369,6 +370,12 @@ namespace System.Xml.Linq
             foreach (var value in values)
             {
                 XElement v = new XElement("v", value);
+                // A null goes as a value without a type.
+                if (value == null)
+                {
+                    p.Add(v);
+                    continue;
+                }
                 Type type = value.GetType();
                 if (type.GetTypeInfo().IsEnum)
                     type = typeof(string);
