@@ -7,6 +7,10 @@ using Xunit;
 
 namespace evlalin.Tests.Mobile
 {
+    /// <summary>
+    /// The Home list (mine, my team's, found), a task's details and its progress; the other
+    /// per-task actions are in WorkTaskActionTests.
+    /// </summary>
     [Collection("App")]
     public class WorkTaskTests
     {
@@ -15,7 +19,7 @@ namespace evlalin.Tests.Mobile
         /// at an Acme store with Tina's waiting line, a closed line and Sam's dispatched line; Tina's
         /// lunch break (busy now) and an old one; Tina and Sam (user 2) are technicians of team 1.
         /// </summary>
-        const string Rows = @"<eTechnician UserID='1' Status='Active' />
+        internal const string Rows = @"<eTechnician UserID='1' Status='Active' />
   <eTechnician UserID='2' Status='Active' />
   <eTeam TeamID='1' TeamName='Toronto' />
   <eTeamMember TeamID='1' UserID='1' />
@@ -35,7 +39,7 @@ namespace evlalin.Tests.Mobile
   <eBusy BusyID='8' UserID='1' BusyReasonID='1' BusyReason='Lunch' StartTime='2025-01-05T17:00:00' EndTime='2025-01-05T18:00:00' />
 ";
 
-        static string Ids(WorkTasksPage page)
+        internal static string Ids(WorkTasksPage page)
         {
             return string.Join(",", page.WorkTaskData.WorkTasks.Select(t => t.Status == "BUSY" ? "busy" + t.WorkOrderID : t.WorkOrderID + "/" + t.LineNumber));
         }
@@ -44,7 +48,7 @@ namespace evlalin.Tests.Mobile
         /// Does what starts a search (none: the first one) and waits for the list on screen to show
         /// its result.
         /// </summary>
-        static void WaitForList(AppDriver app, Action search = null)
+        internal static void WaitForList(AppDriver app, Action search = null)
         {
             var home = (WorkTasksPage)app.Run(() => ((IShellContentController)Shell.Current.CurrentItem.CurrentItem.CurrentItem).Page);
             var list = app.Run(() => ((Grid)home.Content).Children.OfType<CollectionView>().Single());
@@ -60,7 +64,7 @@ namespace evlalin.Tests.Mobile
         /// Puts the server's time zones in (the ones Core tests use), logs in and waits for Home's
         /// first list.
         /// </summary>
-        static WorkTasksPage Home(ServerFixture server, AppDriver app, string email = "tech@example.com", string password = "Secret#1")
+        internal static WorkTasksPage Home(ServerFixture server, AppDriver app, string email = "tech@example.com", string password = "Secret#1")
         {
             CoreRows.InitTzAsync(server.LoginAsync().GetAwaiter().GetResult()).GetAwaiter().GetResult();
             app.LogIn(email, password);
@@ -112,7 +116,7 @@ namespace evlalin.Tests.Mobile
         /// Picks, in the list of the dialog page on screen, the item that the filter names, and
         /// taps OK.
         /// </summary>
-        static void Pick<T>(AppDriver app, Func<T, bool> filter)
+        internal static void Pick<T>(AppDriver app, Func<T, bool> filter)
         {
             var list = app.Find<CollectionView>().Single();
             app.WaitUntil(() => list.ItemsSource != null, "the dialog's list");
@@ -169,7 +173,7 @@ namespace evlalin.Tests.Mobile
         /// <summary>
         /// Taps the card of the task on Home and waits for its details.
         /// </summary>
-        static WorkTaskDetailPage Open(AppDriver app, WorkTasksPage page, int workOrderID, int lineNumber)
+        internal static WorkTaskDetailPage Open(AppDriver app, WorkTasksPage page, int workOrderID, int lineNumber)
         {
             app.ShowItems();
             app.TapOn(page.WorkTaskData.WorkTasks.Single(t => t.WorkOrderID == workOrderID && t.LineNumber == lineNumber));
@@ -206,14 +210,14 @@ namespace evlalin.Tests.Mobile
         /// <summary>
         /// The server's row of the line, once the condition on it holds.
         /// </summary>
-        static global::System.Data.DataRow Line(ServerFixture server, AppDriver app, int workOrderID, int lineNumber, Func<global::System.Data.DataRow, bool> until)
+        internal static global::System.Data.DataRow Line(ServerFixture server, AppDriver app, int workOrderID, int lineNumber, Func<global::System.Data.DataRow, bool> until)
         {
             global::System.Data.DataRow row = null;
             app.WaitUntil(() => until(row = server.Query("SELECT * FROM eWorkOrderLine WHERE WorkOrderID = {0} AND LineNumber = {1}", workOrderID, lineNumber).Rows[0]), $"line {workOrderID}/{lineNumber} saved");
             return row;
         }
 
-        static string Remarks(ServerFixture server, int workOrderID)
+        internal static string Remarks(ServerFixture server, int workOrderID)
         {
             return string.Join(" | ", server.Query("SELECT Content FROM eWorkOrderRemark WHERE WorkOrderID = {0} ORDER BY WorkOrderRemarkID", workOrderID).Rows.Cast<global::System.Data.DataRow>().Select(r => r[0]));
         }
@@ -256,113 +260,6 @@ namespace evlalin.Tests.Mobile
                 Assert.True(server.Query("SELECT * FROM eChangeGroup").Rows.Count >= 3);
                 app.WaitUntil(() => server.Server.Api.Notifications.Count(n => n.Contains("1001: TechDispatched") || n.Contains("1004: TechArrivedOnSite")) == 2, "the progress notifications");
                 app.WaitUntil(() => tasks[1].ArrivalTimeLocal != null, "the card refreshed");
-            }
-        }
-
-        /// <summary>
-        /// Tina's 1004: line 1 dispatched (no ETA yet) and line 2 arrived (dispatched before).
-        /// </summary>
-        const string Rows1004 = @"<eWorkOrder WorkOrderID='1004' StoreID='1' StoreName='Acme Uptown' Status='Open' TimeZone='Eastern Standard Time' Severity='2' />
-  <eWorkOrderLine WorkOrderID='1004' LineNumber='1' Status='Open' ProgressStatus='Dispatched' TechnicianID='1' />
-  <eWorkOrderLine WorkOrderID='1004' LineNumber='2' Status='Open' ProgressStatus='Arrived' TechnicianID='1' DispatchTime='2026-01-05T15:00:00' />";
-
-        [Fact]
-        public void BackReversesTheLastProgressStepOnly()
-        {
-            using (var server = ServerFixture.Start(Rows + Rows1004))
-            using (var app = new AppDriver(server))
-            {
-                var detail = Open(app, Home(server, app), 1004, 2);
-                app.Click("BACK");
-                Assert.Equal("Confirm: Work Order: Remove dispatch time [Yes/No]", app.Answer("Yes"));
-                var line = Line(server, app, 1004, 2, r => r["DispatchTime"] == DBNull.Value);
-                Assert.Equal(("Assigned", "Open"), (line["ProgressStatus"], line["Status"]));
-                Assert.Equal("*** Task 2. Dispatch time removed by Tina Tech.", Remarks(server, 1004));
-                app.WaitUntil(() => detail.DetailData.Detail.ProgressStatus == "Assigned", "the details refreshed");
-
-                app.Click("BACK");
-                Assert.Equal("Alert: Work Ordres: There is no progresss to reverse on this task [Ok]", app.Answer("Ok"));
-            }
-        }
-
-        [Fact]
-        public void EtaAndResolveTimeAreSetOrRemovedThroughThePicker()
-        {
-            using (var server = ServerFixture.Start(Rows))
-            using (var app = new AppDriver(server))
-            {
-                var page = Home(server, app);
-                app.ShowItems();
-                var task = page.WorkTaskData.WorkTasks[0];
-                app.Click(task, "ETA");
-                app.WaitForPage<PickTimePage>();
-                app.Back();
-                app.WaitForPage<WorkTasksPage>();
-
-                app.Click(task, "ETA");
-                var picker = app.WaitForPage<PickTimePage>();
-                app.Run(() =>
-                {
-                    picker.FindByName<DatePicker>("c_date").Date = new DateTime(2026, 3, 2);
-                    picker.FindByName<TimePicker>("c_time").Time = new TimeSpan(10, 30, 0);
-                });
-                app.Click("Set");
-                app.WaitUntil(() => server.Query("SELECT Eta FROM eWorkOrder WHERE WorkOrderID = 1003").Rows[0][0] is DateTime, "the ETA saved");
-                Assert.Equal(new DateTime(2026, 3, 2, 15, 30, 0), server.Query("SELECT Eta FROM eWorkOrder WHERE WorkOrderID = 1003").Rows[0][0]);
-                Assert.Equal("*** Tina Tech set ETA to " + new DateTime(2026, 3, 2, 10, 30, 0).ToDisplayWithTime(), Remarks(server, 1003));
-                app.WaitUntil(() => task.EtaLocal == new DateTime(2026, 3, 2, 10, 30, 0), "the card refreshed");
-
-                var detail = Open(app, page, 1003, 1);
-                app.TapOn(detail.BindingContext, l => l is Label label && label.Text.StartsWith("Resolve"));
-                app.WaitForPage<PickTimePage>();
-                app.Click("Remove");
-                app.WaitUntil(() => Remarks(server, 1003).EndsWith("*** Tina Tech removed Resolve Time"), "the resolve time removed");
-                Assert.Equal(2, server.Query("SELECT * FROM eWorkOrderRemark").Rows.Count);
-            }
-        }
-
-        [Fact]
-        public void TappingTheSeverityChangesIt()
-        {
-            using (var server = ServerFixture.Start(Rows))
-            using (var app = new AppDriver(server))
-            {
-                var detail = Open(app, Home(server, app), 1003, 1);
-                app.TapOn(detail.BindingContext, l => l is Label label && label.Text == "SEV-1");
-                Assert.StartsWith("[dialog] Change Severity?", app.Answer("Cancel"));
-                app.TapOn(detail.BindingContext, l => l is Label label && label.Text == "SEV-1");
-                app.Answer("Severity 3");
-                app.WaitUntil(() => detail.DetailData.Detail.Severity == 3, "the details refreshed");
-                Assert.Equal(3L, Convert.ToInt64(server.Query("SELECT Severity FROM eWorkOrder WHERE WorkOrderID = 1003").Rows[0][0]));
-                Assert.Equal("*** Tina Tech changed severity from 1 to 3", Remarks(server, 1003));
-            }
-        }
-
-        [Fact]
-        public void LockAndUnlockMyTaskButNotAnothers()
-        {
-            using (var server = ServerFixture.Start(Rows))
-            using (var app = new AppDriver(server))
-            {
-                var page = Home(server, app);
-                WaitForList(app, () => app.Click("Team"));
-                Open(app, page, 1003, 3);
-                app.Click("Lock");
-                app.Answer("Yes");
-                Assert.Equal("Alert: Work Order: This task is not assigned to your [Ok]", app.Answer("Ok"));
-                app.Back();
-                app.WaitForPage<WorkTasksPage>();
-
-                var detail = Open(app, page, 1003, 1);
-                app.Click("Lock");
-                Assert.Equal("Confirm: Work Order: Lock this task to you? [Yes/No]", app.Answer("Yes"));
-                app.WaitUntil(() => detail.FindByName<Button>("c_unlock").IsVisible, "Unlock shown");
-                Assert.Equal(1L, Convert.ToInt64(Line(server, app, 1003, 1, r => true)["TechRequestedOwnership"]));
-                app.Click("Unlock");
-                Assert.Equal("Confirm: Work Order: Unlock this task from you? [Yes/No]", app.Answer("Yes"));
-                app.WaitUntil(() => detail.FindByName<Button>("c_lock").IsVisible, "Lock shown");
-                Assert.Equal(0L, Convert.ToInt64(Line(server, app, 1003, 1, r => true)["TechRequestedOwnership"]));
-                Assert.Equal("*** Task 1. Locked to Tina Tech | *** Task 1. Unlocked from Tina Tech", Remarks(server, 1003));
             }
         }
     }
