@@ -306,13 +306,5 @@ namespace evlalin.Tests.Mobile
             var button = Find<Button>(b => b.Text == text && b.BindingContext == item).Single();
             Run(() => ((IButtonController)button).SendClicked());
         }
-
-        /// <summary>
-        /// Taps the button (or image button) of the page on screen.
-        /// </summary>
-        public void Click(IButtonController button)
-        {
-            Run(() => button.SendClicked());
-        }
     }
 }

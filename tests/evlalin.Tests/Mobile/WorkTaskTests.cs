@@ -142,9 +142,15 @@ namespace evlalin.Tests.Mobile
                 }));
                 Assert.Equal("1003/1,1003/2,1003/3", Ids(page));
 
+                // The filter page's image buttons: pick tech, remove tech, pick team, remove team.
+                void ClickImage(int index)
+                {
+                    IButtonController button = app.Find<ImageButton>()[index];
+                    app.Run(() => button.SendClicked());
+                }
                 app.Click("More");
                 app.WaitForPage<SearchFilterPage>();
-                app.Click(app.Find<ImageButton>()[0]);
+                ClickImage(0);
                 app.WaitForPage<SelectTechPage>();
                 Pick<eUser>(app, u => u.UserName == "Sam Super");
                 app.WaitForPage<SearchFilterPage>();
@@ -158,8 +164,8 @@ namespace evlalin.Tests.Mobile
 
                 app.Click("More");
                 app.WaitForPage<SearchFilterPage>();
-                app.Click(app.Find<ImageButton>()[1]);
-                app.Click(app.Find<ImageButton>()[2]);
+                ClickImage(1);
+                ClickImage(2);
                 app.WaitForPage<SelectTeamPage>();
                 Pick<eTeam>(app, t => t.TeamName == "Toronto");
                 app.WaitForPage<SearchFilterPage>();
