@@ -290,5 +290,13 @@ namespace evlalin.Tests.Mobile
         {
             Run(() => ((IButtonController)Descendants(card).OfType<Button>().Single(b => b.Text == text)).SendClicked());
         }
+
+        /// <summary>
+        /// The texts of the labels on the card, in tree order.
+        /// </summary>
+        public List<string> Texts(View card)
+        {
+            return Run(() => Descendants(card).OfType<Label>().Select(l => l.Text).ToList());
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using evlalin.mobile;
 using evlalin.Tests.Core;
@@ -38,7 +37,7 @@ namespace evlalin.Tests.Mobile
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => ((IList)list.ItemsSource)?.Count == 2, "two pages");
                 var card = app.Cards()[0];
-                Assert.Equal(new[] { "00001001", "Acme Downtown" }, app.Run(() => Labels(card).Select(l => l.Text).Where(t => !t.Contains(":")).ToArray()));
+                Assert.Equal(new[] { "00001001", "Acme Downtown" }, app.Texts(card).Where(t => !t.Contains(":")).ToArray());
 
                 app.Click(card, "ACK");
                 app.WaitUntil(() => ((IList)list.ItemsSource).Count == 1, "one page left");
@@ -56,11 +55,6 @@ namespace evlalin.Tests.Mobile
                 Assert.Empty(app.Cards());
                 Assert.Equal("(No Pending Page Request)", app.Find<CollectionView>().Single().EmptyView);
             }
-        }
-
-        static IEnumerable<Label> Labels(Element element)
-        {
-            return element is Label label ? new[] { label } : ((IElementController)element).LogicalChildren.SelectMany(Labels);
         }
 
         [Fact]

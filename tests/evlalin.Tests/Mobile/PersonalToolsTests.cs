@@ -1,8 +1,11 @@
+using System.Collections;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using evlalin.mobile;
 using evlalin.Tests.Core;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 
@@ -12,10 +15,13 @@ namespace evlalin.Tests.Mobile
     public class PersonalToolsTests
     {
         /// <summary>
-        /// Tina (user 1) is a technician; Home needs its setting.
+        /// Tina (user 1) is a technician with a remark template; Home needs its setting.
         /// </summary>
         const string Rows = @"<eTechnician UserID='1' Status='Active' />
   <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='0' />
+  <eRemarkTemplate RemarkTemplateID='1' UserID='1' TemplateName='Arrived' Template='Arrived at {ArrivalTime}' />
+  <eRemarkTemplate RemarkTemplateID='2' UserID='2' TemplateName='Sam only' Template='-' />
+  <eID IDName='RemarkTemplateID' CurrentID='2' />
 ";
 
         [Fact]
@@ -74,6 +80,65 @@ namespace evlalin.Tests.Mobile
                 app.LogIn("tech@example.com", "Better#2");
                 app.WaitForPage<WorkTasksPage>();
             }
+        }
+
+        [Fact]
+        public void RemarkTemplatesAreAddedEditedDuplicatedAndDeleted()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                app.LogIn();
+                app.WaitForPage<WorkTasksPage>();
+                app.Tap("My Remark Template");
+                var page = app.WaitForPage<RemarkTemplatePage>();
+                var list = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => ((IList)list.ItemsSource)?.Count == 1, "Tina's template");
+                Assert.Equal(new[] { "Arrived" }, app.Texts(app.Cards()[0]));
+
+                app.Run(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
+                app.WaitForPage<RemarkTemplateEditPage>();
+                app.SetEntry("Template Name", "Done");
+                app.Click("Data");
+                Assert.StartsWith("[dialog]  Remark Element (Tech | Customer Name | Arrival Time", app.Answer("Customer Name"));
+                app.WaitUntil(() => Clipboard.Texts.LastOrDefault() == "{CustomerName}", "the element copied");
+                var editor = app.Find<Editor>().Single();
+                app.Run(() => editor.Text = "Done for {CustomerName}");
+                app.Click("OK");
+                app.WaitUntil(() => ((IList)list.ItemsSource).Count == 2, "the new template");
+                Assert.Equal("Done for {CustomerName}", server.Query("SELECT Template FROM eRemarkTemplate WHERE UserID = 1 AND TemplateName = 'Done'").Rows[0][0]);
+
+                var arrived = app.Cards()[0];
+                app.Run(() => { var name = (Label)((Frame)((Grid)((SwipeView)arrived).Content).Children[0]).Content; ((TapGestureRecognizer)name.GestureRecognizers[0]).SendTapped(name); });
+                app.WaitForPage<RemarkTemplateEditPage>();
+                app.SetEntry("Template Name", "On site");
+                app.Click("OK");
+                app.WaitUntil(() => ((eRemarkTemplate)((IList)list.ItemsSource)[0]).TemplateName == "On site", "the edited template");
+                Assert.Equal(new[] { "On site" }, app.Texts(app.Cards()[0]));
+
+                Swipe(app, app.Cards()[0], "Dup.");
+                app.WaitForPage<RemarkTemplateEditPage>();
+                Assert.Equal("On site(Dup)", app.Find<Entry>().Single().Text);
+                app.Click("OK");
+                app.WaitUntil(() => ((IList)list.ItemsSource).Count == 3, "the duplicate");
+
+                Swipe(app, app.Cards()[1], "Delete");
+                Assert.Equal("Confirm: Remark Template: Delete this template? [Yes/No]", app.Answer("No"));
+                Swipe(app, app.Cards()[1], "Delete");
+                app.Answer("Yes");
+                app.WaitUntil(() => ((IList)list.ItemsSource).Count == 2, "the template deleted");
+                var rows = server.Query("SELECT RemarkTemplateID, TemplateName, Template FROM eRemarkTemplate WHERE UserID = 1 ORDER BY RemarkTemplateID").Rows;
+                Assert.Equal(new[] { "1 On site Arrived at {ArrivalTime}", "4 On site(Dup) Arrived at {ArrivalTime}" },
+                    rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+            }
+        }
+
+        /// <summary>
+        /// Swipes the card open and taps its item with that text.
+        /// </summary>
+        static void Swipe(AppDriver app, View card, string text)
+        {
+            app.Run(() => ((IMenuItemController)((SwipeView)card).LeftItems.OfType<SwipeItem>().Single(i => i.Text == text)).Activate());
         }
     }
 }
