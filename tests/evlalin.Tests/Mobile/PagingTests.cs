@@ -68,8 +68,8 @@ namespace evlalin.Tests.Mobile
                 app.Tap("Status Update");
                 app.WaitForPage<BusyStatusPage>();
                 var reason = app.Find<Picker>().Single();
-                app.WaitUntil(() => reason.ItemsSource?.Count == 2, "the reasons");
-                var ok = app.Find<Button>(b => b.Text == "Set").Single();
+                var ok = app.Find<Button>().Single();
+                app.WaitUntil(() => ok.Text == "Set", "the reasons and status");
                 app.Run(() => reason.SelectedIndex = 0);
                 Assert.Equal("Lunch break", app.Find<Entry>(e => e.Placeholder == "Description").Single().Text);
                 app.Click("Set");

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Data;
 using System.IO;
@@ -130,6 +131,47 @@ namespace evlalin.Tests.Mobile
                 var rows = server.Query("SELECT RemarkTemplateID, TemplateName, Template FROM eRemarkTemplate WHERE UserID = 1 ORDER BY RemarkTemplateID").Rows;
                 Assert.Equal(new[] { "1 On site Arrived at {ArrivalTime}", "4 On site(Dup) Arrived at {ArrivalTime}" },
                     rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+            }
+        }
+
+        [Fact]
+        public void MileageIsReportedChangedAndRemovedPerDay()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                app.LogIn();
+                app.WaitForPage<WorkTasksPage>();
+                app.Tap("Report Mileage");
+                app.WaitForPage<MileagePage>();
+                var today = DateTime.Today.ToString("yyyy-MM-dd");
+                app.Click("Remove");
+                Assert.Equal($"Confirm: LANSARA Mobile: Remove the record for {today}? [Yes/No]", app.Answer("Yes"));
+                Assert.Equal($"Alert: Report Mileage: No record found for {today} [Ok]", app.Answer("Ok"));
+
+                var sql = "SELECT RptDate, Mileage FROM eMileage WHERE TechnicianID = 1 ORDER BY RptDate";
+                Func<string> rows = () => string.Join(", ", server.Query(sql).Rows.Cast<DataRow>().Select(r => $"{r[0]:yyyy-MM-dd} {r[1]}"));
+                app.SetEntry("Mileage", "42.5");
+                app.Click("Report");
+                app.WaitUntil(() => rows() == today + " 42.5", "the mileage reported");
+                app.SetEntry("Mileage", "50");
+                app.Click("Report");
+                app.WaitUntil(() => rows() == today + " 50", "the mileage changed");
+
+                var date = app.Find<DatePicker>().Single();
+                var mileage = app.Find<Entry>().Single();
+                app.Run(() => date.Date = DateTime.Today.AddDays(-1));
+                app.WaitUntil(() => mileage.Text == "", "no mileage the day before");
+                app.SetEntry("Mileage", "12");
+                app.Click("Report");
+                var yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+                app.WaitUntil(() => rows() == $"{yesterday} 12, {today} 50", "the day before's mileage");
+                app.Run(() => date.Date = DateTime.Today);
+                app.WaitUntil(() => mileage.Text == "50.00", "today's mileage");
+
+                app.Click("Remove");
+                app.Answer("Yes");
+                app.WaitUntil(() => rows() == yesterday + " 12" && mileage.Text == "", "today's mileage removed");
             }
         }
 
