@@ -38,10 +38,9 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("Confirm: : A temporary password will be sent to your email. Continue? [Yes/No]", app.Answer("No"));
                 app.Run(() => ((TapGestureRecognizer)link.GestureRecognizers[0]).SendTapped(link));
                 app.Answer("Yes");
-                app.WaitUntil(() => Directory.Exists(server.MailDir) && Directory.GetFiles(server.MailDir).Length > 0, "the mail");
+                app.WaitUntil(() => server.Query("SELECT * FROM eTemporaryPassword WHERE UserID = 1").Rows.Count == 1, "the temporary password");
                 var mail = File.ReadAllText(Directory.GetFiles(server.MailDir).Single());
                 Assert.Contains("To: tech@example.com", mail);
-                Assert.Equal(1, server.Query("SELECT * FROM eTemporaryPassword WHERE UserID = 1").Rows.Count);
 
                 app.LogIn("tech@example.com", Regex.Match(mail, @"temporary password is (\S+)").Groups[1].Value);
                 app.WaitForPage<WorkTasksPage>();
