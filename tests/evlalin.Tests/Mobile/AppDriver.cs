@@ -102,11 +102,12 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Waits for a page of type T to be on screen and returns it.
+        /// Waits for a page of type T to be on screen and returns it (once the launch has run, so
+        /// never the page the last run left).
         /// </summary>
         public T WaitForPage<T>() where T : Page
         {
-            WaitUntil(() => Host.CurrentPage is T, "a " + typeof(T).Name);
+            WaitUntil(() => m_Launch.IsCompleted && Host.CurrentPage is T, "a " + typeof(T).Name);
             return (T)Run(() => Host.CurrentPage);
         }
 
