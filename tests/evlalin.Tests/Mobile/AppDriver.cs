@@ -102,11 +102,12 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Waits for a page of type T to be on screen and returns it.
+        /// Waits for a page of type T to be on screen and returns it (once the launch has run, so
+        /// never the page the last run left).
         /// </summary>
         public T WaitForPage<T>() where T : Page
         {
-            WaitUntil(() => Host.CurrentPage is T, "a " + typeof(T).Name);
+            WaitUntil(() => m_Launch.IsCompleted && Host.CurrentPage is T, "a " + typeof(T).Name);
             return (T)Run(() => Host.CurrentPage);
         }
 
@@ -312,6 +313,42 @@ namespace evlalin.Tests.Mobile
         {
             var button = Find<Button>(b => b.Text == text && b.BindingContext == item).Single();
             Run(() => ((IButtonController)button).SendClicked());
+        }
+
+        /// <summary>
+        /// The cards of the list (the first CollectionView) on screen, one an item, made from its
+        /// item template and bound to the item as its renderer makes them.
+        /// </summary>
+        public List<View> Cards()
+        {
+            return Run(() =>
+            {
+                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().First();
+                return (list.ItemsSource ?? new object[0]).Cast<object>().Select(item =>
+                {
+                    var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+                    var card = (View)template.CreateContent();
+                    card.Parent = list;
+                    card.BindingContext = item;
+                    return card;
+                }).ToList();
+            });
+        }
+
+        /// <summary>
+        /// Taps the button with that text on the card.
+        /// </summary>
+        public void Click(View card, string text)
+        {
+            Run(() => ((IButtonController)Descendants(card).OfType<Button>().Single(b => b.Text == text)).SendClicked());
+        }
+
+        /// <summary>
+        /// The texts of the labels on the card, in tree order.
+        /// </summary>
+        public List<string> Texts(View card)
+        {
+            return Run(() => Descendants(card).OfType<Label>().Select(l => l.Text).ToList());
         }
     }
 }
