@@ -272,7 +272,7 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Makes the views of the items of the CollectionView on screen as its renderer does: each
+        /// Makes the views of the items of the (first) CollectionView on screen as its renderer does: each
         /// from the item template (or the template its selector picks), bound to its item, a logical
         /// child of the list. Returns them in the items' order.
         /// </summary>
@@ -280,7 +280,7 @@ namespace evlalin.Tests.Mobile
         {
             return Run(() =>
             {
-                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().Single();
+                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().First();
                 foreach (var old in ((IElementController)list).LogicalChildren.ToList())
                     list.RemoveLogicalChild(old);
                 var views = new List<View>();
@@ -313,26 +313,6 @@ namespace evlalin.Tests.Mobile
         {
             var button = Find<Button>(b => b.Text == text && b.BindingContext == item).Single();
             Run(() => ((IButtonController)button).SendClicked());
-        }
-
-        /// <summary>
-        /// The cards of the list (the first CollectionView) on screen, one an item, made from its
-        /// item template and bound to the item as its renderer makes them.
-        /// </summary>
-        public List<View> Cards()
-        {
-            return Run(() =>
-            {
-                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().First();
-                return (list.ItemsSource ?? new object[0]).Cast<object>().Select(item =>
-                {
-                    var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
-                    var card = (View)template.CreateContent();
-                    card.Parent = list;
-                    card.BindingContext = item;
-                    return card;
-                }).ToList();
-            });
         }
 
         /// <summary>

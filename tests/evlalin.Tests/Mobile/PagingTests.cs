@@ -36,7 +36,7 @@ namespace evlalin.Tests.Mobile
                 app.WaitForPage<AcknowledgePage>();
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => ((IList)list.ItemsSource)?.Count == 2, "two pages");
-                var card = app.Cards()[0];
+                var card = app.ShowItems()[0];
                 Assert.Equal(new[] { "00001001", "Acme Downtown" }, app.Texts(card).Where(t => !t.Contains(":")).ToArray());
 
                 app.Click(card, "ACK");
@@ -46,13 +46,13 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(("Acknowledged", 1L), ((string)rows[0]["Status"], Convert.ToInt64(rows[0]["AcknowledgingUserID"])));
                 Assert.Equal(("Pending", DBNull.Value), ((string)rows[1]["Status"], rows[1]["AcknowledgingUserID"]));
 
-                app.Click(app.Cards()[0], "ACK");
+                app.Click(app.ShowItems()[0], "ACK");
                 app.WaitForPage<WorkTasksPage>();
                 Assert.Equal(2, server.Query("SELECT * FROM eWorkOrderPageAcknowledgement WHERE AcknowledgingUserID = 1").Rows.Count);
 
                 app.Tap("Pending Page Request");
                 app.WaitForPage<AcknowledgePage>();
-                Assert.Empty(app.Cards());
+                Assert.Empty(app.ShowItems());
                 Assert.Equal("(No Pending Page Request)", app.Find<CollectionView>().Single().EmptyView);
             }
         }
@@ -94,7 +94,7 @@ namespace evlalin.Tests.Mobile
                 app.WaitForPage<WorkTasksPage>();
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => ((IEnumerable)list.ItemsSource)?.Cast<vWorkTaskInfo>().Any(t => t.Status == "BUSY") == true, "the busy card");
-                var card = app.Cards().Single(c => ((vWorkTaskInfo)c.BindingContext).Status == "BUSY");
+                var card = app.ShowItems().Single(c => ((vWorkTaskInfo)c.BindingContext).Status == "BUSY");
                 app.Click(card, "CLR");
                 Assert.Equal("Confirm: Work Tasks: Clear your busy status? [Yes/No]", app.Answer("Yes"));
                 app.WaitUntil(() => !((IEnumerable)list.ItemsSource).Cast<vWorkTaskInfo>().Any(t => t.Status == "BUSY"), "no busy card");

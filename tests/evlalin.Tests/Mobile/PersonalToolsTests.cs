@@ -94,7 +94,7 @@ namespace evlalin.Tests.Mobile
                 var page = app.WaitForPage<RemarkTemplatePage>();
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => ((IList)list.ItemsSource)?.Count == 1, "Tina's template");
-                Assert.Equal(new[] { "Arrived" }, app.Texts(app.Cards()[0]));
+                Assert.Equal(new[] { "Arrived" }, app.Texts(app.ShowItems()[0]));
 
                 app.Run(() => ((IMenuItemController)page.ToolbarItems[0]).Activate());
                 app.WaitForPage<RemarkTemplateEditPage>();
@@ -108,23 +108,23 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => ((IList)list.ItemsSource).Count == 2, "the new template");
                 Assert.Equal("Done for {CustomerName}", server.Query("SELECT Template FROM eRemarkTemplate WHERE UserID = 1 AND TemplateName = 'Done'").Rows[0][0]);
 
-                var arrived = app.Cards()[0];
+                var arrived = app.ShowItems()[0];
                 app.Run(() => { var name = (Label)((Frame)((Grid)((SwipeView)arrived).Content).Children[0]).Content; ((TapGestureRecognizer)name.GestureRecognizers[0]).SendTapped(name); });
                 app.WaitForPage<RemarkTemplateEditPage>();
                 app.SetEntry("Template Name", "On site");
                 app.Click("OK");
                 app.WaitUntil(() => ((eRemarkTemplate)((IList)list.ItemsSource)[0]).TemplateName == "On site", "the edited template");
-                Assert.Equal(new[] { "On site" }, app.Texts(app.Cards()[0]));
+                Assert.Equal(new[] { "On site" }, app.Texts(app.ShowItems()[0]));
 
-                Swipe(app, app.Cards()[0], "Dup.");
+                Swipe(app, app.ShowItems()[0], "Dup.");
                 app.WaitForPage<RemarkTemplateEditPage>();
                 Assert.Equal("On site(Dup)", app.Find<Entry>().Single().Text);
                 app.Click("OK");
                 app.WaitUntil(() => ((IList)list.ItemsSource).Count == 3, "the duplicate");
 
-                Swipe(app, app.Cards()[1], "Delete");
+                Swipe(app, app.ShowItems()[1], "Delete");
                 Assert.Equal("Confirm: Remark Template: Delete this template? [Yes/No]", app.Answer("No"));
-                Swipe(app, app.Cards()[1], "Delete");
+                Swipe(app, app.ShowItems()[1], "Delete");
                 app.Answer("Yes");
                 app.WaitUntil(() => ((IList)list.ItemsSource).Count == 2, "the template deleted");
                 var rows = server.Query("SELECT RemarkTemplateID, TemplateName, Template FROM eRemarkTemplate WHERE UserID = 1 ORDER BY RemarkTemplateID").Rows;
