@@ -82,5 +82,10 @@ namespace evlalin.Tests.Core
             Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
             Directory.Delete(m_Dir, true);
         }
+
+        /// <summary>
+        /// Where the server keeps the files put in its storage.
+        /// </summary>
+        public string StorageDir => Path.Combine(m_Dir, "storage");
     }
 }

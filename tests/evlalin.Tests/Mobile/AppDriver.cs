@@ -139,11 +139,11 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Types the text into the entry showing that placeholder.
+        /// Types the text into the entry (or editor) showing that placeholder.
         /// </summary>
         public void SetEntry(string placeholder, string text)
         {
-            var entry = Find<Entry>(e => e.Placeholder == placeholder).Single();
+            var entry = Find<InputView>(e => e.Placeholder == placeholder).Single();
             Run(() => entry.Text = text);
         }
 
@@ -261,6 +261,80 @@ namespace evlalin.Tests.Mobile
             App.UserID = 0;
             App.Tech = null;
             Directory.Delete(m_Root, true);
+        }
+
+        /// <summary>
+        /// Shows the items of the lists (CollectionViews) on the page on screen, as their renderer
+        /// does when they scroll into view: each item's template (and each group's header), bound
+        /// to the item, becomes a child of its list, so Find, Click and Touch reach it. Call it
+        /// again after a list changes.
+        /// </summary>
+        public void ShowItems()
+        {
+            Run(() =>
+            {
+                foreach (var list in Descendants(Host.CurrentPage).OfType<ItemsView>().ToList())
+                {
+                    foreach (var shown in ((IElementController)list).LogicalChildren.ToList())
+                        list.RemoveLogicalChild(shown);
+                    var grouped = list is GroupableItemsView groupable && groupable.IsGrouped;
+                    foreach (var item in list.ItemsSource ?? new object[0])
+                    {
+                        if (!grouped)
+                        {
+                            ShowItem(list, list.ItemTemplate, item);
+                            continue;
+                        }
+                        ShowItem(list, ((GroupableItemsView)list).GroupHeaderTemplate, item);
+                        foreach (var child in (global::System.Collections.IEnumerable)item)
+                            ShowItem(list, list.ItemTemplate, child);
+                    }
+                }
+            });
+        }
+
+        static void ShowItem(ItemsView list, DataTemplate template, object item)
+        {
+            if (template is DataTemplateSelector selector)
+                template = selector.SelectTemplate(item, list);
+            if (template == null)
+                return;
+            var view = (View)template.CreateContent();
+            view.BindingContext = item;
+            list.AddLogicalChild(view);
+        }
+
+        /// <summary>
+        /// Taps the view (what its tap gestures do).
+        /// </summary>
+        public void Touch(View view)
+        {
+            Run(() =>
+            {
+                foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                    tap.SendTapped(view);
+            });
+        }
+
+        /// <summary>
+        /// Swipes open the list item that shows a label with itemText and taps its swipe item with
+        /// that text.
+        /// </summary>
+        public void Swipe(string itemText, string text)
+        {
+            var swipe = Find<SwipeView>(v => Descendants(v).OfType<Label>().Any(l => l.Text == itemText)).Single();
+            Run(() => ((IMenuItemController)new[] { swipe.LeftItems, swipe.RightItems, swipe.TopItems, swipe.BottomItems }
+                .SelectMany(items => items).OfType<SwipeItem>().Single(i => i.Text == text)).Activate());
+        }
+
+        /// <summary>
+        /// Taps the button (or image button) of the page on screen that shows this icon only.
+        /// </summary>
+        public void ClickIcon(string glyph)
+        {
+            var button = Find<VisualElement>(e => ((e as Button)?.ImageSource ?? (e as ImageButton)?.Source) is FontImageSource icon
+                && icon.Glyph == glyph && string.IsNullOrEmpty((e as Button)?.Text)).Single();
+            Run(() => ((IButtonController)button).SendClicked());
         }
     }
 }
