@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using evlalin.mobile;
 using evlalin.Tests.Core;
+using Plugin.Media.Abstractions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -13,6 +14,8 @@ namespace evlalin.Tests.Mobile
     public class RemarkTests
     {
         const string Send = "\U000F048A";
+        const string Attach = "\U000F0066";
+        const string Camera = "\U000F0100";
 
         /// <summary>
         /// Work order 1001 has a remark by Sam and one by Tina with a file attached.
@@ -25,7 +28,6 @@ namespace evlalin.Tests.Mobile
   <eID IDName='WorkOrderRemarkID' CurrentID='2' />
   <eCustomer CustomerID='1' AccountNumber='ACME01' BizName='Acme Stores' />
   <eStore StoreID='1' CustomerID='1' StoreName='Acme Downtown' SiteID='D01' />
-  <eEtaChangeNotificationSetting EtaChangeNotificationSettingID='1' AccountNumber='ACME01' SiteIDs='' />
 ";
 
         /// <summary>
@@ -43,7 +45,8 @@ namespace evlalin.Tests.Mobile
         [Fact]
         public void RemarksAreReadPostedEditedAndTheirFilesOpened()
         {
-            using (var server = ServerFixture.Start(Rows))
+            // Acme wants an ETA on its tasks.
+            using (var server = ServerFixture.Start(Rows + "<eEtaChangeNotificationSetting EtaChangeNotificationSettingID='1' AccountNumber='ACME01' SiteIDs='' />"))
             using (var app = new AppDriver(server))
             {
                 server.Query("UPDATE eWorkOrder SET StoreID = 1, TimeZone = 'Eastern Standard Time' WHERE WorkOrderID = 1001");
@@ -53,7 +56,7 @@ namespace evlalin.Tests.Mobile
                 app.Click("RMK");
                 var page = app.WaitForPage<RemarkPage>();
                 var opened = Launcher.Opened.Count;
-                app.WaitUntil(() => page.RemarkData != null, "the remarks");
+                app.WaitUntil(() => page.BindingContext != null, "the remarks");
                 app.ShowItems();
                 Assert.Equal(new[] { "Customer called in.", "Receipt" }, app.Find<Label>(l => l.Text == "Customer called in." || l.Text == "Receipt").Select(l => l.Text));
 
@@ -84,9 +87,47 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("signed by the manager", File.ReadAllText(Launcher.Opened.Last()));
                 Assert.Equal(Path.Combine(FileSystem.CacheDirectory, "receipt.txt"), Launcher.Opened.Last());
 
-                // Leaving runs the ETA check: this account wants an ETA before the task goes on.
+                // Leaving runs the ETA check.
                 app.Back();
                 app.WaitForPage<PickTimePage>();
+            }
+        }
+
+        [Fact]
+        public void FilesAndPhotosAreAttachedUpTo25MB()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                server.Query("UPDATE eWorkOrder SET TimeZone = 'Eastern Standard Time' WHERE WorkOrderID = 1001");
+                var dir = Directory.CreateDirectory(Path.Combine(server.StorageDir, "picked")).FullName;
+                File.WriteAllText(Path.Combine(dir, "invoice.pdf"), "%PDF invoice");
+                File.WriteAllText(Path.Combine(dir, "shot.jpg"), "JPEG shelf");
+                using (var big = File.Create(Path.Combine(dir, "video.mp4")))
+                    big.SetLength(25 * 1024 * 1024 + 1);
+                ShowMyTasks(app);
+                app.Click("RMK");
+                var page = app.WaitForPage<RemarkPage>();
+                app.WaitUntil(() => page.BindingContext != null, "the remarks");
+
+                FilePicker.Supplied.Enqueue(Path.Combine(dir, "video.mp4"));
+                app.ClickIcon(Attach);
+                Assert.Equal("Alert: Remark: File too large. Up to 25MB allowed [Ok]", app.Answer("Ok"));
+
+                FilePicker.Supplied.Enqueue(Path.Combine(dir, "invoice.pdf"));
+                app.ClickIcon(Attach);
+                Assert.Equal("[prompt] File: invoice.pdf: Add comment (Upload | Cancel)", app.Answer("The invoice"));
+                app.WaitUntil(() => page.RemarkData.Remarks.Count == 3 && page.RemarkData.FileName == "", "the file uploaded");
+                MediaImplementation.Supplied.Enqueue(Path.Combine(dir, "shot.jpg"));
+                app.ClickIcon(Camera);
+                Assert.Equal("[prompt] File: Picture.jpg: Add comment (Upload | Cancel)", app.Answer("The shelf"));
+                app.WaitUntil(() => page.RemarkData.Remarks.Count == 4 && page.RemarkData.FileName == "", "the photo uploaded");
+
+                var rows = server.Query("SELECT WorkOrderRemarkID, Content, FileName FROM eWorkOrderRemark WHERE WorkOrderRemarkID > 2 ORDER BY WorkOrderRemarkID").Rows;
+                Assert.Equal(("The invoice", "invoice.pdf"), ((string)rows[0]["Content"], (string)rows[0]["FileName"]));
+                Assert.Equal(("The shelf", "Picture.jpg"), ((string)rows[1]["Content"], (string)rows[1]["FileName"]));
+                Assert.Equal("%PDF invoice", File.ReadAllText(Path.Combine(server.StorageDir, "crc2/attachments/workorderremarks/3")));
+                Assert.Equal("JPEG shelf", File.ReadAllText(Path.Combine(server.StorageDir, "crc2/attachments/workorderremarks/4")));
             }
         }
     }
