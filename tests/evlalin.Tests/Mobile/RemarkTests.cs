@@ -118,6 +118,7 @@ namespace evlalin.Tests.Mobile
                 app.ClickIcon(Attach);
                 Assert.Equal("[prompt] File: invoice.pdf: Add comment (Upload | Cancel)", app.Answer("The invoice"));
                 app.WaitUntil(() => page.RemarkData.Remarks.Count == 3 && page.RemarkData.FileName == "", "the file uploaded");
+                MediaImplementation.PicturesDirectory = Path.Combine(dir, "camera");
                 MediaImplementation.Supplied.Enqueue(Path.Combine(dir, "shot.jpg"));
                 app.ClickIcon(Camera);
                 Assert.Equal("[prompt] File: Picture.jpg: Add comment (Upload | Cancel)", app.Answer("The shelf"));
