@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Intervals;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace evlalin
@@ -12,10 +13,18 @@ namespace evlalin
     /// </summary>
     public static class CoverageTools
     {
+        private static readonly AsyncLocal<AsyncCache<int, IEnumerable<eCoverageDetail>>> m_DetailsCache = new AsyncLocal<AsyncCache<int, IEnumerable<eCoverageDetail>>>();
+
         /// <summary>
-        /// When set, coverage details are read through this cache instead of from the access each time.
+        /// When set, coverage details are read through this cache instead of from the access each time. It holds for
+        /// the work that sets it and what that work calls (a contract load, say), so other work with another access
+        /// never reads through it.
         /// </summary>
-        public static AsyncCache<int, IEnumerable<eCoverageDetail>> DetailsCache { get; set; }
+        public static AsyncCache<int, IEnumerable<eCoverageDetail>> DetailsCache
+        {
+            get { return m_DetailsCache.Value; }
+            set { m_DetailsCache.Value = value; }
+        }
 
         /// <summary>
         /// Gets the details of a coverage by day. Rows whose Day names no <see cref="CoverageDay"/> are left out.

@@ -18,7 +18,8 @@ namespace evlalin.Tests.Mobile
         const string Camera = "\U000F0100";
 
         /// <summary>
-        /// Work order 1001 has a remark by Sam and one by Tina with a file attached.
+        /// Work order 1001, at Acme Downtown (store 1), has a remark by Sam and one by Tina with a
+        /// file attached.
         /// </summary>
         const string Rows = @"<eTechnician UserID='1' Status='Active' />
   <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='0' />
@@ -31,10 +32,12 @@ namespace evlalin.Tests.Mobile
 ";
 
         /// <summary>
-        /// Logs Tina in and shows her task cards on Home.
+        /// Puts task 1001 at store 1 (rows of the test), in Eastern time; logs Tina in and shows
+        /// her task cards on Home.
         /// </summary>
-        internal static void ShowMyTasks(AppDriver app)
+        internal static void ShowMyTasks(ServerFixture server, AppDriver app)
         {
+            server.Query("UPDATE eWorkOrder SET StoreID = 1, TimeZone = 'Eastern Standard Time' WHERE WorkOrderID = 1001");
             app.LogIn();
             app.WaitForPage<WorkTasksPage>();
             var list = app.Find<CollectionView>().Single();
@@ -49,10 +52,9 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows + "<eEtaChangeNotificationSetting EtaChangeNotificationSettingID='1' AccountNumber='ACME01' SiteIDs='' />"))
             using (var app = new AppDriver(server))
             {
-                server.Query("UPDATE eWorkOrder SET StoreID = 1, TimeZone = 'Eastern Standard Time' WHERE WorkOrderID = 1001");
                 Directory.CreateDirectory(Path.Combine(server.StorageDir, "crc2/attachments/workorderremarks"));
                 File.WriteAllText(Path.Combine(server.StorageDir, "crc2/attachments/workorderremarks/2"), "signed by the manager");
-                ShowMyTasks(app);
+                ShowMyTasks(server, app);
                 app.Click("RMK");
                 var page = app.WaitForPage<RemarkPage>();
                 var opened = Launcher.Opened.Count;
@@ -99,13 +101,12 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows))
             using (var app = new AppDriver(server))
             {
-                server.Query("UPDATE eWorkOrder SET TimeZone = 'Eastern Standard Time' WHERE WorkOrderID = 1001");
                 var dir = Directory.CreateDirectory(Path.Combine(server.StorageDir, "picked")).FullName;
                 File.WriteAllText(Path.Combine(dir, "invoice.pdf"), "%PDF invoice");
                 File.WriteAllText(Path.Combine(dir, "shot.jpg"), "JPEG shelf");
                 using (var big = File.Create(Path.Combine(dir, "video.mp4")))
                     big.SetLength(25 * 1024 * 1024 + 1);
-                ShowMyTasks(app);
+                ShowMyTasks(server, app);
                 app.Click("RMK");
                 var page = app.WaitForPage<RemarkPage>();
                 app.WaitUntil(() => page.BindingContext != null, "the remarks");
@@ -129,6 +130,10 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(("The shelf", "Picture.jpg"), ((string)rows[1]["Content"], (string)rows[1]["FileName"]));
                 Assert.Equal("%PDF invoice", File.ReadAllText(Path.Combine(server.StorageDir, "crc2/attachments/workorderremarks/3")));
                 Assert.Equal("JPEG shelf", File.ReadAllText(Path.Combine(server.StorageDir, "crc2/attachments/workorderremarks/4")));
+
+                // No ETA is wanted here, so Back leaves.
+                app.Back();
+                app.WaitForPage<WorkTasksPage>();
             }
         }
     }

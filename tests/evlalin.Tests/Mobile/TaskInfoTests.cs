@@ -44,8 +44,7 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         static WorkTaskDetailPage OpenTask(ServerFixture server, AppDriver app)
         {
-            server.Query("UPDATE eWorkOrder SET StoreID = 1, TimeZone = 'Eastern Standard Time' WHERE WorkOrderID = 1001");
-            RemarkTests.ShowMyTasks(app);
+            RemarkTests.ShowMyTasks(server, app);
             app.Touch(app.Find<StackLayout>(s => s.GestureRecognizers.Count > 0).First());
             var page = app.WaitForPage<WorkTaskDetailPage>();
             app.WaitUntil(() => page.BindingContext != null, "the task");
