@@ -62,7 +62,9 @@ namespace evlalin.Tests.Mobile
                 app.ShowItems();
                 Assert.Equal(new[] { "Customer called in.", "Receipt" }, app.Find<Label>(l => l.Text == "Customer called in." || l.Text == "Receipt").Select(l => l.Text));
 
-                // Sam's remark is not Tina's to edit.
+                // Sam's remark is Tina's to copy, not to edit.
+                app.Swipe("Customer called in.", "Copy");
+                app.WaitUntil(() => Clipboard.Texts.LastOrDefault() == "Customer called in.", "the remark copied");
                 app.Swipe("Customer called in.", "Edit");
                 Assert.Equal("Alert: Remark: You can only change your own remark [Ok]", app.Answer("Ok"));
 
