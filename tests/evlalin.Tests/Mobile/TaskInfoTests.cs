@@ -47,7 +47,8 @@ namespace evlalin.Tests.Mobile
             RemarkTests.ShowMyTasks(server, app);
             app.Touch(app.Find<StackLayout>(s => s.GestureRecognizers.Count > 0).First());
             var page = app.WaitForPage<WorkTaskDetailPage>();
-            app.WaitUntil(() => page.BindingContext != null, "the task");
+            // The parts list is the last thing the page loads.
+            app.WaitUntil(() => BindableLayout.GetItemsSource(page.FindByName<StackLayout>("c_actions")) != null, "the task");
             return page;
         }
 
