@@ -272,31 +272,6 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Makes the views of the items of the (first) CollectionView on screen as its renderer does: each
-        /// from the item template (or the template its selector picks), bound to its item, a logical
-        /// child of the list. Returns them in the items' order.
-        /// </summary>
-        public List<View> ShowItems()
-        {
-            return Run(() =>
-            {
-                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().First();
-                foreach (var old in ((IElementController)list).LogicalChildren.ToList())
-                    list.RemoveLogicalChild(old);
-                var views = new List<View>();
-                foreach (var item in list.ItemsSource ?? new object[0])
-                {
-                    var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
-                    var view = (View)template.CreateContent();
-                    view.BindingContext = item;
-                    list.AddLogicalChild(view);
-                    views.Add(view);
-                }
-                return views;
-            });
-        }
-
-        /// <summary>
         /// Taps the first view on screen that has a tap gesture and is bound to the item (a card,
         /// a label of it): the gesture's handler and command run.
         /// </summary>
@@ -335,12 +310,13 @@ namespace evlalin.Tests.Mobile
         /// Shows the items of the lists (CollectionViews) on the page on screen, as their renderer
         /// does when they scroll into view: each item's template (and each group's header), bound
         /// to the item, becomes a child of its list, so Find, Click and Touch reach it. Call it
-        /// again after a list changes.
+        /// again after a list changes. Returns the items' views, list by list.
         /// </summary>
-        public void ShowItems()
+        public List<View> ShowItems()
         {
-            Run(() =>
+            return Run(() =>
             {
+                var views = new List<View>();
                 foreach (var list in Descendants(Host.CurrentPage).OfType<ItemsView>().ToList())
                 {
                     foreach (var shown in ((IElementController)list).LogicalChildren.ToList())
@@ -350,18 +326,19 @@ namespace evlalin.Tests.Mobile
                     {
                         if (!grouped)
                         {
-                            ShowItem(list, list.ItemTemplate, item);
+                            ShowItem(views, list, list.ItemTemplate, item);
                             continue;
                         }
-                        ShowItem(list, ((GroupableItemsView)list).GroupHeaderTemplate, item);
+                        ShowItem(views, list, ((GroupableItemsView)list).GroupHeaderTemplate, item);
                         foreach (var child in (global::System.Collections.IEnumerable)item)
-                            ShowItem(list, list.ItemTemplate, child);
+                            ShowItem(views, list, list.ItemTemplate, child);
                     }
                 }
+                return views;
             });
         }
 
-        static void ShowItem(ItemsView list, DataTemplate template, object item)
+        static void ShowItem(List<View> views, ItemsView list, DataTemplate template, object item)
         {
             if (template is DataTemplateSelector selector)
                 template = selector.SelectTemplate(item, list);
@@ -370,6 +347,7 @@ namespace evlalin.Tests.Mobile
             var view = (View)template.CreateContent();
             view.BindingContext = item;
             list.AddLogicalChild(view);
+            views.Add(view);
         }
 
         /// <summary>
