@@ -112,9 +112,11 @@ namespace EvlalinServer
                     case "ReleaseResourceLock": ReleaseLocks(trans, request, userId); break;
                     case "UploadFileToStorage": File.WriteAllBytes(StoragePath(request, true), Convert.FromBase64String(request.Value)); break;
                     case "DownloadFileFromStorage": response.Value = Convert.ToBase64String(File.ReadAllBytes(StoragePath(request, false))); break;
+                    case "ResolveRevisions": ResolveRevisions(trans, request, userId); break;
+                    case "DuplicateTransaction": response.SetElemValue("Value", DuplicateTransaction(trans, request, userId)); break;
+                    case "TransactionDeleteItem": TransactionDeleteItem(trans, request, userId); break;
+                    case "BulkUpdateOrInsert": response.SetElemValue("Value", BulkUpdateOrInsert(trans, request)); break;
                     default:
-                        // Transactions, bulk updates and revisions hold business rules of the real
-                        // service that the callers do not show.
                         throw new NotSupportedException($"The stand-in server does not serve `{code}'.");
                 }
                 // A read-only request keeps nothing, whatever its SQL did.
@@ -277,6 +279,101 @@ namespace EvlalinServer
                 n++;
             }
             response.Add(dataSet.ToXml());
+        }
+
+        #endregion
+
+        #region Transactions
+
+        /// <summary>
+        /// 001's server-side ResolveRevisions (DbAccess) on the store.
+        /// </summary>
+        void ResolveRevisions(DbTransaction trans, XElement request, int userId)
+        {
+            new StoreAccess(m_Store, trans, userId).ResolveRevisions(request.GetAttrValue<int>("TxID")).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// 001's server-side TransactionDeleteItem (DbAccess) on the store.
+        /// </summary>
+        void TransactionDeleteItem(DbTransaction trans, XElement request, int userId)
+        {
+            new StoreAccess(m_Store, trans, userId).TransactionDeleteItem(request.GetAttrValue<int>("TxID"), request.GetAttrValue<int>("LineNumber")).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// A new transaction in progress, made with Transaction.Clone of the one given: the same
+        /// customer, sections, bundles, lines, taxes, SaaS and revisions under a new TxID. Returns its TxID.
+        /// </summary>
+        int DuplicateTransaction(DbTransaction trans, XElement request, int userId)
+        {
+            var access = new StoreAccess(m_Store, trans, userId);
+            var original = new Transaction(access);
+            original.Open(request.GetAttrValue<int>("TxID")).GetAwaiter().GetResult();
+            var copy = original.Clone();
+            var txId = access.CreateID("TxID", int.MaxValue, 1).GetAwaiter().GetResult();
+            foreach (var list in new System.Collections.IEnumerable[] { copy._Tx, copy._TxSaas, copy.Revisions, copy.Details, copy.DetailTaxes, copy.DetailEcoFees,
+                copy.DetailEcoFeeTaxes, copy.TxTaxes, copy.Sections, copy.Bundles })
+            {
+                foreach (var row in list ?? new object[0])
+                    row.GetType().GetProperty("TxID").SetValue(row, txId);
+            }
+            copy.Tx.Status = TransactionStatus.InProgress.ToString();
+            copy.Save().GetAwaiter().GetResult();
+            return txId;
+        }
+
+        #endregion
+
+        #region Bulk
+
+        /// <summary>
+        /// Each row is looked up by the discovery criteria, whose <c>{Column}</c> placeholders take
+        /// the row's values (without criteria, by its primary key). A row found gets the columns of
+        /// Overwrite updated; a row not found is inserted, with a new ID in CreateColumnId when it
+        /// has none. Mode says which of the two may happen; under STRICT a row that may not is an
+        /// error. Returns the number of rows updated or inserted.
+        /// </summary>
+        int BulkUpdateOrInsert(DbTransaction trans, XElement request)
+        {
+            var type = Store.EntityType(request.GetAttrValue<string>("Table"));
+            var pis = type.GetProperties().Where(pi => pi.CanWrite).ToArray();
+            var criteria = request.GetAttrValue<string>("DiscoveryCriteria");
+            if (string.IsNullOrEmpty(criteria))
+                criteria = string.Join(" AND ", DbCommandHelper.KeyColumns(pis).Select(k => "[" + k + "] = {" + k + "}"));
+            var mode = request.GetAttrValue<BulkUpdateMode>("Mode");
+            var overwrite = (request.GetAttrValue<string>("Overwrite") ?? "").Split(',').Select(type.GetProperty).Where(pis.Contains).ToArray();
+            var createColumn = type.GetProperty(request.GetAttrValue<string>("CreateColumnId") ?? "");
+            var changed = 0;
+            foreach (var row in request.ToObjects(type))
+            {
+                var values = overwrite.Select(pi => DbCommandHelper.ToDBValue(pi, row)).ToList();
+                var where = System.Text.RegularExpressions.Regex.Replace(criteria, @"\{(\w+)\}", m =>
+                {
+                    values.Add(DbCommandHelper.ToDBValue(type.GetProperty(m.Groups[1].Value), row));
+                    return "{" + (values.Count - 1) + "}";
+                });
+                var found = Convert.ToInt32(Db.ExecuteScalar<object>(trans, "SELECT COUNT(*) FROM [" + type.Name + "] WHERE " + where, values.ToArray())) > 0;
+                if (found && (mode & BulkUpdateMode.UPDATE) != 0)
+                {
+                    if (overwrite.Length > 0)
+                        Db.Execute(trans, "UPDATE [" + type.Name + "] SET " + string.Join(", ", overwrite.Select((pi, i) => "[" + pi.Name + "] = {" + i + "}"))
+                            + " WHERE " + where, values.ToArray());
+                    changed++;
+                }
+                else if (!found && (mode & BulkUpdateMode.INSERT) != 0)
+                {
+                    if (createColumn != null && Equals(createColumn.GetValue(row), 0))
+                        createColumn.SetValue(row, m_Store.CreateID(trans, createColumn.Name, 1));
+                    Db.Execute(trans, DbCommandHelper.InsertCommand(type.Name, pis), DbCommandHelper.GetValues(row, pis));
+                    changed++;
+                }
+                else if ((mode & BulkUpdateMode.STRICT) != 0)
+                {
+                    throw new InvalidOperationException($"{type.Name}: a row {(found ? "exists" : "does not exist")} where {criteria} and the mode is {mode}.");
+                }
+            }
+            return changed;
         }
 
         #endregion

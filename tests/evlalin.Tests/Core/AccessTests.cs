@@ -52,18 +52,31 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
-        public async Task BulkUpdateIsSentInChunks()
+        public async Task BulkUpdateIsSentInChunksThatUpdateFoundRowsAndInsertTheRest()
         {
             var access = new ChunkCountingAccess(m_Server.Server.BaseUrl);
-            var rows = Enumerable.Range(1, 600).Select(i => new eBusyReason { BusyReasonID = i });
-            Assert.Equal(600, await access.BulkUpdateOrInsertBuffered("[BusyReasonID] = {BusyReasonID}", rows, "BusyReasonID", null));
+            await access.Login("tech@example.com", "Secret#1");
+            // Ids 1-600 are taken from the counter, so a row inserted without an id gets 601.
+            await access.CreateID("BusyReasonID", int.MaxValue, 600);
+            await access.Insert(new eBusyReason { BusyReasonID = 7, BusyReasonName = "Old", DefaultDuration = 15 });
+            var rows = Enumerable.Range(1, 600).Select(i => new eBusyReason { BusyReasonID = i, BusyReasonName = "R" + i, DefaultDuration = 30 });
+            Assert.Equal(600, await access.BulkUpdateOrInsertBuffered("[BusyReasonID] = {BusyReasonID}", rows, "BusyReasonID", name => name == "BusyReasonName"));
             Assert.Equal(new[] { 255, 255, 90 }, access.Chunks);
             Assert.Equal(0, await access.BulkUpdateOrInsertBuffered("", new eBusyReason[0], "BusyReasonID", null));
             Assert.Equal(3, access.Chunks.Count);
+            // Row 7 was found: only the name may be overwritten.
+            var seven = (await access.ReadWhere<eBusyReason>("[BusyReasonID] = 7"))[0];
+            Assert.Equal(("R7", 15, 600), (seven.BusyReasonName, seven.DefaultDuration, (await access.ReadAll<eBusyReason>()).Count));
+
+            // Insert only: found rows are left alone, and under STRICT they fail the chunk.
+            var again = new[] { new eBusyReason { BusyReasonID = 7, BusyReasonName = "New" }, new eBusyReason { BusyReasonName = "Created" } };
+            Assert.Equal(1, await access.BulkUpdateOrInsert("", again, "BusyReasonID", null, BulkUpdateMode.INSERT));
+            Assert.Equal("Created", (await access.ReadWhere<eBusyReason>("[BusyReasonID] = 601"))[0].BusyReasonName);
+            await Assert.ThrowsAnyAsync<Exception>(() => access.BulkUpdateOrInsert("", again.Take(1), "BusyReasonID", null, BulkUpdateMode.INSERT | BulkUpdateMode.STRICT));
         }
 
         /// <summary>
-        /// Counts the rows of each bulk call instead of sending it.
+        /// Counts the rows of each bulk call it sends.
         /// </summary>
         class ChunkCountingAccess : HttpCsvAccess
         {
@@ -75,7 +88,7 @@ namespace evlalin.Tests.Core
                 Predicate<string> overwritePredicate, BulkUpdateMode mode = BulkUpdateMode.INSERT_OR_UPDATE)
             {
                 Chunks.Add(values.Count());
-                return Task.FromResult(values.Count());
+                return base.BulkUpdateOrInsert(discoveryCriteria, values, createColumnId, overwritePredicate, mode);
             }
         }
     }

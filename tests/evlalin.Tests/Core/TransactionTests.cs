@@ -66,6 +66,34 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ASavedTransactionReopensWithItsRevisionsResolvedAndDuplicatesUnderANewId()
+        {
+            var access = await SetUpAsync();
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            var section = tx.AddSection();
+            await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, TaxCodeID = 11 }, 2, section.TxSectionID, 0, 0);
+            await tx.AddItem(new eItem { ItemID = 3, ItemName = "Cable", UnitPrice = 10m, TaxCodeID = 11 }, 3, section.TxSectionID, 0, 1);
+            await tx.CalculateTotal();
+            await tx.Save();
+
+            var reopened = new Transaction(access);
+            await reopened.Open(tx.Tx.TxID);
+            // The server made both revisions: 100.00 + 5% GST, then 30.00 more + 5%.
+            Assert.Equal(new[] { (0, 105m, 105m), (1, 136.50m, 31.50m) }, reopened.Revisions.OrderBy(r => r.Revision).Select(r => (r.Revision, r.Total, r.Difference)));
+            Assert.Equal((136.50m, 2), (reopened.Tx.Total, reopened.Details.Count));
+
+            var copyId = await access.DuplicateTransaction(tx.Tx.TxID);
+            var copy = new Transaction(access);
+            await copy.Open(copyId);
+            Assert.NotEqual(tx.Tx.TxID, copyId);
+            Assert.Equal(reopened.Details.Select(d => (d.ItemID, d.Qty, d.Revision)), copy.Details.Select(d => (d.ItemID, d.Qty, d.Revision)));
+            Assert.Equal((136.50m, 2, 1), (copy.Tx.Total, copy.Revisions.Count, copy.Sections.Count));
+        }
+
+        [Fact]
         public async Task SaasIsPricedByLanesTermAndFreeMonths()
         {
             var access = await SetUpAsync();
