@@ -142,5 +142,36 @@ namespace evlalin.Tests.Core
             await loaded.UnlockContracts();
             Assert.True((await super.LockResource(contracts[1].ResourceDescriptor)).Successful);
         }
+
+        [Fact]
+        public async Task GroupsAreFoundByTextIdAndDateAndRenewalConstraints()
+        {
+            var access = await m_Server.LoginAsync();
+            await access.Insert(new eCustomer { CustomerID = 90, BizName = "Acme Foods", AccountNumber = "AF-90" });
+            await access.Insert(new eContractGroup { ContractGroupID = 901, ContractGroupName = "Pilot", BillToCustomerID = 90, CreatingUserID = 1,
+                CreatedTime = new DateTime(2025, 3, 1), HWContractStartDate = Start, SWContractStartDate = Start });
+            await access.Insert(new eContractGroup { ContractGroupID = 902, ContractGroupName = "Acme renewal", CreatedTime = new DateTime(2025, 6, 1), RenewedTime = new DateTime(2025, 7, 1) });
+
+            var searcher = new ContractGroupSearcher(access) { GeneralSearchText = "acme" };
+            var found = (await searcher.SearchContractGroupsAsync()).ToList();
+            Assert.Equal(new[] { 901, 902 }, found.Select(g => g.ContractGroupID));
+            Assert.Equal(("Acme Foods", "AF-90", "Tina Tech"), (found[0].BizName, found[0].AccountNumber, found[0].CreatingUserName));
+
+            searcher.ResultsCountLimit = 1;
+            Assert.Equal(901, Assert.Single(await searcher.SearchContractGroupsAsync()).ContractGroupID);
+            searcher.ResultsCountLimit = 100;
+            searcher.Constraints.Renewed = true;
+            Assert.Equal(902, Assert.Single(await searcher.SearchContractGroupsAsync()).ContractGroupID);
+            searcher.Constraints.Renewed = null;
+            searcher.Constraints.CreatedTimeMax = new DateTime(2025, 4, 1);
+            // A contract start range needs both ends; 902 has no contract dates.
+            searcher.Constraints.ContractStartDateMin = Start.AddDays(-1);
+            searcher.Constraints.ContractStartDateMax = Start.AddDays(1);
+            Assert.Equal(901, Assert.Single(await searcher.SearchContractGroupsAsync()).ContractGroupID);
+            searcher.GeneralSearchText = "902";
+            searcher.Constraints.CreatedTimeMax = null;
+            searcher.Constraints.ContractStartDateMin = null;
+            Assert.Equal(902, Assert.Single(await searcher.SearchContractGroupsAsync()).ContractGroupID);
+        }
     }
 }
