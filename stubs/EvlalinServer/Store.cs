@@ -27,6 +27,9 @@ namespace EvlalinServer
         static readonly Regex IsNullRegex = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase);
         static readonly Regex AnyRegex = new Regex(@"=\s*any\s*\(", RegexOptions.IgnoreCase);
         static readonly Regex AllRegex = new Regex(@"([\w\]\[.]+)\s*=\s*all\s*\(", RegexOptions.IgnoreCase);
+        static readonly Regex SelectStarRegex = new Regex(@"\bselect\s+(?:distinct\s+)?(?:top\s+\d+\s+)?\[(\w+)\]\.\*", RegexOptions.IgnoreCase);
+        static readonly Regex DateAddRegex = new Regex(@"\bdateadd\s*\(\s*(year|month|day|hour|minute|second)\s*,", RegexOptions.IgnoreCase);
+        static readonly Regex ParenthesizedOperandRegex = new Regex(@"(\bas\s*\(\s*|\b(?:union(?:\s+all)?|except|intersect)\s*)\(\s*select\b", RegexOptions.IgnoreCase);
 
         public SqliteConnection Connection { get; }
 
@@ -89,6 +92,9 @@ namespace EvlalinServer
         public static Type EntityType(string name)
         {
             var type = name != null && Regex.IsMatch(name, @"^[ev]\w+$") ? EntityAssembly.GetType("evlalin." + name) : null;
+            // The z* tables' rows are classes nested in the code that keeps them (Searcher's index).
+            if (name != null && Regex.IsMatch(name, @"^z\w+$"))
+                type = EntityAssembly.GetTypes().SingleOrDefault(t => t.DeclaringType != null && t.Name == name);
             return type ?? throw new ArgumentException($"No such table `{name}'.");
         }
 
@@ -131,11 +137,26 @@ namespace EvlalinServer
         /// <summary>
         /// The client's free SQL with T-SQL's <c>ISNULL(a, b)</c> as IFNULL, <c>v = ANY (subquery)</c> as
         /// <c>v IN (subquery)</c>, <c>v = ALL (subquery)</c> as <c>NOT EXISTS (subquery EXCEPT SELECT v)</c>,
+        /// <c>DATEADD(unit, n, date)</c> as <c>datetime(date, n || ' units')</c>, a parenthesized operand
+        /// of a compound select (<c>(SELECT … EXCEPT SELECT …) UNION (…)</c>) as <c>SELECT * FROM (…)</c>,
         /// and the <c>SELECT TOP n</c> of its outermost (last) select moved to a trailing LIMIT n.
         /// </summary>
         public static string FromTSql(string sql)
         {
             sql = IsNullRegex.Replace(sql, "IFNULL(");
+            sql = ParenthesizedOperandRegex.Replace(sql, "$1SELECT * FROM (SELECT");
+            for (var add = DateAddRegex.Match(sql); add.Success; add = DateAddRegex.Match(sql))
+            {
+                int start = add.Index + add.Length, comma = -1, end = start;
+                for (int depth = 1; depth > 0; end++)
+                {
+                    depth += sql[end] == '(' ? 1 : sql[end] == ')' ? -1 : 0;
+                    if (sql[end] == ',' && depth == 1 && comma < 0)
+                        comma = end;
+                }
+                sql = sql.Substring(0, add.Index) + "datetime(" + sql.Substring(comma + 1, end - comma - 2) + ", (" + sql.Substring(start, comma - start)
+                    + ") || ' " + add.Groups[1].Value.ToLowerInvariant() + "s')" + sql.Substring(end);
+            }
             sql = AnyRegex.Replace(sql, " IN (");
             for (var all = AllRegex.Match(sql); all.Success; all = AllRegex.Match(sql))
             {
@@ -211,17 +232,12 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// Free SQL whose outer FROM names an entity is typed by that entity; other SQL is typed by
+        /// Free SQL whose rows are an entity's (RowType) is typed by that entity; other SQL is typed by
         /// what SQLite returns.
         /// </summary>
         public string QueryCsv(DbTransaction trans, string sql, object[] parameters)
         {
-            // The outer select's FROM: the first outside parentheses (after any WITH's bodies).
-            var from = FromRegex.Matches(sql).FirstOrDefault(m => sql.Take(m.Index).Count(c => c == '(') == sql.Take(m.Index).Count(c => c == ')'))
-                ?? FromRegex.Match(sql);
-            Type type = null;
-            if (from.Success)
-                type = EntityAssembly.GetType("evlalin." + from.Groups[1].Value);
+            var type = RowType(sql);
             if (type != null)
                 return (string)Generic(nameof(ReadCsv), type).Invoke(this, new object[] { trans, sql, parameters });
             var ms = new MemoryStream();
@@ -229,6 +245,34 @@ namespace EvlalinServer
             using (var reader = command.ExecuteReader())
                 reader.ReadToCsv(ms);
             return new StreamReader(new MemoryStream(ms.ToArray())).ReadToEnd();
+        }
+
+        /// <summary>
+        /// The entity that the outer select's FROM names (the first outside parentheses, after any
+        /// WITH's bodies), or that the alias of its <c>SELECT [A].*</c> names (<c>JOIN [eItem] [A]</c>);
+        /// a FROM that names one of the WITH's own tables takes that table's type. Null if none.
+        /// </summary>
+        static Type RowType(string sql)
+        {
+            bool Outer(Match m) => sql.Take(m.Index).Count(c => c == '(') == sql.Take(m.Index).Count(c => c == ')');
+            var from = FromRegex.Matches(sql).FirstOrDefault(Outer) ?? FromRegex.Match(sql);
+            Type type = null;
+            if (from.Success)
+                type = EntityAssembly.GetType("evlalin." + from.Groups[1].Value);
+            var star = SelectStarRegex.Matches(sql).FirstOrDefault(Outer);
+            var alias = star == null ? null : new Regex(@"\[(\w+)\]\s+(?:as\s+)?\[" + Regex.Escape(star.Groups[1].Value) + @"\]", RegexOptions.IgnoreCase)
+                .Matches(sql).FirstOrDefault(Outer);
+            if (alias != null)
+                type = EntityAssembly.GetType("evlalin." + alias.Groups[1].Value) ?? type;
+            var cte = type == null && from.Success ? Regex.Match(sql, @"\[" + Regex.Escape(from.Groups[1].Value) + @"\]\s+as\s*\(", RegexOptions.IgnoreCase) : Match.Empty;
+            if (cte.Success)
+            {
+                int end = cte.Index + cte.Length;
+                for (int depth = 1; depth > 0; end++)
+                    depth += sql[end] == '(' ? 1 : sql[end] == ')' ? -1 : 0;
+                type = RowType(sql.Substring(cte.Index + cte.Length, end - 1 - cte.Index - cte.Length));
+            }
+            return type;
         }
 
         /// <summary>

@@ -53,5 +53,26 @@ namespace evlalin.Tests.Core
             var action = new BillableActionIntermediate { ActionType = WorkOrderActionType.Consume, ItemDescription = "Paper roll", ItemType = BillingItemType.Parts, Price = 4.5m }.ToWorkOrderItem(11);
             Assert.Equal(("Consume Paper roll", 1m, 4.5m), (action.Description, action.Quantity, action.UnitPrice));
         }
+
+        [Fact]
+        public async Task ClosedOrdersGoToTheGroupOfTheirStrongestTargetAfterTheDelay()
+        {
+            var access = await m_Server.LoginAsync();
+            var old = DateTime.UtcNow.AddDays(-5);
+            await access.Insert(new eCustomer { CustomerID = 60, BizName = "Acme", AccountNumber = "AC-123" });
+            await access.Insert(new eStore { StoreID = 50, CustomerID = 60, StoreName = "Acme East" });
+            await access.Insert(new eWorkOrder { WorkOrderID = 3001, StoreID = 50, Country = "Canada", Status = "Closed", ClosedTime = old });
+            await access.Insert(new eWorkOrder { WorkOrderID = 3002, Country = "USA", Status = "Closed", ClosedTime = old });
+            await access.Insert(new eWorkOrder { WorkOrderID = 3003, StoreID = 50, Country = "Canada", Status = "Closed", ClosedTime = DateTime.UtcNow.AddHours(-1) });
+            await access.Insert(new eWorkOrder { WorkOrderID = 3004, Country = "Mexico", Status = "Closed", ClosedTime = old });
+            foreach (var (group, type, text) in new[] { (1, "Country", "Canada"), (1, "Country", "Mexico"), (2, "AccountPrefix", "AC-"), (3, "Country", "Mexico") })
+                await access.Insert(new eBillingGroupTarget { BillingGroupID = group, TargetType = type, TextValue = text });
+
+            // 3001 matches Canada (group 1) and its account prefix (group 2): the account wins. Mexico
+            // is a target of groups 1 and 3: the lower id wins. 3003 closed too recently.
+            foreach (var (id, expected) in new[] { (1, new[] { 3004 }), (2, new[] { 3001 }), (3, new int[0]) })
+                Assert.Equal(expected, (await BillingGroupTools.GetViewHeadersForGroup(access, new eBillingGroup { BillingGroupID = id, AppearanceDelayHours = 24 })).Select(w => w.WorkOrderID));
+            Assert.Equal(new[] { 3002 }, (await BillingGroupTools.GetHeadersOutsideAllGroups(access)).Select(w => w.WorkOrderID));
+        }
     }
 }
