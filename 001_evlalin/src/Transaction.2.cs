@@ -1794,7 +1794,7 @@ namespace evlalin {
                     - Details.Sum(d => d.SectionDiscountPortion) +
                 DetailEcoFees.Sum(e => e.Amount) +
                 DetailTaxes.Sum(t => t.Amount) +
-                DetailEcoFeeTaxes.Sum(t => t.Amount) - TxSaas.Discount);
+                DetailEcoFeeTaxes.Sum(t => t.Amount) - Tx.TransactionDiscount);
 
             san.Check(() => Tx.Cost == Details.Sum(d => d.Cost));
 

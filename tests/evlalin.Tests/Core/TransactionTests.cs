@@ -91,6 +91,32 @@ namespace evlalin.Tests.Core
             Assert.NotEqual(tx.Tx.TxID, copyId);
             Assert.Equal(reopened.Details.Select(d => (d.ItemID, d.Qty, d.Revision)), copy.Details.Select(d => (d.ItemID, d.Qty, d.Revision)));
             Assert.Equal((136.50m, 2, 1), (copy.Tx.Total, copy.Revisions.Count, copy.Sections.Count));
+
+            // The server takes the cable off the copy and saves it with its totals and revisions anew.
+            var shorter = await access.TransactionDeleteItem(copyId, copy.Details.Single(d => d.ItemID == 3).LineNumber);
+            Assert.Equal((105m, 1), (shorter.Tx.Total, shorter.Details.Count));
+            Assert.Equal(new[] { 105m, 0m }, shorter.Revisions.OrderBy(r => r.Revision).Select(r => r.Difference));
+        }
+
+        [Fact]
+        public async Task CheckSanityLeavesTheSaasOutOfTheTotalAndCatchesATotalThatKeepsTheTransactionDiscount()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eSaasPlan { SaasPlanID = 3, SaasPlanName = "Kiosk", SaasPlanPrice = 70m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            tx.TxSaas = new eTxSaas { SaasPlanID = 3, MonthsOfTerm = 12, Lanes = 1, PricePerLane = 60m, QtyOfMonthFree = 1, TaxCodeID = 11 };
+            var section = tx.AddSection();
+            await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, TaxCodeID = 11 }, 1, section.TxSectionID, 0, 0);
+            await tx.CalculateSaas();
+            await tx.CalculateTotal();
+
+            Assert.Equal((180m, 52.50m), (tx.TxSaas.Discount, tx.Tx.Total));
+            tx.CheckSanity();
+            tx.Tx.TransactionDiscount = 5m;
+            Assert.Throws<InvalidOperationException>(() => tx.CheckSanity());
         }
 
         [Fact]
