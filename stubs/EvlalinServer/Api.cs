@@ -115,6 +115,7 @@ namespace EvlalinServer
                     case "ResolveRevisions": ResolveRevisions(trans, request, userId); break;
                     case "DuplicateTransaction": response.SetElemValue("Value", DuplicateTransaction(trans, request, userId)); break;
                     case "TransactionDeleteItem": TransactionDeleteItem(trans, request, userId); break;
+                    case "TransactionAddFavItem": TransactionAddFavItem(trans, request, userId); break;
                     case "BulkUpdateOrInsert": response.SetElemValue("Value", BulkUpdateOrInsert(trans, request)); break;
                     default:
                         throw new NotSupportedException($"The stand-in server does not serve `{code}'.");
@@ -299,6 +300,15 @@ namespace EvlalinServer
         void TransactionDeleteItem(DbTransaction trans, XElement request, int userId)
         {
             new StoreAccess(m_Store, trans, userId).TransactionDeleteItem(request.GetAttrValue<int>("TxID"), request.GetAttrValue<int>("LineNumber")).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// 001's server-side TransactionAddFavItem (DbAccess) on the store.
+        /// </summary>
+        void TransactionAddFavItem(DbTransaction trans, XElement request, int userId)
+        {
+            new StoreAccess(m_Store, trans, userId).TransactionAddFavItem(request.GetAttrValue<int>("TxID"), request.GetAttrValue<int>("SectionID"),
+                request.ToObjects<FavoriteItem>().ToList()).GetAwaiter().GetResult();
         }
 
         /// <summary>

@@ -99,6 +99,25 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task FavouritesAreAddedWithTheirOwnNameAndPriceInTheTransactionsCurrency()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eItem { ItemID = 40, ItemName = "Receipt printer", ItemShortName = "Printer", UnitPrice = 300m, TaxCodeID = 11 });
+            await access.Insert(new eFavoriteItemCategory { FavoriteItemCategoryID = 4, CategoryName = "Front desk", UserID = 1 });
+            await access.Insert(new eFavoriteItem { FavoriteItemCategoryID = 4, LineNumber = 1, ItemID = 40, CustomItemShortName = "Desk printer", CustomItemUnitPriceCAD = 280m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            var section = tx.AddSection();
+            await tx.Save();
+
+            var added = await access.TransactionAddFavItem(tx.Tx.TxID, section.TxSectionID, new[] { new FavoriteItem { FavoriteCategoryID = 4, LineNumber = 1 }, new FavoriteItem { FavoriteCategoryID = 4, LineNumber = 9 } }.ToList());
+            var line = Assert.Single(added.Details);
+            Assert.Equal(("Desk printer", 280m, 294m), (line.ItemShortName, line.UnitPrice, added.Tx.Total));
+        }
+
+        [Fact]
         public async Task CheckSanityLeavesTheSaasOutOfTheTotalAndCatchesATotalThatKeepsTheTransactionDiscount()
         {
             var access = await SetUpAsync();
