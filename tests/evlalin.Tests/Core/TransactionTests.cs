@@ -66,6 +66,79 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ASavedTransactionReopensWithItsRevisionsResolvedAndDuplicatesUnderANewId()
+        {
+            var access = await SetUpAsync();
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            var section = tx.AddSection();
+            await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, TaxCodeID = 11 }, 2, section.TxSectionID, 0, 0);
+            await tx.AddItem(new eItem { ItemID = 3, ItemName = "Cable", UnitPrice = 10m, TaxCodeID = 11 }, 3, section.TxSectionID, 0, 1);
+            await tx.CalculateTotal();
+            await tx.Save();
+
+            var reopened = new Transaction(access);
+            await reopened.Open(tx.Tx.TxID);
+            // The server made both revisions: 100.00 + 5% GST, then 30.00 more + 5%.
+            Assert.Equal(new[] { (0, 105m, 105m), (1, 136.50m, 31.50m) }, reopened.Revisions.OrderBy(r => r.Revision).Select(r => (r.Revision, r.Total, r.Difference)));
+            Assert.Equal((136.50m, 2), (reopened.Tx.Total, reopened.Details.Count));
+
+            var copyId = await access.DuplicateTransaction(tx.Tx.TxID);
+            var copy = new Transaction(access);
+            await copy.Open(copyId);
+            Assert.NotEqual(tx.Tx.TxID, copyId);
+            Assert.Equal(reopened.Details.Select(d => (d.ItemID, d.Qty, d.Revision)), copy.Details.Select(d => (d.ItemID, d.Qty, d.Revision)));
+            Assert.Equal((136.50m, 2, 1), (copy.Tx.Total, copy.Revisions.Count, copy.Sections.Count));
+
+            // The server takes the cable off the copy and saves it with its totals and revisions anew.
+            var shorter = await access.TransactionDeleteItem(copyId, copy.Details.Single(d => d.ItemID == 3).LineNumber);
+            Assert.Equal((105m, 1), (shorter.Tx.Total, shorter.Details.Count));
+            Assert.Equal(new[] { 105m, 0m }, shorter.Revisions.OrderBy(r => r.Revision).Select(r => r.Difference));
+        }
+
+        [Fact]
+        public async Task FavouritesAreAddedWithTheirOwnNameAndPriceInTheTransactionsCurrency()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eItem { ItemID = 40, ItemName = "Receipt printer", ItemShortName = "Printer", UnitPrice = 300m, TaxCodeID = 11 });
+            await access.Insert(new eFavoriteItemCategory { FavoriteItemCategoryID = 4, CategoryName = "Front desk", UserID = 1 });
+            await access.Insert(new eFavoriteItem { FavoriteItemCategoryID = 4, LineNumber = 1, ItemID = 40, CustomItemShortName = "Desk printer", CustomItemUnitPriceCAD = 280m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            var section = tx.AddSection();
+            await tx.Save();
+
+            var added = await access.TransactionAddFavItem(tx.Tx.TxID, section.TxSectionID, new[] { new FavoriteItem { FavoriteCategoryID = 4, LineNumber = 1 }, new FavoriteItem { FavoriteCategoryID = 4, LineNumber = 9 } }.ToList());
+            var line = Assert.Single(added.Details);
+            Assert.Equal(("Desk printer", 280m, 294m), (line.ItemShortName, line.UnitPrice, added.Tx.Total));
+        }
+
+        [Fact]
+        public async Task CheckSanityLeavesTheSaasOutOfTheTotalAndCatchesATotalThatKeepsTheTransactionDiscount()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eSaasPlan { SaasPlanID = 3, SaasPlanName = "Kiosk", SaasPlanPrice = 70m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            tx.TxSaas = new eTxSaas { SaasPlanID = 3, MonthsOfTerm = 12, Lanes = 1, PricePerLane = 60m, QtyOfMonthFree = 1, TaxCodeID = 11 };
+            var section = tx.AddSection();
+            await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, TaxCodeID = 11 }, 1, section.TxSectionID, 0, 0);
+            await tx.CalculateSaas();
+            await tx.CalculateTotal();
+
+            Assert.Equal((180m, 52.50m), (tx.TxSaas.Discount, tx.Tx.Total));
+            tx.CheckSanity();
+            tx.Tx.TransactionDiscount = 5m;
+            Assert.Throws<InvalidOperationException>(() => tx.CheckSanity());
+        }
+
+        [Fact]
         public async Task SaasIsPricedByLanesTermAndFreeMonths()
         {
             var access = await SetUpAsync();
