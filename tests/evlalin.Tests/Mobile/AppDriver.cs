@@ -262,5 +262,33 @@ namespace evlalin.Tests.Mobile
             App.Tech = null;
             Directory.Delete(m_Root, true);
         }
+
+        /// <summary>
+        /// The cards of the list (the first CollectionView) on screen, one an item, made from its
+        /// item template and bound to the item as its renderer makes them.
+        /// </summary>
+        public List<View> Cards()
+        {
+            return Run(() =>
+            {
+                var list = Descendants(Host.CurrentPage).OfType<CollectionView>().First();
+                return (list.ItemsSource ?? new object[0]).Cast<object>().Select(item =>
+                {
+                    var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+                    var card = (View)template.CreateContent();
+                    card.Parent = list;
+                    card.BindingContext = item;
+                    return card;
+                }).ToList();
+            });
+        }
+
+        /// <summary>
+        /// Taps the button with that text on the card.
+        /// </summary>
+        public void Click(View card, string text)
+        {
+            Run(() => ((IButtonController)Descendants(card).OfType<Button>().Single(b => b.Text == text)).SendClicked());
+        }
     }
 }
