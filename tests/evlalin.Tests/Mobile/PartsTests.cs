@@ -1,0 +1,164 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using evlalin.mobile;
+using evlalin.Tests.Core;
+using Xamarin.CommunityToolkit.UI.Views;
+using Xamarin.Forms;
+using Xunit;
+using ZXing.Net.Mobile.Forms;
+
+namespace evlalin.Tests.Mobile
+{
+    [Collection("App")]
+    public class PartsTests
+    {
+        /// <summary>
+        /// Tina's van (warehouse 2) holds printers P-1 and P-2; her removed parts go to warehouse 3.
+        /// </summary>
+        const string Rows = @"<eTechnician UserID='1' Status='Active' PrimaryWarehouseID='2' RepairWarehouseID='3' />
+  <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='0' />
+  <eWarehouse WarehouseID='2' WarehouseName='Van 1' KeepStock='true' />
+  <eWarehouse WarehouseID='3' WarehouseName='Repairs' KeepStock='true' />
+  <eInventory StockItemID='1' WarehouseID='2' TotalQty='2' TotalCost='398' UnitCost='199' />
+  <eInventoryDetail StockItemID='1' SerialNumber='P-1' WarehouseID='2' />
+  <eInventoryDetail StockItemID='1' SerialNumber='P-2' WarehouseID='2' />
+  <eWarehouse WarehouseID='4' WarehouseName='Van 2' KeepStock='true' />
+  <eTechWarehouse UserID='1' WarehouseID='4' />
+  <eInventory StockItemID='2' WarehouseID='4' TotalQty='10' TotalCost='25' UnitCost='2.5' />
+";
+
+        /// <summary>
+        /// Logs in and taps PART on the card of task 1001-1.
+        /// </summary>
+        static T OpenParts<T>(AppDriver app) where T : Page
+        {
+            app.LogIn();
+            var home = app.WaitForPage<WorkTasksPage>();
+            app.WaitUntil(() => home.WorkTaskData.WorkTasks?.Count == 1, "the task");
+            app.Click(app.Cards()[0], "PART");
+            return app.WaitForPage<T>();
+        }
+
+        static void Tap(AppDriver app, ImageButton button)
+        {
+            app.Run(() => ((IButtonController)button).SendClicked());
+        }
+
+        static void WaitForToast(AppDriver app, string text)
+        {
+            app.WaitUntil(() => { lock (SnackBar.Shown) return SnackBar.Shown.Contains(text); }, "the toast " + text);
+        }
+
+        /// <summary>
+        /// Taps the item of the list as its renderer shows it.
+        /// </summary>
+        static void TapItem(AppDriver app, CollectionView list, int index)
+        {
+            app.Run(() =>
+            {
+                var item = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(index);
+                var view = (View)list.ItemTemplate.CreateContent();
+                view.Parent = list;
+                view.BindingContext = item;
+                ((TapGestureRecognizer)view.GestureRecognizers[0]).SendTapped(view);
+            });
+        }
+
+        static List<DataRow> Rows_(ServerFixture server, string sql)
+        {
+            return server.Query(sql).Rows.Cast<DataRow>().ToList();
+        }
+
+        [Fact]
+        public void ConsumeAScannedPartAndReturnTheRemovedOne()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                lock (SnackBar.Shown)
+                    SnackBar.Shown.Clear();
+                var page = OpenParts<ConsumePartsPage>(app);
+                app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+                Assert.Equal("WO-00001001 Parts", app.Run(() => page.Title));
+                Assert.Equal(new[] { "Accessory", "Email", "Consume" }, app.Find<Button>().Select(b => b.Text));
+                app.Click("Consume");
+                WaitForToast(app, "Please find parts first");
+
+                // The barcode is the item's number: both printers in the van match.
+                Tap(app, app.Find<ImageButton>()[0]);
+                app.WaitForPage<ZXingScannerPage>();
+                ZXingScannerPage.Scan("1");
+                app.WaitForPage<ConfirmPartsPage>();
+                var found = app.Find<CollectionView>().Single();
+                app.Run(() => found.SelectedItem = ((IEnumerable<vItemInventoryDetail>)found.ItemsSource).Single(i => i.SerialNumber == "P-2"));
+                app.Click("OK");
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.SerialNumber == "P-2", "the part");
+                Assert.Contains(app.Find<Label>(), l => l.Text == "Part #:\nReceipt printer");
+                app.Click("Consume");
+
+                // The removed printer goes back for repair.
+                app.WaitForPage<DefectiveInfoPage>();
+                app.SetEntry("Serial Number", "OLD-7");
+                app.SetEntry("Defect Reason", "Paper jams");
+                app.Click("RETURN");
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.PartsList.Count == 2 && page.PartsData.Item == null, "the parts on the task");
+                var actions = Rows_(server, "SELECT ActionNumber, ActionType, StockItemID, SerialNumber, WarehouseID, InventoryTxID, Defect FROM eWorkOrderLineAction ORDER BY ActionNumber");
+                Assert.Equal(("Consume", "P-2", 2), ((string)actions[0]["ActionType"], (string)actions[0]["SerialNumber"], (int)actions[0]["WarehouseID"]));
+                Assert.Equal(("Return", "OLD-7", "Paper jams"), ((string)actions[1]["ActionType"], (string)actions[1]["SerialNumber"], (string)actions[1]["Defect"]));
+                var tx = Rows_(server, "SELECT * FROM eInventoryTx").Single();
+                Assert.Equal(((int)tx["InventoryTxID"], "Consume", -1, "P-2", 1001), ((int)actions[0]["InventoryTxID"], (string)tx["TxType"], (int)tx["Qty"], (string)tx["SerialNumber"], (int)tx["ReferenceID"]));
+                Assert.Equal((1, 199m), ((int)Rows_(server, "SELECT * FROM eInventory")[0]["TotalQty"], (decimal)Rows_(server, "SELECT * FROM eInventory")[0]["TotalCost"]));
+                Assert.Equal(new[] { "P-1" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
+                var defective = Rows_(server, "SELECT * FROM eDefective").Single();
+                Assert.Equal(("Queued", 3, 2, "OLD-7"), ((string)defective["Status"], (int)defective["SourceWarehouseID"], (int)defective["ActionNumber"], (string)defective["SerialNumber"]));
+                Assert.Equal(new[] { "*** Parts Consume\nReceipt printer\nSN: P-2\nQty: 1\n", "*** Parts Return\nReceipt printer\nSN: OLD-7\nQty: 1\nDefect: Paper jams\n" },
+                    Rows_(server, "SELECT Content FROM eWorkOrderRemark ORDER BY WorkOrderRemarkID").Select(r => (string)r[0]));
+
+                // Swiping a line away deletes it, its defective row, and puts the consumed printer back.
+                foreach (var card in app.Cards())
+                {
+                    app.Run(() => ((IMenuItemController)((SwipeView)card).LeftItems[0]).Activate());
+                    Assert.Equal("Confirm: WO-00001001 Parts: Are you sure to remove this parts line? [Yes/No]", app.Answer("Yes"));
+                }
+                app.WaitUntil(() => page.PartsData.PartsList.Count == 0, "no parts");
+                Assert.Equal(0, server.Query("SELECT * FROM eWorkOrderLineAction").Rows.Count);
+                Assert.Equal(0, server.Query("SELECT * FROM eDefective").Rows.Count);
+                Assert.Equal(2, (int)Rows_(server, "SELECT * FROM eInventory")[0]["TotalQty"]);
+                Assert.Equal(new[] { "P-1", "P-2" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail ORDER BY SerialNumber").Select(r => (string)r[0]));
+
+                // Paper found by search, taken from the other van; the old roll is junked.
+                Tap(app, app.Find<ImageButton>()[1]);
+                var search = app.Find<SearchBar>().Single();
+                app.Run(() => search.Text = "paper");
+                var results = app.Find<CollectionView>()[1];
+                app.WaitUntil(() => (results.ItemsSource as ICollection)?.Count == 1, "the paper");
+                TapItem(app, results, 0);
+                app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
+                Tap(app, app.Find<ImageButton>()[3]);
+                app.WaitForPage<SelectWarehousePage>();
+                var warehouses = app.Find<CollectionView>().Single();
+                Assert.Equal(new[] { "Repairs", "Van 1", "Van 2" }, app.Run(() => ((IEnumerable<eWarehouse>)warehouses.ItemsSource).Select(w => w.WarehouseName).ToArray()));
+                app.Run(() => warehouses.SelectedItem = ((IEnumerable<eWarehouse>)warehouses.ItemsSource).Last());
+                app.Click("OK");
+                app.WaitForPage<ConsumePartsPage>();
+                app.SetEntry("Quantity", "3");
+                app.Click("Consume");
+                app.WaitForPage<DefectiveInfoPage>();
+                app.Click("TO JUNK YARD");
+                WaitForToast(app, "Please enter defect reason");
+                app.SetEntry("Defect Reason", "Wet");
+                app.Click("TO JUNK YARD");
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.PartsList.Count == 2 && page.PartsData.Item == null, "the paper on the task");
+                Assert.Equal((7, 17.5m), ((int)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalQty"], (decimal)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalCost"]));
+                defective = Rows_(server, "SELECT * FROM eDefective").Single();
+                Assert.Equal(("Discarded", 3, "Wet"), ((string)defective["Status"], (int)defective["Quantity"], (string)defective["Defect"]));
+            }
+        }
+    }
+}
