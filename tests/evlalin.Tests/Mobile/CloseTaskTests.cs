@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using evlalin.mobile;
 using evlalin.Tests.Core;
@@ -41,7 +43,8 @@ namespace evlalin.Tests.Mobile
                 search.Query = "1001";
                 ((ISearchHandlerController)search).QueryConfirmed();
             });
-            app.WaitUntil(() => home.WorkTaskData.WorkTasks?.Count == 1 && home.WorkTaskData.WorkTasks[0].ProgressStatus == "TroubleShooting", "the task");
+            var list = app.Find<CollectionView>().Single();
+            app.WaitUntil(() => (list.ItemsSource as ICollection)?.Count == 1 && ((IList<vWorkTaskInfo>)list.ItemsSource)[0].ProgressStatus == "TroubleShooting", "the task");
             app.Click(app.Cards()[0], "ACTN");
             Assert.Equal("Confirm: Work Order: Did you use a part? [Yes/No]", app.Answer("No"));
             var page = app.WaitForPage<WorkTaskClosePage>();

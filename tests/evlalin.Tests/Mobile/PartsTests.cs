@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Threading.Tasks;
 using evlalin.mobile;
 using evlalin.Tests.Core;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -37,7 +38,8 @@ namespace evlalin.Tests.Mobile
         {
             app.LogIn();
             var home = app.WaitForPage<WorkTasksPage>();
-            app.WaitUntil(() => home.WorkTaskData.WorkTasks?.Count == 1, "the task");
+            var list = app.Find<CollectionView>().Single();
+            app.WaitUntil(() => (list.ItemsSource as ICollection)?.Count == 1, "the task");
             app.Click(app.Cards()[0], "PART");
             return app.WaitForPage<T>();
         }
@@ -65,6 +67,20 @@ namespace evlalin.Tests.Mobile
                 view.BindingContext = item;
                 ((TapGestureRecognizer)view.GestureRecognizers[0]).SendTapped(view);
             });
+        }
+
+        /// <summary>
+        /// Opens the part search, types "paper" and taps the one part found.
+        /// </summary>
+        static void FindPaper(AppDriver app, ConsumePartsPage page)
+        {
+            Tap(app, app.Find<ImageButton>()[1]);
+            var search = app.Find<SearchBar>().Single();
+            app.Run(() => search.Text = "paper");
+            var results = app.Find<CollectionView>()[1];
+            app.WaitUntil(() => (results.ItemsSource as ICollection)?.Count == 1, "the paper");
+            TapItem(app, results, 0);
+            app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
         }
 
         static List<DataRow> Rows_(ServerFixture server, string sql)
@@ -132,16 +148,11 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(new[] { "P-1", "P-2" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail ORDER BY SerialNumber").Select(r => (string)r[0]));
 
                 // Paper found by search, taken from the other van; the old roll is junked.
-                Tap(app, app.Find<ImageButton>()[1]);
-                var search = app.Find<SearchBar>().Single();
-                app.Run(() => search.Text = "paper");
-                var results = app.Find<CollectionView>()[1];
-                app.WaitUntil(() => (results.ItemsSource as ICollection)?.Count == 1, "the paper");
-                TapItem(app, results, 0);
-                app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
+                FindPaper(app, page);
                 Tap(app, app.Find<ImageButton>()[3]);
                 app.WaitForPage<SelectWarehousePage>();
                 var warehouses = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => warehouses.ItemsSource != null, "the warehouses");
                 Assert.Equal(new[] { "Repairs", "Van 1", "Van 2" }, app.Run(() => ((IEnumerable<eWarehouse>)warehouses.ItemsSource).Select(w => w.WarehouseName).ToArray()));
                 app.Run(() => warehouses.SelectedItem = ((IEnumerable<eWarehouse>)warehouses.ItemsSource).Last());
                 app.Click("OK");
@@ -158,6 +169,43 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal((7, 17.5m), ((int)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalQty"], (decimal)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalCost"]));
                 defective = Rows_(server, "SELECT * FROM eDefective").Single();
                 Assert.Equal(("Discarded", 3, "Wet"), ((string)defective["Status"], (int)defective["Quantity"], (string)defective["Defect"]));
+            }
+        }
+
+        [Fact]
+        public async Task EmailAPartsRequest()
+        {
+            using (var server = ServerFixture.Start(Rows + "<eSetting SettingName='parts_email' SettingValue='parts@example.com' />"))
+            using (var app = new AppDriver(server))
+            {
+                // The remark's local time needs the server's time zones.
+                await CoreRows.InitTzAsync(await server.LoginAsync());
+                var page = OpenParts<ConsumePartsPage>(app);
+                app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+                app.Click("Email");
+                Assert.Equal("Alert: WO-00001001 Parts: This is no part request [Ok]", app.Answer("Ok"));
+
+                var action = app.Find<Picker>(p => p.Title == "Action").Single();
+                app.Run(() => action.SelectedItem = "Request");
+                FindPaper(app, page);
+                app.SetEntry("Quantity", "5");
+                var urgency = app.Find<Picker>(p => p.Title == "Urgency").Single();
+                app.Run(() => urgency.SelectedItem = "High");
+                app.Click("Add");
+                app.WaitUntil(() => page.PartsData.PartsList.Count == 1 && page.PartsData.Item == null, "the request");
+                app.Click("Email");
+                Assert.Equal("[prompt] Part Request: Add comment (Send | Cancel)", app.Answer("Before Friday"));
+                Assert.Equal("Alert: WO-00001001 Parts: Email Sent [Ok]", app.Answer("Ok"));
+
+                var mail = global::System.IO.File.ReadAllText(global::System.IO.Directory.GetFiles(server.MailDir).Single());
+                Assert.StartsWith("From: disp@partsdesk.example\nTo: parts@example.com\nCc: tech@example.com\nSubject: Parts Request. WO 00001001\nContent-Type: text/html\n", mail.Replace("\r", ""));
+                Assert.Contains("<td>Paper roll</td>", mail);
+                Assert.Contains("<p>Before Friday</p>", mail);
+                var request = Rows_(server, "SELECT * FROM eWorkOrderLineAction").Single();
+                Assert.Equal(("Request", 2, 5, "High", 0), ((string)request["ActionType"], (int)request["StockItemID"], (int)request["Quantity"], (string)request["Urgency"], (int)request["InventoryTxID"]));
+                var remark = Rows_(server, "SELECT * FROM eWorkOrderRemark").Single();
+                Assert.Equal(("Internal", "Tina Tech", "*** Parts Request\nBefore Friday\n------ Part 1 ------\nStock ID: 2\nDescription: Paper roll\nQty: 5\nUrgency: High\n"),
+                    ((string)remark["RemarkType"], (string)remark["UserName"], (string)remark["Content"]));
             }
         }
     }
