@@ -208,5 +208,39 @@ namespace evlalin.Tests.Mobile
                     ((string)remark["RemarkType"], (string)remark["UserName"], (string)remark["Content"]));
             }
         }
+
+        [Fact]
+        public void RecordAccessoriesWhenLeavingTheParts()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = new AppDriver(server))
+            {
+                var page = OpenParts<ConsumePartsPage>(app);
+                app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+                app.Back();
+                Assert.Equal("Confirm: LANSARA Mobile: Have you used any accessory? [Yes/No]", app.Answer("Yes"));
+                app.WaitForPage<AccessoryPage>();
+                var accessories = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => (accessories.ItemsSource as ICollection)?.Count == 2, "the accessories");
+                app.Click(" Set");
+                WaitForToast(app, "Select item first");
+                app.Click("Set All");
+                app.Run(() => accessories.SelectedItem = ((IEnumerable<StockItemSelection>)accessories.ItemsSource).First(i => i.ItemName == "Cable"));
+                app.SetEntry("Qty", "3");
+                app.Click(" Set");
+                app.Click("Consume");
+
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.PartsList.Count == 2, "the accessories on the task");
+                Assert.Equal(new[] { "Consume Cable Qty: 3", "Consume Paper roll Qty: 1" },
+                    app.Cards().Select(c => app.Run(() => string.Join(" ", ((Grid)((SwipeView)c).Content).Children.OfType<Label>().Take(3).Select(l => l.Text)))).OrderBy(t => t));
+                var rows = Rows_(server, "SELECT ActionType, StockItemID, Quantity, WarehouseID FROM eWorkOrderLineAction ORDER BY StockItemID");
+                Assert.Equal(new[] { ("Consume", 2, 1, 0), ("Consume", 3, 3, 0) }, rows.Select(r => ((string)r[0], (int)r[1], (int)r[2], (int)r[3])));
+
+                // With the accessories recorded, leaving asks nothing.
+                app.Back();
+                app.WaitForPage<WorkTasksPage>();
+            }
+        }
     }
 }
