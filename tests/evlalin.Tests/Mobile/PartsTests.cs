@@ -9,6 +9,7 @@ using evlalin.Tests.Core;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xunit;
+using Host = AndroidHost.Host;
 using ZXing.Net.Mobile.Forms;
 
 namespace evlalin.Tests.Mobile
@@ -240,6 +241,46 @@ namespace evlalin.Tests.Mobile
                 // With the accessories recorded, leaving asks nothing.
                 app.Back();
                 app.WaitForPage<WorkTasksPage>();
+            }
+        }
+
+        [Fact]
+        public void RecordRalsarexPartsOnTheActivity()
+        {
+            using (var server = ServerFixture.Start(Rows + @"<eWorkOrderTag WorkOrderID='1001' Namespace='CloseRequirement' Key='CloseDialogType' Value='RalsarexCloseLineDialog' />
+  <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.SrNumber' Value='SR-5' />
+  <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.Length' Value='1' />
+  <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.0.ActivityNumber' Value='A-77' />
+  <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.0.LineNumber' Value='1' />"))
+            using (var app = new AppDriver(server))
+            {
+                OpenParts<ConsumePartsPage>(app);
+                var tabs = app.Run(() => (WorkTaskPartsPage)Host.CurrentPage.Parent);
+                Assert.Equal(("WO-00001001 Parts", 2), app.Run(() => (tabs.Title, tabs.Children.Count)));
+                app.Run(() => tabs.CurrentPage = tabs.Children[1]);
+                var page = app.WaitForPage<RalsarexPartsPage>();
+                var list = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => list.ItemsSource != null, "the activity's parts");
+                app.Click("Save");
+                Assert.Equal("Alert: Ralsarex: Please enter part number [Ok]", app.Answer("Ok"));
+                var partNumber = app.Find<Entry>(e => e.Placeholder == "Part Number").Single();
+                app.SetEntry("Part Number", "PN-1");
+                app.SetEntry("Qty", "2");
+                var type = app.Find<Picker>(p => p.Title == "Transaction Type").Single();
+                app.Run(() => type.SelectedIndex = 0);
+                app.Click("Save");
+                app.WaitUntil(() => (list.ItemsSource as ICollection).Count == 1 && partNumber.Text == "", "the part saved");
+
+                // Edited by swiping.
+                var row = (SwipeView)app.Cards()[0];
+                app.Run(() => ((IMenuItemController)row.LeftItems[1]).Activate());
+                Assert.Equal("PN-1", app.Run(() => partNumber.Text));
+                app.SetEntry("Qty", "3");
+                app.Click("Save");
+                app.WaitUntil(() => partNumber.Text == "", "the part saved");
+                var tags = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] LIKE 'SrInfo.Activities.0.Parts.%' ORDER BY [Key]");
+                Assert.Equal(new[] { "Length=1", "0.PartNumber=PN-1", "0.Quantity=3", "0.TransactionType=Replace" }.OrderBy(t => t),
+                    tags.Select(r => ((string)r[0]).Substring("SrInfo.Activities.0.Parts.".Length) + "=" + r[1]).OrderBy(t => t));
             }
         }
     }

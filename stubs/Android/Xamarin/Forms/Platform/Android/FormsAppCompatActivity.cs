@@ -2,7 +2,7 @@
 // Xamarin.Forms Application. It shows the application's MainPage (the page appears, the one it
 // replaces disappears), passes the activity's lifecycle on to the application (start, sleep,
 // resume), shows the dialogs its pages ask for (PageDialog) and offers the Back key to the page
-// first. There is no screen: nothing is drawn.
+// first; a tabbed page's tab selected appears. There is no screen: nothing is drawn.
 using System;
 using System.ComponentModel;
 using Android.App;
@@ -64,6 +64,28 @@ namespace Xamarin.Forms.Platform.Android
         void OnPageAppearing(object sender, Page page)
         {
             page.IsPlatformEnabled = true;
+            if (page is TabbedPage tabbed)
+            {
+                tabbed.PropertyChanging -= OnTabChanging;
+                tabbed.PropertyChanging += OnTabChanging;
+                tabbed.CurrentPageChanged -= OnTabChanged;
+                tabbed.CurrentPageChanged += OnTabChanged;
+            }
+        }
+
+        /// <summary>
+        /// What the tabbed page's renderer does when a tab is selected: the page left disappears,
+        /// the one selected appears.
+        /// </summary>
+        static void OnTabChanging(object sender, PropertyChangingEventArgs e)
+        {
+            if (e.PropertyName == nameof(TabbedPage.CurrentPage))
+                ((TabbedPage)sender).CurrentPage?.SendDisappearing();
+        }
+
+        static void OnTabChanged(object sender, EventArgs e)
+        {
+            ((TabbedPage)sender).CurrentPage?.SendAppearing();
         }
 
         void ShowMainPage()
