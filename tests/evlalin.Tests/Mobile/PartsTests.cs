@@ -283,5 +283,41 @@ namespace evlalin.Tests.Mobile
                     tags.Select(r => ((string)r[0]).Substring("SrInfo.Activities.0.Parts.".Length) + "=" + r[1]).OrderBy(t => t));
             }
         }
+
+        [Fact]
+        public void RecordSybenoEquipmentMoves()
+        {
+            using (var server = ServerFixture.Start(Rows + @"<eWorkOrderTag WorkOrderID='1001' Namespace='CloseRequirement' Key='CloseDialogType' Value='SybenoCloseLineDialog' />
+  <eThirdPartyCodes ThirdPartyCodeID='1' ThirdPartyName='Sybeno' CodeType='ResolutionActionCode' Code='I' CodeDesc='Install' />
+  <eThirdPartyCodes ThirdPartyCodeID='2' ThirdPartyName='Sybeno' CodeType='ResolutionActionCode' Code='R' CodeDesc='Remove' />"))
+            using (var app = new AppDriver(server))
+            {
+                OpenParts<ConsumePartsPage>(app);
+                var tabs = app.Run(() => (WorkTaskPartsPage)Host.CurrentPage.Parent);
+                app.Run(() => tabs.CurrentPage = tabs.Children[1]);
+                var page = app.WaitForPage<SybenoPartsPage>();
+                var list = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => list.ItemsSource != null, "the equipment moves");
+                app.Click("Save");
+                Assert.Equal("Alert: Sybeno: Please select action [Ok]", app.Answer("Ok"));
+
+                var action = app.Find<Picker>(p => p.Title == "Action").Single();
+                Assert.Equal(new[] { "Install", "Remove" }, app.Run(() => action.Items.ToArray()));
+                app.Run(() => action.SelectedIndex = 1);
+                app.SetEntry("Model", "M-400");
+                app.SetEntry("Terminal", "T-9");
+                Tap(app, app.Find<ImageButton>().Single());
+                app.WaitForPage<ZXingScannerPage>();
+                ZXingScannerPage.Scan("SN-123");
+                app.WaitForPage<SybenoPartsPage>();
+                var serial = app.Find<Entry>(e => e.Placeholder == "Serial").Single();
+                app.WaitUntil(() => serial.Text == "SN-123", "the serial scanned");
+                app.Click("Save");
+                app.WaitUntil(() => (list.ItemsSource as ICollection).Count == 1 && serial.Text == "", "the move saved");
+                var tags = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Sybeno' ORDER BY [Key]");
+                Assert.Equal(new[] { "EquipmentMoves.0.Action=Remove", "EquipmentMoves.0.ModelId=M-400", "EquipmentMoves.0.SerialId=SN-123", "EquipmentMoves.0.TerminalId=T-9", "EquipmentMoves.Length=1" },
+                    tags.Select(r => r[0] + "=" + r[1]));
+            }
+        }
     }
 }
