@@ -28,15 +28,14 @@ namespace evlalin.Tests.Mobile
 ";
 
         /// <summary>
-        /// Logs in, finds task 1001-1 (in TroubleShooting, with that major code) by its number and
-        /// taps ACTN on its card: no part used, so the close page opens.
+        /// Puts task 1001-1 in TroubleShooting with that major code, logs in and finds the task by
+        /// its number in Home's search box (as tasks past Dispatched are found).
         /// </summary>
-        static WorkTaskClosePage OpenClosePage(ServerFixture server, AppDriver app, int majorCode)
+        internal static void FindTroubleShootingTask(ServerFixture server, AppDriver app, int majorCode = 0)
         {
             server.Query("UPDATE eWorkOrderLine SET ProgressStatus = 'TroubleShooting', SCMajorID = {0}, ArrivalTime = '2026-01-05 15:00:00' WHERE WorkOrderID = 1001", majorCode);
             app.LogIn();
             var home = app.WaitForPage<WorkTasksPage>();
-            // Tasks past Dispatched are found by their number in the search box.
             app.Run(() =>
             {
                 var search = Shell.GetSearchHandler(home);
@@ -45,6 +44,13 @@ namespace evlalin.Tests.Mobile
             });
             var list = app.Find<CollectionView>().Single();
             app.WaitUntil(() => (list.ItemsSource as ICollection)?.Count == 1 && ((IList<vWorkTaskInfo>)list.ItemsSource)[0].ProgressStatus == "TroubleShooting", "the task");
+        }
+
+        /// <summary>
+        /// Taps ACTN on the task's card on Home: no part used, so the close page opens.
+        /// </summary>
+        internal static WorkTaskClosePage OpenClosePage(AppDriver app)
+        {
             app.Click(app.Cards()[0], "ACTN");
             Assert.Equal("Confirm: Work Order: Did you use a part? [Yes/No]", app.Answer("No"));
             var page = app.WaitForPage<WorkTaskClosePage>();
@@ -58,7 +64,8 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows))
             using (var app = new AppDriver(server))
             {
-                var page = OpenClosePage(server, app, 9);
+                FindTroubleShootingTask(server, app, 9);
+                var page = OpenClosePage(app);
                 Assert.Equal("WO-00001001 Close", app.Run(() => page.Title));
                 // The stored major code is not one of hers, so none is picked yet.
                 app.Click("Complete");
@@ -101,7 +108,8 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows))
             using (var app = new AppDriver(server))
             {
-                OpenClosePage(server, app, 0);
+                FindTroubleShootingTask(server, app);
+                OpenClosePage(app);
                 var remark = app.Find<Editor>().Single();
                 app.Run(() => remark.Text = "Needs a new board");
                 app.Click("Suspend");

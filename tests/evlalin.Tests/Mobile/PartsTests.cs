@@ -289,10 +289,19 @@ namespace evlalin.Tests.Mobile
         {
             using (var server = ServerFixture.Start(Rows + @"<eWorkOrderTag WorkOrderID='1001' Namespace='CloseRequirement' Key='CloseDialogType' Value='SybenoCloseLineDialog' />
   <eThirdPartyCodes ThirdPartyCodeID='1' ThirdPartyName='Sybeno' CodeType='ResolutionActionCode' Code='I' CodeDesc='Install' />
-  <eThirdPartyCodes ThirdPartyCodeID='2' ThirdPartyName='Sybeno' CodeType='ResolutionActionCode' Code='R' CodeDesc='Remove' />"))
+  <eThirdPartyCodes ThirdPartyCodeID='2' ThirdPartyName='Sybeno' CodeType='ResolutionActionCode' Code='R' CodeDesc='Remove' />
+  <eThirdPartyCodes ThirdPartyCodeID='3' ThirdPartyName='Sybeno' CodeType='DiagnosticCode' Code='A' CodeDesc='Hardware' />
+  <eThirdPartyCodes ThirdPartyCodeID='4' ThirdPartyName='Sybeno' CodeType='ActionCode' Code='A' CodeDesc='Adjusted' />
+  <eThirdPartyCodes ThirdPartyCodeID='5' ThirdPartyName='Sybeno' CodeType='ActionCode' Code='C' CodeDesc='Cleaned' />
+  <eThirdPartyCodes ThirdPartyCodeID='6' ThirdPartyName='Sybeno' CodeType='ActionCode' Code='F' CodeDesc='Fixed' />
+  <eThirdPartyCodes ThirdPartyCodeID='7' ThirdPartyName='Sybeno' CodeType='ActionCode' Code='G' CodeDesc='Guided' />
+  <eThirdPartyCodes ThirdPartyCodeID='8' ThirdPartyName='Sybeno' CodeType='ActionCode' Code='H' CodeDesc='Handed over' />
+  <eThirdPartyCodes ThirdPartyCodeID='9' ThirdPartyName='Sybeno' CodeType='EquipmentCode' Code='N' CodeDesc='No equipment' />"))
             using (var app = new AppDriver(server))
             {
-                OpenParts<ConsumePartsPage>(app);
+                CloseTaskTests.FindTroubleShootingTask(server, app);
+                app.Click(app.Cards()[0], "PART");
+                app.WaitForPage<ConsumePartsPage>();
                 var tabs = app.Run(() => (WorkTaskPartsPage)Host.CurrentPage.Parent);
                 app.Run(() => tabs.CurrentPage = tabs.Children[1]);
                 var page = app.WaitForPage<SybenoPartsPage>();
@@ -317,6 +326,25 @@ namespace evlalin.Tests.Mobile
                 var tags = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Sybeno' ORDER BY [Key]");
                 Assert.Equal(new[] { "EquipmentMoves.0.Action=Remove", "EquipmentMoves.0.ModelId=M-400", "EquipmentMoves.0.SerialId=SN-123", "EquipmentMoves.0.TerminalId=T-9", "EquipmentMoves.Length=1" },
                     tags.Select(r => r[0] + "=" + r[1]));
+
+                // Closing the task gives its resolution code; the remark lists the moves.
+                app.Back();
+                Assert.Equal("Confirm: LANSARA Mobile: Have you used any accessory? [Yes/No]", app.Answer("No"));
+                app.WaitForPage<WorkTasksPage>();
+                var close = CloseTaskTests.OpenClosePage(app);
+                app.Click("Complete");
+                Assert.Equal("Alert: WO-00001001 Close: Please select diagnostic code [Ok]", app.Answer("Ok"));
+                foreach (var title in new[] { "Diagnostic Code", "Action Code", "Equipment Code" })
+                {
+                    var picker = app.Find<Picker>(p => p.Title == title).Single();
+                    app.Run(() => picker.SelectedIndex = 0);
+                }
+                app.Click("Complete");
+                Assert.Equal("Alert: WO-00001001 Close: Completed [Ok]", app.Answer("Ok"));
+                app.WaitForPage<WorkTasksPage>();
+                Assert.Equal("CAAN", (string)server.Query("SELECT Value FROM eWorkOrderTag WHERE Namespace = 'Sybeno' AND [Key] = 'ResolutionCode'").Rows[0][0]);
+                Assert.Equal("\nResolution Code: CAAN\nEquipment:(Action, Model, Terminal, Serial):\nRemove, M-400, T-9, SN-123\n",
+                    (string)server.Query("SELECT Content FROM eWorkOrderRemark WHERE RemarkType = 'External'").Rows[0][0]);
             }
         }
     }
