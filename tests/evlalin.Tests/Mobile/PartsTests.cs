@@ -251,10 +251,14 @@ namespace evlalin.Tests.Mobile
   <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.SrNumber' Value='SR-5' />
   <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.Length' Value='1' />
   <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.0.ActivityNumber' Value='A-77' />
-  <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.0.LineNumber' Value='1' />"))
+  <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.Activities.0.LineNumber' Value='1' />
+  <eThirdPartyCodes ThirdPartyCodeID='1' ThirdPartyName='Ralsarex' CodeType='IncompleteReason' Code='PARTS' />
+  <eThirdPartyCodes ThirdPartyCodeID='2' ThirdPartyName='Ralsarex' CodeType='TroubleCode' Code='T1' CodeDesc='T1 Printer' />"))
             using (var app = new AppDriver(server))
             {
-                OpenParts<ConsumePartsPage>(app);
+                CloseTaskTests.FindTroubleShootingTask(server, app);
+                app.Click(app.Cards()[0], "PART");
+                app.WaitForPage<ConsumePartsPage>();
                 var tabs = app.Run(() => (WorkTaskPartsPage)Host.CurrentPage.Parent);
                 Assert.Equal(("WO-00001001 Parts", 2), app.Run(() => (tabs.Title, tabs.Children.Count)));
                 app.Run(() => tabs.CurrentPage = tabs.Children[1]);
@@ -281,6 +285,32 @@ namespace evlalin.Tests.Mobile
                 var tags = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] LIKE 'SrInfo.Activities.0.Parts.%' ORDER BY [Key]");
                 Assert.Equal(new[] { "Length=1", "0.PartNumber=PN-1", "0.Quantity=3", "0.TransactionType=Replace" }.OrderBy(t => t),
                     tags.Select(r => ((string)r[0]).Substring("SrInfo.Activities.0.Parts.".Length) + "=" + r[1]).OrderBy(t => t));
+
+                // Closed incomplete (suspended), with its reason and trouble code; the remark lists the parts.
+                app.Back();
+                Assert.Equal("Confirm: LANSARA Mobile: Have you used any accessory? [Yes/No]", app.Answer("No"));
+                app.WaitForPage<WorkTasksPage>();
+                var close = CloseTaskTests.OpenClosePage(app);
+                var mode = app.Find<Picker>(p => p.Title == "Close Mode").Single();
+                app.Run(() => mode.SelectedItem = "Incomplete");
+                Assert.False(app.Find<Button>(b => b.Text == "Complete").Single().IsEnabled);
+                app.Click("Suspend");
+                app.Answer("Waiting for the part");
+                Assert.Equal("Alert: WO-00001001 Close: Please select incomplete reason [Ok]", app.Answer("Ok"));
+                foreach (var title in new[] { "Incomplete Reason", "Trouble Code" })
+                {
+                    var picker = app.Find<Picker>(p => p.Title == title).Single();
+                    app.Run(() => picker.SelectedIndex = 0);
+                }
+                app.Click("Suspend");
+                app.Answer("Waiting for the part");
+                Assert.Equal("Alert: WO-00001001 Close: Suspended [Ok]", app.Answer("Ok"));
+                app.WaitForPage<WorkTasksPage>();
+                var activity = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] IN ('SrInfo.Activities.0.CloseComplete', 'SrInfo.Activities.0.IncompleteReason', 'SrInfo.Activities.0.TroubleCode') ORDER BY [Key]");
+                Assert.Equal(new[] { "False", "PARTS", "T1" }, activity.Select(r => (string)r[1]));
+                Assert.Equal("\nTrouble code: T1\nIncomplete Reason: PARTS\nParts:(Part#, Qty, Type)\nPN-1, 3, Replace\n\nSuspend Reason: Waiting for the part",
+                    (string)server.Query("SELECT Content FROM eWorkOrderRemark WHERE RemarkType = 'External'").Rows[0][0]);
+                Assert.Equal(2, server.Query("SELECT * FROM eWorkOrderLine").Rows.Count);
             }
         }
 
