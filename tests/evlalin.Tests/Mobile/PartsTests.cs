@@ -71,17 +71,16 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Opens the part search, types "paper" and taps the one part found.
+        /// Opens the part search, types the text and taps the one part found.
         /// </summary>
-        static void FindPaper(AppDriver app, ConsumePartsPage page)
+        static void FindPart(AppDriver app, string text)
         {
             Tap(app, app.Find<ImageButton>()[1]);
             var search = app.Find<SearchBar>().Single();
-            app.Run(() => search.Text = "paper");
+            app.Run(() => search.Text = text);
             var results = app.Find<CollectionView>()[1];
-            app.WaitUntil(() => (results.ItemsSource as ICollection)?.Count == 1, "the paper");
+            app.WaitUntil(() => (results.ItemsSource as ICollection)?.Count == 1, "the part " + text);
             TapItem(app, results, 0);
-            app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
         }
 
         static List<DataRow> Rows_(ServerFixture server, string sql)
@@ -149,7 +148,8 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(new[] { "P-1", "P-2" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail ORDER BY SerialNumber").Select(r => (string)r[0]));
 
                 // Paper found by search, taken from the other van; the old roll is junked.
-                FindPaper(app, page);
+                FindPart(app, "paper");
+                app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
                 Tap(app, app.Find<ImageButton>()[3]);
                 app.WaitForPage<SelectWarehousePage>();
                 var warehouses = app.Find<CollectionView>().Single();
@@ -170,6 +170,24 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal((7, 17.5m), ((int)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalQty"], (decimal)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalCost"]));
                 defective = Rows_(server, "SELECT * FROM eDefective").Single();
                 Assert.Equal(("Discarded", 3, "Wet"), ((string)defective["Status"], (int)defective["Quantity"], (string)defective["Defect"]));
+
+                // A printer found by search: its serial is picked from those in her warehouses.
+                FindPart(app, "printer");
+                app.WaitForPage<SelectSerialNumberPage>();
+                var serials = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => serials.ItemsSource != null, "the serial numbers");
+                Assert.Equal(new[] { "P-1", "P-2" }, app.Run(() => ((IEnumerable<string>)serials.ItemsSource).ToArray()));
+                app.Run(() => serials.SelectedItem = "P-1");
+                app.Click("OK");
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.SerialNumber == "P-1", "the serial picked");
+                app.Click("Consume");
+                app.WaitForPage<DefectiveInfoPage>();
+                app.SetEntry("Defect Reason", "Cracked");
+                app.Click("RETURN");
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.PartsList.Count == 4, "the printers on the task");
+                Assert.Equal(new[] { "P-2" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
             }
         }
 
@@ -188,7 +206,8 @@ namespace evlalin.Tests.Mobile
 
                 var action = app.Find<Picker>(p => p.Title == "Action").Single();
                 app.Run(() => action.SelectedItem = "Request");
-                FindPaper(app, page);
+                FindPart(app, "paper");
+                app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
                 app.SetEntry("Quantity", "5");
                 var urgency = app.Find<Picker>(p => p.Title == "Urgency").Single();
                 app.Run(() => urgency.SelectedItem = "High");
