@@ -33,16 +33,20 @@ namespace evlalin.Tests.Mobile
 ";
 
         /// <summary>
-        /// Logs in and taps PART on the card of task 1001-1.
+        /// Logs in and taps PART on the card of task 1001-1 in her tasks; the parts page loads.
         /// </summary>
-        static T OpenParts<T>(AppDriver app) where T : Page
+        static ConsumePartsPage OpenParts(AppDriver app)
         {
+            lock (SnackBar.Shown)
+                SnackBar.Shown.Clear();
             app.LogIn();
-            var home = app.WaitForPage<WorkTasksPage>();
+            app.WaitForPage<WorkTasksPage>();
             var list = app.Find<CollectionView>().Single();
             app.WaitUntil(() => (list.ItemsSource as ICollection)?.Count == 1, "the task");
             app.Click(app.Cards()[0], "PART");
-            return app.WaitForPage<T>();
+            var page = app.WaitForPage<ConsumePartsPage>();
+            app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+            return page;
         }
 
         static void Tap(AppDriver app, ImageButton button)
@@ -83,7 +87,10 @@ namespace evlalin.Tests.Mobile
             TapItem(app, results, 0);
         }
 
-        static List<DataRow> Rows_(ServerFixture server, string sql)
+        /// <summary>
+        /// The server's rows for the query.
+        /// </summary>
+        static List<DataRow> Select(ServerFixture server, string sql)
         {
             return server.Query(sql).Rows.Cast<DataRow>().ToList();
         }
@@ -94,10 +101,7 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows))
             using (var app = new AppDriver(server))
             {
-                lock (SnackBar.Shown)
-                    SnackBar.Shown.Clear();
-                var page = OpenParts<ConsumePartsPage>(app);
-                app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+                var page = OpenParts(app);
                 Assert.Equal("WO-00001001 Parts", app.Run(() => page.Title));
                 Assert.Equal(new[] { "Accessory", "Email", "Consume" }, app.Find<Button>().Select(b => b.Text));
                 app.Click("Consume");
@@ -123,17 +127,17 @@ namespace evlalin.Tests.Mobile
                 app.Click("RETURN");
                 app.WaitForPage<ConsumePartsPage>();
                 app.WaitUntil(() => page.PartsData.PartsList.Count == 2 && page.PartsData.Item == null, "the parts on the task");
-                var actions = Rows_(server, "SELECT ActionNumber, ActionType, StockItemID, SerialNumber, WarehouseID, InventoryTxID, Defect FROM eWorkOrderLineAction ORDER BY ActionNumber");
+                var actions = Select(server, "SELECT ActionNumber, ActionType, StockItemID, SerialNumber, WarehouseID, InventoryTxID, Defect FROM eWorkOrderLineAction ORDER BY ActionNumber");
                 Assert.Equal(("Consume", "P-2", 2), ((string)actions[0]["ActionType"], (string)actions[0]["SerialNumber"], (int)actions[0]["WarehouseID"]));
                 Assert.Equal(("Return", "OLD-7", "Paper jams"), ((string)actions[1]["ActionType"], (string)actions[1]["SerialNumber"], (string)actions[1]["Defect"]));
-                var tx = Rows_(server, "SELECT * FROM eInventoryTx").Single();
+                var tx = Select(server, "SELECT * FROM eInventoryTx").Single();
                 Assert.Equal(((int)tx["InventoryTxID"], "Consume", -1, "P-2", 1001), ((int)actions[0]["InventoryTxID"], (string)tx["TxType"], (int)tx["Qty"], (string)tx["SerialNumber"], (int)tx["ReferenceID"]));
-                Assert.Equal((1, 199m), ((int)Rows_(server, "SELECT * FROM eInventory")[0]["TotalQty"], (decimal)Rows_(server, "SELECT * FROM eInventory")[0]["TotalCost"]));
-                Assert.Equal(new[] { "P-1" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
-                var defective = Rows_(server, "SELECT * FROM eDefective").Single();
+                Assert.Equal((1, 199m), ((int)Select(server, "SELECT * FROM eInventory")[0]["TotalQty"], (decimal)Select(server, "SELECT * FROM eInventory")[0]["TotalCost"]));
+                Assert.Equal(new[] { "P-1" }, Select(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
+                var defective = Select(server, "SELECT * FROM eDefective").Single();
                 Assert.Equal(("Queued", 3, 2, "OLD-7"), ((string)defective["Status"], (int)defective["SourceWarehouseID"], (int)defective["ActionNumber"], (string)defective["SerialNumber"]));
                 Assert.Equal(new[] { "*** Parts Consume\nReceipt printer\nSN: P-2\nQty: 1\n", "*** Parts Return\nReceipt printer\nSN: OLD-7\nQty: 1\nDefect: Paper jams\n" },
-                    Rows_(server, "SELECT Content FROM eWorkOrderRemark ORDER BY WorkOrderRemarkID").Select(r => (string)r[0]));
+                    Select(server, "SELECT Content FROM eWorkOrderRemark ORDER BY WorkOrderRemarkID").Select(r => (string)r[0]));
 
                 // Swiping a line away deletes it, its defective row, and puts the consumed printer back.
                 foreach (var card in app.Cards())
@@ -144,8 +148,8 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => page.PartsData.PartsList.Count == 0, "no parts");
                 Assert.Equal(0, server.Query("SELECT * FROM eWorkOrderLineAction").Rows.Count);
                 Assert.Equal(0, server.Query("SELECT * FROM eDefective").Rows.Count);
-                Assert.Equal(2, (int)Rows_(server, "SELECT * FROM eInventory")[0]["TotalQty"]);
-                Assert.Equal(new[] { "P-1", "P-2" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail ORDER BY SerialNumber").Select(r => (string)r[0]));
+                Assert.Equal(2, (int)Select(server, "SELECT * FROM eInventory")[0]["TotalQty"]);
+                Assert.Equal(new[] { "P-1", "P-2" }, Select(server, "SELECT SerialNumber FROM eInventoryDetail ORDER BY SerialNumber").Select(r => (string)r[0]));
 
                 // Paper found by search, taken from the other van; the old roll is junked.
                 FindPart(app, "paper");
@@ -167,8 +171,8 @@ namespace evlalin.Tests.Mobile
                 app.Click("TO JUNK YARD");
                 app.WaitForPage<ConsumePartsPage>();
                 app.WaitUntil(() => page.PartsData.PartsList.Count == 2 && page.PartsData.Item == null, "the paper on the task");
-                Assert.Equal((7, 17.5m), ((int)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalQty"], (decimal)Rows_(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalCost"]));
-                defective = Rows_(server, "SELECT * FROM eDefective").Single();
+                Assert.Equal((7, 17.5m), ((int)Select(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalQty"], (decimal)Select(server, "SELECT * FROM eInventory WHERE StockItemID = 2")[0]["TotalCost"]));
+                defective = Select(server, "SELECT * FROM eDefective").Single();
                 Assert.Equal(("Discarded", 3, "Wet"), ((string)defective["Status"], (int)defective["Quantity"], (string)defective["Defect"]));
 
                 // A printer found by search: its serial is picked from those in her warehouses.
@@ -187,7 +191,7 @@ namespace evlalin.Tests.Mobile
                 app.Click("RETURN");
                 app.WaitForPage<ConsumePartsPage>();
                 app.WaitUntil(() => page.PartsData.PartsList.Count == 4, "the printers on the task");
-                Assert.Equal(new[] { "P-2" }, Rows_(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
+                Assert.Equal(new[] { "P-2" }, Select(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
             }
         }
 
@@ -199,8 +203,7 @@ namespace evlalin.Tests.Mobile
             {
                 // The remark's local time needs the server's time zones.
                 await CoreRows.InitTzAsync(await server.LoginAsync());
-                var page = OpenParts<ConsumePartsPage>(app);
-                app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+                var page = OpenParts(app);
                 app.Click("Email");
                 Assert.Equal("Alert: WO-00001001 Parts: This is no part request [Ok]", app.Answer("Ok"));
 
@@ -221,9 +224,9 @@ namespace evlalin.Tests.Mobile
                 Assert.StartsWith("From: disp@partsdesk.example\nTo: parts@example.com\nCc: tech@example.com\nSubject: Parts Request. WO 00001001\nContent-Type: text/html\n", mail.Replace("\r", ""));
                 Assert.Contains("<td>Paper roll</td>", mail);
                 Assert.Contains("<p>Before Friday</p>", mail);
-                var request = Rows_(server, "SELECT * FROM eWorkOrderLineAction").Single();
+                var request = Select(server, "SELECT * FROM eWorkOrderLineAction").Single();
                 Assert.Equal(("Request", 2, 5, "High", 0), ((string)request["ActionType"], (int)request["StockItemID"], (int)request["Quantity"], (string)request["Urgency"], (int)request["InventoryTxID"]));
-                var remark = Rows_(server, "SELECT * FROM eWorkOrderRemark").Single();
+                var remark = Select(server, "SELECT * FROM eWorkOrderRemark").Single();
                 Assert.Equal(("Internal", "Tina Tech", "*** Parts Request\nBefore Friday\n------ Part 1 ------\nStock ID: 2\nDescription: Paper roll\nQty: 5\nUrgency: High\n"),
                     ((string)remark["RemarkType"], (string)remark["UserName"], (string)remark["Content"]));
             }
@@ -235,8 +238,7 @@ namespace evlalin.Tests.Mobile
             using (var server = ServerFixture.Start(Rows))
             using (var app = new AppDriver(server))
             {
-                var page = OpenParts<ConsumePartsPage>(app);
-                app.WaitUntil(() => page.PartsData?.PartsList != null, "the parts");
+                var page = OpenParts(app);
                 app.Back();
                 Assert.Equal("Confirm: LANSARA Mobile: Have you used any accessory? [Yes/No]", app.Answer("Yes"));
                 app.WaitForPage<AccessoryPage>();
@@ -254,7 +256,7 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => page.PartsData.PartsList.Count == 2, "the accessories on the task");
                 Assert.Equal(new[] { "Consume Cable Qty: 3", "Consume Paper roll Qty: 1" },
                     app.Cards().Select(c => app.Run(() => string.Join(" ", ((Grid)((SwipeView)c).Content).Children.OfType<Label>().Take(3).Select(l => l.Text)))).OrderBy(t => t));
-                var rows = Rows_(server, "SELECT ActionType, StockItemID, Quantity, WarehouseID FROM eWorkOrderLineAction ORDER BY StockItemID");
+                var rows = Select(server, "SELECT ActionType, StockItemID, Quantity, WarehouseID FROM eWorkOrderLineAction ORDER BY StockItemID");
                 Assert.Equal(new[] { ("Consume", 2, 1, 0), ("Consume", 3, 3, 0) }, rows.Select(r => ((string)r[0], (int)r[1], (int)r[2], (int)r[3])));
 
                 // With the accessories recorded, leaving asks nothing.
@@ -264,7 +266,7 @@ namespace evlalin.Tests.Mobile
         }
 
         [Fact]
-        public void RecordRalsarexPartsOnTheActivity()
+        public void RalsarexPartsOnTheActivityThenAnIncompleteClose()
         {
             using (var server = ServerFixture.Start(Rows + @"<eWorkOrderTag WorkOrderID='1001' Namespace='CloseRequirement' Key='CloseDialogType' Value='RalsarexCloseLineDialog' />
   <eWorkOrderTag WorkOrderID='1001' Namespace='Ralsarex' Key='SrInfo.SrNumber' Value='SR-5' />
@@ -281,7 +283,7 @@ namespace evlalin.Tests.Mobile
                 var tabs = app.Run(() => (WorkTaskPartsPage)Host.CurrentPage.Parent);
                 Assert.Equal(("WO-00001001 Parts", 2), app.Run(() => (tabs.Title, tabs.Children.Count)));
                 app.Run(() => tabs.CurrentPage = tabs.Children[1]);
-                var page = app.WaitForPage<RalsarexPartsPage>();
+                app.WaitForPage<RalsarexPartsPage>();
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => list.ItemsSource != null, "the activity's parts");
                 app.Click("Save");
@@ -301,7 +303,7 @@ namespace evlalin.Tests.Mobile
                 app.SetEntry("Qty", "3");
                 app.Click("Save");
                 app.WaitUntil(() => partNumber.Text == "", "the part saved");
-                var tags = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] LIKE 'SrInfo.Activities.0.Parts.%' ORDER BY [Key]");
+                var tags = Select(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] LIKE 'SrInfo.Activities.0.Parts.%' ORDER BY [Key]");
                 Assert.Equal(new[] { "Length=1", "0.PartNumber=PN-1", "0.Quantity=3", "0.TransactionType=Replace" }.OrderBy(t => t),
                     tags.Select(r => ((string)r[0]).Substring("SrInfo.Activities.0.Parts.".Length) + "=" + r[1]).OrderBy(t => t));
 
@@ -309,10 +311,11 @@ namespace evlalin.Tests.Mobile
                 app.Back();
                 Assert.Equal("Confirm: LANSARA Mobile: Have you used any accessory? [Yes/No]", app.Answer("No"));
                 app.WaitForPage<WorkTasksPage>();
-                var close = CloseTaskTests.OpenClosePage(app);
+                CloseTaskTests.OpenClosePage(app);
                 var mode = app.Find<Picker>(p => p.Title == "Close Mode").Single();
                 app.Run(() => mode.SelectedItem = "Incomplete");
-                Assert.False(app.Find<Button>(b => b.Text == "Complete").Single().IsEnabled);
+                var complete = app.Find<Button>(b => b.Text == "Complete").Single();
+                Assert.False(app.Run(() => complete.IsEnabled));
                 app.Click("Suspend");
                 app.Answer("Waiting for the part");
                 Assert.Equal("Alert: WO-00001001 Close: Please select incomplete reason [Ok]", app.Answer("Ok"));
@@ -325,7 +328,7 @@ namespace evlalin.Tests.Mobile
                 app.Answer("Waiting for the part");
                 Assert.Equal("Alert: WO-00001001 Close: Suspended [Ok]", app.Answer("Ok"));
                 app.WaitForPage<WorkTasksPage>();
-                var activity = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] IN ('SrInfo.Activities.0.CloseComplete', 'SrInfo.Activities.0.IncompleteReason', 'SrInfo.Activities.0.TroubleCode') ORDER BY [Key]");
+                var activity = Select(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Ralsarex' AND [Key] IN ('SrInfo.Activities.0.CloseComplete', 'SrInfo.Activities.0.IncompleteReason', 'SrInfo.Activities.0.TroubleCode') ORDER BY [Key]");
                 Assert.Equal(new[] { "False", "PARTS", "T1" }, activity.Select(r => (string)r[1]));
                 Assert.Equal("\nTrouble code: T1\nIncomplete Reason: PARTS\nParts:(Part#, Qty, Type)\nPN-1, 3, Replace\n\nSuspend Reason: Waiting for the part",
                     (string)server.Query("SELECT Content FROM eWorkOrderRemark WHERE RemarkType = 'External'").Rows[0][0]);
@@ -334,7 +337,7 @@ namespace evlalin.Tests.Mobile
         }
 
         [Fact]
-        public void RecordSybenoEquipmentMoves()
+        public void SybenoEquipmentMovesThenTheResolutionCode()
         {
             using (var server = ServerFixture.Start(Rows + @"<eWorkOrderTag WorkOrderID='1001' Namespace='CloseRequirement' Key='CloseDialogType' Value='SybenoCloseLineDialog' />
   <eThirdPartyCodes ThirdPartyCodeID='1' ThirdPartyName='Sybeno' CodeType='ResolutionActionCode' Code='I' CodeDesc='Install' />
@@ -353,7 +356,7 @@ namespace evlalin.Tests.Mobile
                 app.WaitForPage<ConsumePartsPage>();
                 var tabs = app.Run(() => (WorkTaskPartsPage)Host.CurrentPage.Parent);
                 app.Run(() => tabs.CurrentPage = tabs.Children[1]);
-                var page = app.WaitForPage<SybenoPartsPage>();
+                app.WaitForPage<SybenoPartsPage>();
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => list.ItemsSource != null, "the equipment moves");
                 app.Click("Save");
@@ -372,7 +375,7 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => serial.Text == "SN-123", "the serial scanned");
                 app.Click("Save");
                 app.WaitUntil(() => (list.ItemsSource as ICollection).Count == 1 && serial.Text == "", "the move saved");
-                var tags = Rows_(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Sybeno' ORDER BY [Key]");
+                var tags = Select(server, "SELECT [Key], Value FROM eWorkOrderTag WHERE Namespace = 'Sybeno' ORDER BY [Key]");
                 Assert.Equal(new[] { "EquipmentMoves.0.Action=Remove", "EquipmentMoves.0.ModelId=M-400", "EquipmentMoves.0.SerialId=SN-123", "EquipmentMoves.0.TerminalId=T-9", "EquipmentMoves.Length=1" },
                     tags.Select(r => r[0] + "=" + r[1]));
 
@@ -380,7 +383,7 @@ namespace evlalin.Tests.Mobile
                 app.Back();
                 Assert.Equal("Confirm: LANSARA Mobile: Have you used any accessory? [Yes/No]", app.Answer("No"));
                 app.WaitForPage<WorkTasksPage>();
-                var close = CloseTaskTests.OpenClosePage(app);
+                CloseTaskTests.OpenClosePage(app);
                 app.Click("Complete");
                 Assert.Equal("Alert: WO-00001001 Close: Please select diagnostic code [Ok]", app.Answer("Ok"));
                 foreach (var title in new[] { "Diagnostic Code", "Action Code", "Equipment Code" })
