@@ -13,8 +13,8 @@ namespace evlalin.Tests.Mobile
     public class CloseTaskTests
     {
         /// <summary>
-        /// Tina's solution codes (group 1), a remark template, a billable reason; her task 1001-1
-        /// is in TroubleShooting with a major code from another group.
+        /// Tina's solution codes (group 1) and one of another group (9), a remark template and a
+        /// billable reason.
         /// </summary>
         const string Rows = @"<eTechnician UserID='1' Status='Active' SCTypeGroupID='1' />
   <eSolutionCodeTypeGroupDetail SCTypeGroupID='1' SCTypeID='1' />
@@ -118,7 +118,7 @@ namespace evlalin.Tests.Mobile
                 app.Answer("Board on order");
                 Assert.Equal("Alert: WO-00001001 Close: Suspended [Ok]", app.Answer("Ok"));
 
-                var home = app.WaitForPage<WorkTasksPage>();
+                app.WaitForPage<WorkTasksPage>();
                 var lines = server.Query("SELECT LineNumber, Status, TechnicianID, SCMajorID FROM eWorkOrderLine WHERE WorkOrderID = 1001 ORDER BY LineNumber").Rows;
                 Assert.Equal(2, lines.Count);
                 Assert.Equal((1, "Closed", 0), ((int)lines[0]["LineNumber"], (string)lines[0]["Status"], (int)lines[0]["SCMajorID"]));
