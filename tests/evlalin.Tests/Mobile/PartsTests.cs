@@ -140,12 +140,13 @@ namespace evlalin.Tests.Mobile
                     Select(server, "SELECT Content FROM eWorkOrderRemark ORDER BY WorkOrderRemarkID").Select(r => (string)r[0]));
 
                 // Swiping a line away deletes it, its defective row, and puts the consumed printer back.
-                foreach (var card in app.Cards())
+                foreach (var left in new[] { 1, 0 })
                 {
-                    app.Run(() => ((IMenuItemController)((SwipeView)card).LeftItems[0]).Activate());
+                    var card = (SwipeView)app.Cards().Last();
+                    app.Run(() => ((IMenuItemController)card.LeftItems[0]).Activate());
                     Assert.Equal("Confirm: WO-00001001 Parts: Are you sure to remove this parts line? [Yes/No]", app.Answer("Yes"));
+                    app.WaitUntil(() => page.PartsData.PartsList.Count == left && !Acr.UserDialogs.UserDialogs.IsLoading, "the line deleted");
                 }
-                app.WaitUntil(() => page.PartsData.PartsList.Count == 0, "no parts");
                 Assert.Equal(0, server.Query("SELECT * FROM eWorkOrderLineAction").Rows.Count);
                 Assert.Equal(0, server.Query("SELECT * FROM eDefective").Rows.Count);
                 Assert.Equal(2, (int)Select(server, "SELECT * FROM eInventory")[0]["TotalQty"]);
