@@ -54,10 +54,13 @@ namespace evlalin.Tests.Mobile
 
         /// <summary>
         /// Runs the function on the main thread and returns its result; throws what it throws, or
-        /// TimeoutException when the main thread doesn't get to it in time.
+        /// TimeoutException when the main thread doesn't get to it in time. On the main thread
+        /// (as in a WaitUntil condition) it runs at once.
         /// </summary>
         public T Run<T>(Func<T> func)
         {
+            if (Looper.MainLooper.IsCurrentThread)
+                return func();
             var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
             new Handler(Looper.MainLooper).Post(() =>
             {
@@ -261,6 +264,32 @@ namespace evlalin.Tests.Mobile
             App.UserID = 0;
             App.Tech = null;
             Directory.Delete(m_Root, true);
+        }
+
+        /// <summary>
+        /// The items that the collection view of the page on screen with that x:Name shows.
+        /// </summary>
+        public List<T> Items<T>(string name)
+        {
+            var view = Find<ItemsView>(v => v.StyleId == name).Single();
+            return Run(() => (view.ItemsSource ?? new T[0]).Cast<T>().ToList());
+        }
+
+        /// <summary>
+        /// Taps the items that match in the selectable collection view with that x:Name (adding to
+        /// a multiple selection).
+        /// </summary>
+        public void Select<T>(string name, Func<T, bool> filter)
+        {
+            var view = Find<SelectableItemsView>(v => v.StyleId == name).Single();
+            Run(() =>
+            {
+                var items = view.ItemsSource.Cast<T>().Where(filter).Cast<object>().ToList();
+                if (view.SelectionMode == SelectionMode.Multiple)
+                    view.SelectedItems = view.SelectedItems.Concat(items).ToList();
+                else
+                    view.SelectedItem = items.Single();
+            });
         }
     }
 }

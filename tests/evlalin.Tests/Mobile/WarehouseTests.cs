@@ -39,15 +39,6 @@ namespace evlalin.Tests.Mobile
             return app;
         }
 
-        /// <summary>
-        /// The rows the page's collection view shows.
-        /// </summary>
-        static string Shown(AppDriver app, string name, Func<object, string> row)
-        {
-            var view = app.Find<CollectionView>(c => c.StyleId == name).Single();
-            return app.Run(() => string.Join("; ", ((IEnumerable)view.ItemsSource).Cast<object>().Select(row)));
-        }
-
         [Fact]
         public void MyWarehouseShowsThePrimaryWarehouseStockOnceItIsSet()
         {
@@ -60,12 +51,69 @@ namespace evlalin.Tests.Mobile
                 server.Query("UPDATE eTechnician SET PrimaryWarehouseID = 10 WHERE UserID = 1");
                 app.Click("Refresh");
                 app.WaitUntil(() => page.Title == "Tina Van", "the van's stock");
-                Func<object, string> row = o => { var p = (vWarehouseInventoryDetail)o; return $"{p.ItemName} {p.SerialNumber} {p.TotalQty}"; };
-                Assert.Equal("Paper roll  5; Receipt printer SN-1 1", Shown(app, "c_parts", row));
+                Func<string> shown = () => string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}"));
+                Assert.Equal("Paper roll  5; Receipt printer SN-1 1", shown());
 
                 var search = app.Find<SearchBar>(s => s.Placeholder == "Search Parts").Single();
                 app.Run(() => search.Text = "PRINT");
-                Assert.Equal("Receipt printer SN-1 1", Shown(app, "c_parts", row));
+                Assert.Equal("Receipt printer SN-1 1", shown());
+            }
+        }
+
+        /// <summary>
+        /// Picks the warehouse in the SelectWarehousePage on screen, once it lists them, and taps OK.
+        /// </summary>
+        static void PickWarehouse(AppDriver app, string name)
+        {
+            app.WaitForPage<SelectWarehousePage>();
+            app.WaitUntil(() => app.Items<eWarehouse>("c_warehouse").Count > 0, "the warehouses");
+            app.Select<eWarehouse>("c_warehouse", w => w.WarehouseName == name);
+            app.Click("OK");
+        }
+
+        [Fact]
+        public void SetPrimaryRepairAndOtherWarehousesFromTheWarehouseMenu()
+        {
+            using (var server = ServerFixture.Start(Rows))
+            using (var app = Open(server, "My Warehouse"))
+            {
+                var page = app.WaitForPage<WarehousePage>();
+                app.Answer("Ok");
+                Func<string> tech = () => string.Join(" ", server.Query("SELECT PrimaryWarehouseID, RepairWarehouseID FROM eTechnician WHERE UserID = 1").Rows[0].ItemArray);
+
+                // The menu is the page's icon-only toolbar item.
+                app.Tap(null);
+                Assert.Equal("[dialog] Warehouse Management (Change Primary Warehouse | Change Repair Warehosue | Manage Other Warehouses | Cancel)", app.Answer("Change Primary Warehouse"));
+                app.WaitForPage<SelectWarehousePage>();
+                app.WaitUntil(() => app.Items<eWarehouse>("c_warehouse").Count > 0, "the warehouses");
+                Assert.Equal("Main Depot, Repair Shop, Tina Van", string.Join(", ", app.Items<eWarehouse>("c_warehouse").Select(w => w.WarehouseName)));
+                app.Click("OK");
+                Assert.Equal("Alert: Select Warehouse: Select warehouse first [Ok]", app.Answer("Ok"));
+                PickWarehouse(app, "Tina Van");
+                app.WaitUntil(() => page.Title == "Tina Van", "the van's stock");
+                Assert.Equal(2, app.Items<vWarehouseInventoryDetail>("c_parts").Count);
+                Assert.Equal("10 0", tech());
+
+                app.Tap(null);
+                app.Answer("Change Repair Warehosue");
+                Assert.Equal("Confirm: Repair Warehouse: Current Reair Warehouse:Not Set\nDo you want to change? [Yes/No]", app.Answer("Yes"));
+                PickWarehouse(app, "Repair Shop");
+                app.WaitUntil(() => tech() == "10 30", "the repair warehouse saved");
+
+                app.Tap(null);
+                app.Answer("Manage Other Warehouses");
+                var others = app.WaitForPage<OtherWarehousesPage>();
+                app.Tap(null);
+                PickWarehouse(app, "Main Depot");
+                app.WaitUntil(() => app.Items<vTechWarehouse>("c_list").Count == 1, "the added warehouse");
+                Assert.Equal("Main Depot", app.Items<vTechWarehouse>("c_list")[0].WarehouseName);
+                Assert.Equal("1 20", string.Join(" ", server.Query("SELECT UserID, WarehouseID FROM eTechWarehouse").Rows[0].ItemArray));
+
+                var row = app.Items<vTechWarehouse>("c_list")[0];
+                app.Run(() => others.DeleteCommand.Execute(row));
+                Assert.Equal("Confirm: Other Warehouses: Remove Main Depot? [Yes/No]", app.Answer("Yes"));
+                app.WaitUntil(() => app.Items<vTechWarehouse>("c_list").Count == 0, "the warehouse removed");
+                Assert.Equal(0, server.Query("SELECT * FROM eTechWarehouse").Rows.Count);
             }
         }
     }
