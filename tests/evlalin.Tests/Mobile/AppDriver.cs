@@ -291,5 +291,46 @@ namespace evlalin.Tests.Mobile
                     view.SelectedItem = items.Single();
             });
         }
+
+        /// <summary>
+        /// Taps the item that matches in the collection view with that x:Name: the item's view,
+        /// made from the ItemTemplate as the collection view shows it, gets the tap.
+        /// </summary>
+        public void TapItem<T>(string name, Func<T, bool> filter)
+        {
+            var view = Find<ItemsView>(v => v.StyleId == name).Single();
+            Run(() => TapItem(view, view.ItemsSource.Cast<T>().Single(filter)));
+        }
+
+        static void TapItem(ItemsView view, object item)
+        {
+            var template = view.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, view) : view.ItemTemplate;
+            var cell = (View)template.CreateContent();
+            cell.BindingContext = item;
+            foreach (var tap in cell.GestureRecognizers.OfType<TapGestureRecognizer>())
+                tap.SendTapped(cell);
+        }
+
+        /// <summary>
+        /// Taps the image button beside the entry or search bar showing that placeholder.
+        /// </summary>
+        public void ClickBeside(string placeholder)
+        {
+            var field = Find<InputView>(e => ((e as Entry)?.Placeholder ?? (e as SearchBar)?.Placeholder) == placeholder).Single();
+            Run(() => ((IButtonController)Descendants(field.Parent).OfType<ImageButton>().First(b => b.IsVisible)).SendClicked());
+        }
+
+        /// <summary>
+        /// Types the text into the page's part search (FindPartsCtrl) and taps the part of that name
+        /// among those found.
+        /// </summary>
+        public void FindPart(string text, string itemName)
+        {
+            var ctrl = Find<FindPartsCtrl>().Single();
+            Run(() => Descendants(ctrl).OfType<SearchBar>().Single().Text = text);
+            var parts = Run(() => Descendants(ctrl).OfType<CollectionView>().Single());
+            WaitUntil(() => parts.ItemsSource?.Cast<ItemInfo>().Any(i => i.ItemName == itemName) == true, "the part " + itemName);
+            Run(() => TapItem(parts, parts.ItemsSource.Cast<ItemInfo>().First(i => i.ItemName == itemName)));
+        }
     }
 }

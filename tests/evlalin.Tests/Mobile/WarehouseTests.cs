@@ -4,6 +4,7 @@ using System.Linq;
 using evlalin.mobile;
 using evlalin.Tests.Core;
 using Xamarin.Forms;
+using ZXing.Net.Mobile.Forms;
 using Xunit;
 
 namespace evlalin.Tests.Mobile
@@ -57,6 +58,53 @@ namespace evlalin.Tests.Mobile
                 var search = app.Find<SearchBar>(s => s.Placeholder == "Search Parts").Single();
                 app.Run(() => search.Text = "PRINT");
                 Assert.Equal("Receipt printer SN-1 1", shown());
+            }
+        }
+
+        [Fact]
+        public void TransferInByScannedSerialNumberAndByPartFromAPickedWarehouse()
+        {
+            using (var server = ServerFixture.Start(Rows.Replace("Status='Active' />", "Status='Active' PrimaryWarehouseID='10' />")))
+            using (var app = Open(server, "My Warehouse"))
+            {
+                var page = app.WaitForPage<WarehousePage>();
+                app.WaitUntil(() => page.Title == "Tina Van", "the van's stock");
+
+                app.Click("Tsf. In");
+                var transfer = app.WaitForPage<StockTransferPage>();
+                ZXingScannerPage.Scan("SN-1");
+                app.ClickBeside("Search Parts");
+                app.WaitUntil(() => transfer.Item != null && app.Find<Entry>(e => e.Placeholder == "Serial Number").Single().Text == "SN-1", "the scanned printer");
+                app.Click("Transfer");
+                Assert.Equal("Alert: Transfer In: Cannot transfer to the same warehouse [Ok]", app.Answer("Ok"));
+                ZXingScannerPage.Scan("SN-2");
+                app.ClickBeside("Search Parts");
+                app.WaitUntil(() => app.Find<Entry>(e => e.Placeholder == "Serial Number").Single().Text == "SN-2", "the scanned printer");
+                app.Click("Transfer");
+                Assert.Equal("Alert: Transfer In: Transfered [Ok]", app.Answer("Ok"));
+
+                app.WaitForPage<WarehousePage>();
+                app.Click("Tsf. In");
+                app.WaitForPage<StockTransferPage>();
+                app.FindPart("roll", "Paper roll");
+                app.ClickBeside("From Warehouse");
+                PickWarehouse(app, "Main Depot");
+                app.WaitForPage<StockTransferPage>();
+                app.SetEntry("Quantity", "0");
+                app.Click("Transfer");
+                Assert.Equal("Alert: Transfer In: Invalid qty [Ok]", app.Answer("Ok"));
+                app.SetEntry("Quantity", "3");
+                app.Click("Transfer");
+                Assert.Equal("Alert: Transfer In: Transfered [Ok]", app.Answer("Ok"));
+
+                app.WaitForPage<WarehousePage>();
+                app.WaitUntil(() => app.Items<vWarehouseInventoryDetail>("c_parts").Count == 3, "the van's new stock");
+                Assert.Equal("Paper roll  8; Receipt printer SN-1 1; Receipt printer SN-2 1", string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}")));
+                Func<string, string> rows = sql => string.Join("; ", server.Query(sql).Rows.Cast<global::System.Data.DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+                Assert.Equal("1 20 10 1 SN-2 1 1; 2 20 10 2  3 1", rows("SELECT StockTransferID, SourceWarehouseID, DestinationWarehouseID, StockItemID, IFNULL(SerialNumber, ''), Qty, UserID FROM eStockTransfer ORDER BY StockTransferID"));
+                Assert.Equal("20 TransferOut -1 1; 10 TransferIn 1 1; 20 TransferOut -3 2; 10 TransferIn 3 2", rows("SELECT WarehouseID, TxType, Qty, ReferenceID FROM eInventoryTx ORDER BY InventoryTxID"));
+                Assert.Equal("1 10 2; 1 20 0; 2 10 8; 2 20 37", rows("SELECT StockItemID, WarehouseID, TotalQty FROM eInventory WHERE TotalQty <> 0 OR StockItemID = 1 ORDER BY StockItemID, WarehouseID"));
+                Assert.Equal("SN-1 10; SN-2 10", rows("SELECT SerialNumber, WarehouseID FROM eInventoryDetail ORDER BY SerialNumber"));
             }
         }
 
