@@ -267,11 +267,28 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
+        /// The element with that x:Name in the page on screen, not in one of the app's controls
+        /// (a ContentView of its own, like FindPartsCtrl) that the page holds.
+        /// </summary>
+        T Named<T>(string name) where T : Element
+        {
+            return Find<T>(e => e.StyleId == name && !InControl(e)).Single();
+        }
+
+        static bool InControl(Element element)
+        {
+            for (var parent = element.Parent; parent != null; parent = parent.Parent)
+                if (parent is ContentView && parent.GetType().Assembly != typeof(ContentView).Assembly)
+                    return true;
+            return false;
+        }
+
+        /// <summary>
         /// The items that the collection view of the page on screen with that x:Name shows.
         /// </summary>
         public List<T> Items<T>(string name)
         {
-            var view = Find<ItemsView>(v => v.StyleId == name).Single();
+            var view = Named<ItemsView>(name);
             return Run(() => (view.ItemsSource ?? new T[0]).Cast<T>().ToList());
         }
 
@@ -281,7 +298,7 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         public void Select<T>(string name, Func<T, bool> filter)
         {
-            var view = Find<SelectableItemsView>(v => v.StyleId == name).Single();
+            var view = Named<SelectableItemsView>(name);
             Run(() =>
             {
                 var items = view.ItemsSource.Cast<T>().Where(filter).Cast<object>().ToList();
@@ -298,7 +315,7 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         public void TapItem<T>(string name, Func<T, bool> filter)
         {
-            var view = Find<ItemsView>(v => v.StyleId == name).Single();
+            var view = Named<ItemsView>(name);
             Run(() => TapItem(view, view.ItemsSource.Cast<T>().Single(filter)));
         }
 

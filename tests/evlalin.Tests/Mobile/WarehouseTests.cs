@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Linq;
 using evlalin.mobile;
 using evlalin.Tests.Core;
@@ -105,6 +106,48 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("20 TransferOut -1 1; 10 TransferIn 1 1; 20 TransferOut -3 2; 10 TransferIn 3 2", rows("SELECT WarehouseID, TxType, Qty, ReferenceID FROM eInventoryTx ORDER BY InventoryTxID"));
                 Assert.Equal("1 10 2; 1 20 0; 2 10 8; 2 20 37", rows("SELECT StockItemID, WarehouseID, TotalQty FROM eInventory WHERE TotalQty <> 0 OR StockItemID = 1 ORDER BY StockItemID, WarehouseID"));
                 Assert.Equal("SN-1 10; SN-2 10", rows("SELECT SerialNumber, WarehouseID FROM eInventoryDetail ORDER BY SerialNumber"));
+            }
+        }
+
+        [Fact]
+        public void StockRequestIsBuiltAndEmailedToPartsThenMarkedSent()
+        {
+            using (var server = ServerFixture.Start(Rows.Replace("Status='Active' />", "Status='Active' PrimaryWarehouseID='10' />")
+                + "<eSetting SettingName='parts_email' SettingValue='parts@example.com' />"))
+            using (var app = Open(server, "Stock Request"))
+            {
+                app.WaitForPage<StockRequestPage>();
+                app.WaitUntil(() => app.Find<Entry>(e => e.Placeholder == "Warehouse").Single().Text == "Tina Van", "my warehouse");
+                app.Click("Send");
+                Assert.Equal("Alert: Stock Request: Therir is no part requested [Ok]", app.Answer("Ok"));
+
+                Func<string> shown = () => string.Join("; ", app.Items<vStockRequest>("c_parts").Select(p => $"{p.ItemName} {p.Qty}"));
+                app.FindPart("roll", "Paper roll");
+                app.WaitUntil(() => shown() == "Paper roll 1", "the roll requested");
+                app.FindPart("roll", "Paper roll");
+                app.FindPart("print", "Receipt printer");
+                app.WaitUntil(() => shown() == "Paper roll 2; Receipt printer 1", "the printer requested");
+                // The quantity entry beside the Qty button has no placeholder.
+                app.Select<vStockRequest>("c_parts", p => p.ItemName == "Paper roll");
+                app.SetEntry(null, "4");
+                app.Click("Qty");
+                app.WaitUntil(() => shown() == "Paper roll 4; Receipt printer 1", "the roll's quantity");
+                app.Select<vStockRequest>("c_parts", p => p.ItemName == "Receipt printer");
+                app.SetEntry(null, "0");
+                app.Click("Qty");
+                Assert.Equal("Confirm: Stock Request: Do you want to remove this part [Yes/No]", app.Answer("Yes"));
+                app.WaitUntil(() => shown() == "Paper roll 4", "the printer removed");
+
+                app.Click("Send");
+                Assert.Equal("Confirm: Stock Request: Email stock request? [Yes/No]", app.Answer("Yes"));
+                Assert.Equal("Alert: Stock Request: Email Sent [Ok]", app.Answer("Ok"));
+                Assert.Equal("", shown());
+                Assert.Equal("2 4 Sent 1", string.Join(" ", server.Query("SELECT StockItemID, Qty, Status, RequestUserID FROM eStockRequest").Rows.Cast<global::System.Data.DataRow>().Single().ItemArray));
+                var mail = File.ReadAllText(Directory.GetFiles(server.MailDir, "*.txt").Single());
+                Assert.Contains("To: parts@example.com\nCc: tech@example.com\nSubject: Stock Request\n", mail.Replace("\r", ""));
+                Assert.Contains("<td>Paper roll</td>", mail);
+                Assert.Contains("<td style=\"text-align: right\">4</td>", mail);
+                Assert.Contains("<h3>Warehouse: Tina Van</h3>", mail);
             }
         }
 
