@@ -94,7 +94,8 @@ namespace evlalin.mobile
 		{
 			if (m_myWarehosue == null)
 			{
-				throw new AppException("You warehouse is not set");
+				await App.ShowMessage("You warehouse is not set", Title);
+				return;
 			}
 
 			StockTransferPage page = new StockTransferPage();

@@ -49,6 +49,8 @@ namespace evlalin.Tests.Mobile
             {
                 var page = app.WaitForPage<WarehousePage>();
                 Assert.Equal("Alert: My Warehouse: Your primary warehouse is not set [Ok]", app.Answer("Ok"));
+                app.Click("Tsf. In");
+                Assert.Equal("Alert: My Warehouse: You warehouse is not set [Ok]", app.Answer("Ok"));
 
                 server.Query("UPDATE eTechnician SET PrimaryWarehouseID = 10 WHERE UserID = 1");
                 app.Click("Refresh");
