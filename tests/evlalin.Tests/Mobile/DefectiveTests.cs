@@ -65,11 +65,8 @@ namespace evlalin.Tests.Mobile
                 app.Click("Ship");
                 app.WaitForPage<DefectiveReturnPage>();
                 app.ClickBeside("Destination Warehouse");
-                app.WaitForPage<SelectWarehousePage>();
-                app.WaitUntil(() => app.Items<eWarehouse>("c_warehouse").Count > 0, "the warehouses");
-                app.Select<eWarehouse>("c_warehouse", w => w.WarehouseName == "Main Depot");
-                app.Click("OK");
-                app.WaitForPage<DefectiveReturnPage>();
+                WarehouseTests.PickWarehouse(app, "Main Depot");
+                app.WaitUntil(() => app.Find<Entry>(e => e.Placeholder == "Destination Warehouse").SingleOrDefault()?.Text == "Main Depot", "the picked warehouse");
                 app.SetEntry("Waybill Number", " WB-1 ");
                 app.Click("Ship");
                 app.WaitForPage<DefectivePartsPage>();

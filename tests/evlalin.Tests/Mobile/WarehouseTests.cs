@@ -54,9 +54,9 @@ namespace evlalin.Tests.Mobile
 
                 server.Query("UPDATE eTechnician SET PrimaryWarehouseID = 10 WHERE UserID = 1");
                 app.Click("Refresh");
-                app.WaitUntil(() => page.Title == "Tina Van", "the van's stock");
                 Func<string> shown = () => string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}"));
-                Assert.Equal("Paper roll  5; Receipt printer SN-1 1", shown());
+                app.WaitUntil(() => shown() == "Paper roll  5; Receipt printer SN-1 1", "the van's stock");
+                Assert.Equal("Tina Van", page.Title);
 
                 var search = app.Find<SearchBar>(s => s.Placeholder == "Search Parts").Single();
                 app.Run(() => search.Text = "PRINT");
@@ -75,24 +75,25 @@ namespace evlalin.Tests.Mobile
 
                 app.Click("Tsf. In");
                 var transfer = app.WaitForPage<StockTransferPage>();
+                var serialNumber = app.Find<Entry>(e => e.Placeholder == "Serial Number").Single();
                 ZXingScannerPage.Scan("SN-1");
                 app.ClickBeside("Search Parts");
-                app.WaitUntil(() => transfer.Item != null && app.Find<Entry>(e => e.Placeholder == "Serial Number").Single().Text == "SN-1", "the scanned printer");
+                app.WaitUntil(() => transfer.Item != null && serialNumber.Text == "SN-1", "the scanned printer");
                 app.Click("Transfer");
                 Assert.Equal("Alert: Transfer In: Cannot transfer to the same warehouse [Ok]", app.Answer("Ok"));
                 ZXingScannerPage.Scan("SN-2");
                 app.ClickBeside("Search Parts");
-                app.WaitUntil(() => app.Find<Entry>(e => e.Placeholder == "Serial Number").Single().Text == "SN-2", "the scanned printer");
+                app.WaitUntil(() => serialNumber.Text == "SN-2", "the scanned printer");
                 app.Click("Transfer");
                 Assert.Equal("Alert: Transfer In: Transfered [Ok]", app.Answer("Ok"));
 
                 app.WaitForPage<WarehousePage>();
                 app.Click("Tsf. In");
-                app.WaitForPage<StockTransferPage>();
+                transfer = app.WaitForPage<StockTransferPage>();
                 app.FindPart("roll", "Paper roll");
                 app.ClickBeside("From Warehouse");
                 PickWarehouse(app, "Main Depot");
-                app.WaitForPage<StockTransferPage>();
+                app.WaitUntil(() => transfer.FromWarehouse != null, "the picked warehouse");
                 app.SetEntry("Quantity", "0");
                 app.Click("Transfer");
                 Assert.Equal("Alert: Transfer In: Invalid qty [Ok]", app.Answer("Ok"));
@@ -101,8 +102,8 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("Alert: Transfer In: Transfered [Ok]", app.Answer("Ok"));
 
                 app.WaitForPage<WarehousePage>();
-                app.WaitUntil(() => app.Items<vWarehouseInventoryDetail>("c_parts").Count == 3, "the van's new stock");
-                Assert.Equal("Paper roll  8; Receipt printer SN-1 1; Receipt printer SN-2 1", string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}")));
+                var stock = "Paper roll  8; Receipt printer SN-1 1; Receipt printer SN-2 1";
+                app.WaitUntil(() => string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}")) == stock, "the van's new stock");
                 Func<string, string> rows = sql => string.Join("; ", server.Query(sql).Rows.Cast<global::System.Data.DataRow>().Select(r => string.Join(" ", r.ItemArray)));
                 Assert.Equal("1 20 10 1 SN-2 1 1; 2 20 10 2  3 1", rows("SELECT StockTransferID, SourceWarehouseID, DestinationWarehouseID, StockItemID, IFNULL(SerialNumber, ''), Qty, UserID FROM eStockTransfer ORDER BY StockTransferID"));
                 Assert.Equal("20 TransferOut -1 1; 10 TransferIn 1 1; 20 TransferOut -3 2; 10 TransferIn 3 2", rows("SELECT WarehouseID, TxType, Qty, ReferenceID FROM eInventoryTx ORDER BY InventoryTxID"));
@@ -156,7 +157,7 @@ namespace evlalin.Tests.Mobile
         /// <summary>
         /// Picks the warehouse in the SelectWarehousePage on screen, once it lists them, and taps OK.
         /// </summary>
-        static void PickWarehouse(AppDriver app, string name)
+        internal static void PickWarehouse(AppDriver app, string name)
         {
             app.WaitForPage<SelectWarehousePage>();
             app.WaitUntil(() => app.Items<eWarehouse>("c_warehouse").Count > 0, "the warehouses");
@@ -183,8 +184,9 @@ namespace evlalin.Tests.Mobile
                 app.Click("OK");
                 Assert.Equal("Alert: Select Warehouse: Select warehouse first [Ok]", app.Answer("Ok"));
                 PickWarehouse(app, "Tina Van");
-                app.WaitUntil(() => page.Title == "Tina Van", "the van's stock");
-                Assert.Equal(2, app.Items<vWarehouseInventoryDetail>("c_parts").Count);
+                app.WaitForPage<WarehousePage>();
+                app.WaitUntil(() => app.Items<vWarehouseInventoryDetail>("c_parts").Count == 2, "the van's stock");
+                Assert.Equal("Tina Van", page.Title);
                 Assert.Equal("10 0", tech());
 
                 app.Tap(null);
@@ -198,6 +200,7 @@ namespace evlalin.Tests.Mobile
                 var others = app.WaitForPage<OtherWarehousesPage>();
                 app.Tap(null);
                 PickWarehouse(app, "Main Depot");
+                app.WaitForPage<OtherWarehousesPage>();
                 app.WaitUntil(() => app.Items<vTechWarehouse>("c_list").Count == 1, "the added warehouse");
                 Assert.Equal("Main Depot", app.Items<vTechWarehouse>("c_list")[0].WarehouseName);
                 Assert.Equal("1 20", string.Join(" ", server.Query("SELECT UserID, WarehouseID FROM eTechWarehouse").Rows[0].ItemArray));
