@@ -120,7 +120,8 @@ namespace evlalin.Tests.Mobile
             using (var app = Open(server, "Stock Request"))
             {
                 app.WaitForPage<StockRequestPage>();
-                app.WaitUntil(() => app.Find<Entry>(e => e.Placeholder == "Warehouse").Single().Text == "Tina Van", "my warehouse");
+                app.WaitUntil(() => app.Find<CollectionView>(c => (string)c.EmptyView == "Stock Request Empty" && c.ItemsSource != null).Any(), "my requests");
+                Assert.Equal("Tina Van", app.Find<Entry>(e => e.Placeholder == "Warehouse").Single().Text);
                 app.Click("Send");
                 Assert.Equal("Alert: Stock Request: Therir is no part requested [Ok]", app.Answer("Ok"));
 
