@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using evlalin.mobile;
@@ -41,6 +40,14 @@ namespace evlalin.Tests.Mobile
             return app;
         }
 
+        /// <summary>
+        /// The stock My Warehouse shows: name, serial number and quantity of each row.
+        /// </summary>
+        static string Stock(AppDriver app)
+        {
+            return string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}"));
+        }
+
         [Fact]
         public void MyWarehouseShowsThePrimaryWarehouseStockOnceItIsSet()
         {
@@ -54,13 +61,12 @@ namespace evlalin.Tests.Mobile
 
                 server.Query("UPDATE eTechnician SET PrimaryWarehouseID = 10 WHERE UserID = 1");
                 app.Click("Refresh");
-                Func<string> shown = () => string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}"));
-                app.WaitUntil(() => shown() == "Paper roll  5; Receipt printer SN-1 1", "the van's stock");
+                app.WaitUntil(() => Stock(app) == "Paper roll  5; Receipt printer SN-1 1", "the van's stock");
                 Assert.Equal("Tina Van", page.Title);
 
                 var search = app.Find<SearchBar>(s => s.Placeholder == "Search Parts").Single();
                 app.Run(() => search.Text = "PRINT");
-                Assert.Equal("Receipt printer SN-1 1", shown());
+                Assert.Equal("Receipt printer SN-1 1", Stock(app));
             }
         }
 
@@ -102,8 +108,7 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("Alert: Transfer In: Transfered [Ok]", app.Answer("Ok"));
 
                 app.WaitForPage<WarehousePage>();
-                var stock = "Paper roll  8; Receipt printer SN-1 1; Receipt printer SN-2 1";
-                app.WaitUntil(() => string.Join("; ", app.Items<vWarehouseInventoryDetail>("c_parts").Select(p => $"{p.ItemName} {p.SerialNumber} {p.TotalQty}")) == stock, "the van's new stock");
+                app.WaitUntil(() => Stock(app) == "Paper roll  8; Receipt printer SN-1 1; Receipt printer SN-2 1", "the van's new stock");
                 Func<string, string> rows = sql => string.Join("; ", server.Query(sql).Rows.Cast<global::System.Data.DataRow>().Select(r => string.Join(" ", r.ItemArray)));
                 Assert.Equal("1 20 10 1 SN-2 1 1; 2 20 10 2  3 1", rows("SELECT StockTransferID, SourceWarehouseID, DestinationWarehouseID, StockItemID, IFNULL(SerialNumber, ''), Qty, UserID FROM eStockTransfer ORDER BY StockTransferID"));
                 Assert.Equal("20 TransferOut -1 1; 10 TransferIn 1 1; 20 TransferOut -3 2; 10 TransferIn 3 2", rows("SELECT WarehouseID, TxType, Qty, ReferenceID FROM eInventoryTx ORDER BY InventoryTxID"));
@@ -199,6 +204,7 @@ namespace evlalin.Tests.Mobile
                 app.Tap(null);
                 app.Answer("Manage Other Warehouses");
                 var others = app.WaitForPage<OtherWarehousesPage>();
+                app.WaitUntil(() => app.Find<CollectionView>(c => c.StyleId == "c_list" && c.ItemsSource != null).Any(), "my other warehouses");
                 app.Tap(null);
                 PickWarehouse(app, "Main Depot");
                 app.WaitForPage<OtherWarehousesPage>();
