@@ -310,15 +310,9 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Taps the item that matches in the collection view with that x:Name: the item's view,
-        /// made from the ItemTemplate as the collection view shows it, gets the tap.
+        /// Taps the item in the collection view: the item's view, made from the ItemTemplate as the
+        /// collection view shows it, gets the tap.
         /// </summary>
-        public void TapItem<T>(string name, Func<T, bool> filter)
-        {
-            var view = Named<ItemsView>(name);
-            Run(() => TapItem(view, view.ItemsSource.Cast<T>().Single(filter)));
-        }
-
         static void TapItem(ItemsView view, object item)
         {
             var template = view.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, view) : view.ItemTemplate;
