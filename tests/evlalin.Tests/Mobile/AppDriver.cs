@@ -54,10 +54,13 @@ namespace evlalin.Tests.Mobile
 
         /// <summary>
         /// Runs the function on the main thread and returns its result; throws what it throws, or
-        /// TimeoutException when the main thread doesn't get to it in time.
+        /// TimeoutException when the main thread doesn't get to it in time. On the main thread
+        /// (as in a WaitUntil condition) it runs at once.
         /// </summary>
         public T Run<T>(Func<T> func)
         {
+            if (Looper.MainLooper.IsCurrentThread)
+                return func();
             var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
             new Handler(Looper.MainLooper).Post(() =>
             {
@@ -381,6 +384,84 @@ namespace evlalin.Tests.Mobile
             var button = Find<VisualElement>(e => ((e as Button)?.ImageSource ?? (e as ImageButton)?.Source) is FontImageSource icon
                 && icon.Glyph == glyph && string.IsNullOrEmpty((e as Button)?.Text)).Single();
             Run(() => ((IButtonController)button).SendClicked());
+        }
+
+        /// <summary>
+        /// The element with that x:Name in the page on screen, not in one of the app's controls
+        /// (a ContentView of its own, like FindPartsCtrl) that the page holds.
+        /// </summary>
+        T Named<T>(string name) where T : Element
+        {
+            return Find<T>(e => e.StyleId == name && !InControl(e)).Single();
+        }
+
+        static bool InControl(Element element)
+        {
+            for (var parent = element.Parent; parent != null; parent = parent.Parent)
+                if (parent is ContentView && parent.GetType().Assembly != typeof(ContentView).Assembly)
+                    return true;
+            return false;
+        }
+
+        /// <summary>
+        /// The items that the collection view of the page on screen with that x:Name shows.
+        /// </summary>
+        public List<T> Items<T>(string name)
+        {
+            var view = Named<ItemsView>(name);
+            return Run(() => (view.ItemsSource ?? new T[0]).Cast<T>().ToList());
+        }
+
+        /// <summary>
+        /// Taps the items that match in the selectable collection view with that x:Name (adding to
+        /// a multiple selection).
+        /// </summary>
+        public void Select<T>(string name, Func<T, bool> filter)
+        {
+            var view = Named<SelectableItemsView>(name);
+            Run(() =>
+            {
+                var items = view.ItemsSource.Cast<T>().Where(filter).Cast<object>().ToList();
+                if (view.SelectionMode == SelectionMode.Multiple)
+                    view.SelectedItems = view.SelectedItems.Concat(items).ToList();
+                else
+                    view.SelectedItem = items.Single();
+            });
+        }
+
+        /// <summary>
+        /// Taps the item in the collection view: the item's view, made from the ItemTemplate as the
+        /// collection view shows it, gets the tap.
+        /// </summary>
+        static void TapItem(ItemsView view, object item)
+        {
+            var template = view.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, view) : view.ItemTemplate;
+            var cell = (View)template.CreateContent();
+            cell.BindingContext = item;
+            foreach (var tap in cell.GestureRecognizers.OfType<TapGestureRecognizer>())
+                tap.SendTapped(cell);
+        }
+
+        /// <summary>
+        /// Taps the image button beside the entry or search bar showing that placeholder.
+        /// </summary>
+        public void ClickBeside(string placeholder)
+        {
+            var field = Find<InputView>(e => ((e as Entry)?.Placeholder ?? (e as SearchBar)?.Placeholder) == placeholder).Single();
+            Run(() => ((IButtonController)Descendants(field.Parent).OfType<ImageButton>().First(b => b.IsVisible)).SendClicked());
+        }
+
+        /// <summary>
+        /// Types the text into the page's part search (FindPartsCtrl) and taps the part of that name
+        /// among those found.
+        /// </summary>
+        public void FindPart(string text, string itemName)
+        {
+            var ctrl = Find<FindPartsCtrl>().Single();
+            Run(() => Descendants(ctrl).OfType<SearchBar>().Single().Text = text);
+            var parts = Run(() => Descendants(ctrl).OfType<CollectionView>().Single());
+            WaitUntil(() => parts.ItemsSource?.Cast<ItemInfo>().Any(i => i.ItemName == itemName) == true, "the part " + itemName);
+            Run(() => TapItem(parts, parts.ItemsSource.Cast<ItemInfo>().First(i => i.ItemName == itemName)));
         }
     }
 }
