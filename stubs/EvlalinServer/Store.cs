@@ -175,23 +175,9 @@ namespace EvlalinServer
 
         public List<object> ReadObjects(DbTransaction trans, Type type, string sql, params object[] parameters)
         {
-            var rows = new List<object>();
             using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
             using (var reader = command.ExecuteReader())
-            {
-                var pis = Enumerable.Range(0, reader.FieldCount).Select(i => type.GetProperty(reader.GetName(i))).ToArray();
-                while (reader.Read())
-                {
-                    var obj = Activator.CreateInstance(type);
-                    for (int i = 0; i < pis.Length; i++)
-                    {
-                        if (pis[i] != null && pis[i].CanWrite && !reader.IsDBNull(i))
-                            pis[i].SetValue(obj, Coerce(reader.GetValue(i), pis[i].PropertyType));
-                    }
-                    rows.Add(obj);
-                }
-            }
-            return rows;
+                return reader.Read(type).ToList();
         }
 
         /// <summary>
