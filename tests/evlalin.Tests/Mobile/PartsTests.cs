@@ -60,31 +60,12 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
-        /// Taps the item of the list as its renderer shows it.
+        /// Opens the part search and picks the part found.
         /// </summary>
-        static void TapItem(AppDriver app, CollectionView list, int index)
-        {
-            app.Run(() =>
-            {
-                var item = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(index);
-                var view = (View)list.ItemTemplate.CreateContent();
-                view.Parent = list;
-                view.BindingContext = item;
-                ((TapGestureRecognizer)view.GestureRecognizers[0]).SendTapped(view);
-            });
-        }
-
-        /// <summary>
-        /// Opens the part search, types the text and taps the one part found.
-        /// </summary>
-        static void FindPart(AppDriver app, string text)
+        static void FindPart(AppDriver app, string text, string itemName)
         {
             Tap(app, app.Find<ImageButton>()[1]);
-            var search = app.Find<SearchBar>().Single();
-            app.Run(() => search.Text = text);
-            var results = app.Find<CollectionView>()[1];
-            app.WaitUntil(() => (results.ItemsSource as ICollection)?.Count == 1, "the part " + text);
-            TapItem(app, results, 0);
+            app.FindPart(text, itemName);
         }
 
         /// <summary>
@@ -153,7 +134,7 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(new[] { "P-1", "P-2" }, Select(server, "SELECT SerialNumber FROM eInventoryDetail ORDER BY SerialNumber").Select(r => (string)r[0]));
 
                 // Paper found by search, taken from the other van; the old roll is junked.
-                FindPart(app, "paper");
+                FindPart(app, "paper", "Paper roll");
                 app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
                 Tap(app, app.Find<ImageButton>()[3]);
                 app.WaitForPage<SelectWarehousePage>();
@@ -177,7 +158,7 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(("Discarded", 3, "Wet"), ((string)defective["Status"], (int)defective["Quantity"], (string)defective["Defect"]));
 
                 // A printer found by search: its serial is picked from those in her warehouses.
-                FindPart(app, "printer");
+                FindPart(app, "printer", "Receipt printer");
                 app.WaitForPage<SelectSerialNumberPage>();
                 var serials = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => serials.ItemsSource != null, "the serial numbers");
@@ -210,7 +191,7 @@ namespace evlalin.Tests.Mobile
 
                 var action = app.Find<Picker>(p => p.Title == "Action").Single();
                 app.Run(() => action.SelectedItem = "Request");
-                FindPart(app, "paper");
+                FindPart(app, "paper", "Paper roll");
                 app.WaitUntil(() => page.PartsData.Item?.ItemName == "Paper roll", "the paper");
                 app.SetEntry("Quantity", "5");
                 var urgency = app.Find<Picker>(p => p.Title == "Urgency").Single();
