@@ -192,6 +192,18 @@ namespace System.Data
         }
 
         /// <summary>
+        /// The inverse of ToDBValue for a read value: providers such as SQLite give Int64, Double
+        /// or String where the property is int, decimal, bool or an enum.
+        /// </summary>
+        public static object FromDBValue(object value, Type propertyType)
+        {
+            Type pt = Nullable.GetUnderlyingType(propertyType) ?? propertyType;
+            if (pt.IsInstanceOfType(value))
+                return value;
+            return pt.IsEnum ? Enum.Parse(pt, value.ToString()) : Convert.ChangeType(value, pt, Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// With primarykeyOnly the result lines up with the key slots of DeleteCommand. Without it,
         /// the result lines up with the SET slots of UpdateCommand, and the key values must be
         /// appended.

@@ -105,10 +105,7 @@ namespace System.Data
                         object value = values[i];
                         if (value != DBNull.Value)
                         {
-                            // Providers such as SQLite give Int64, Double or String where the property is int, decimal, bool or an enum.
-                            Type pt = Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType;
-                            if (!pt.IsInstanceOfType(value)) value = pt.IsEnum ? Enum.Parse(pt, value.ToString()) : Convert.ChangeType(value, pt, Globalization.CultureInfo.InvariantCulture);
-                            pi.SetValue(obj, value, null);
+                            pi.SetValue(obj, DbCommandHelper.FromDBValue(value, pi.PropertyType), null);
                         }
                     }
                 }

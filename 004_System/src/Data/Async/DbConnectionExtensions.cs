@@ -154,9 +154,7 @@ namespace System.Data.Async
                         // A value of another type is converted to the property type.
                         if (val != DBNull.Value)
                         {
-                            Type pt = Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType;
-                            if (!pt.IsInstanceOfType(val)) val = pt.IsEnum ? Enum.Parse(pt, val.ToString()) : Convert.ChangeType(val, pt, Globalization.CultureInfo.InvariantCulture);
-                            pi.SetValue(t, val, null);
+                            pi.SetValue(t, DbCommandHelper.FromDBValue(val, pi.PropertyType), null);
                         }
                     }
                 }
