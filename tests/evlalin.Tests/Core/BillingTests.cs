@@ -18,7 +18,6 @@ namespace evlalin.Tests.Core
         public async Task ABatchLocksClosedOrdersAndSavesThemBilled()
         {
             var access = await m_Server.LoginAsync();
-            await CoreRows.InitTzAsync(access);
             await access.Insert(new eWorkOrder { WorkOrderID = 2001, StoreName = "Acme", Status = WorkOrderStatus.Closed.ToString() });
             await access.Insert(new eWorkOrderLine { WorkOrderID = 2001, LineNumber = 1, Status = "Closed", CompleteTime = DateTime.UtcNow.AddDays(-4) });
             var closed = new WorkOrder(access);

@@ -22,7 +22,6 @@ namespace evlalin.Tests.Core
         /// </summary>
         async Task<Contract> SavedContractAsync(Access access)
         {
-            await CoreRows.InitTzAsync(access);
             if ((await access.ReadWhere<eStore>("StoreID = 40")).Count == 0)
             {
                 await access.Insert(new eStore { StoreID = 40, StoreName = "Acme West", Province = "ON", TaxCodeID = 7 });

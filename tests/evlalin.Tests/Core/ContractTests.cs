@@ -18,7 +18,6 @@ namespace evlalin.Tests.Core
         public async Task CalculatePricesProratesDiscountsTaxesAndSchedulesARevision()
         {
             var access = await m_Server.LoginAsync();
-            await CoreRows.InitTzAsync(access);
             await access.Insert(new eTax { TaxID = 1, TaxName = "GST", TaxRate = 0.05 });
             await access.Insert(new eTax { TaxID = 2, TaxName = "QST", TaxRate = 0.09975 });
             foreach (var (code, tax) in new[] { (10, 1), (10, 2), (11, 1) })

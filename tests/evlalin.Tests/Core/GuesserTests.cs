@@ -33,7 +33,6 @@ namespace evlalin.Tests.Core
         public async Task TimeZoneIsTheMostCommonListedZoneInTheCity()
         {
             var access = await m_Server.LoginAsync();
-            await CoreRows.InitTzAsync(access);
             foreach (var (id, zone) in new[] { (1, "Central Standard Time"), (2, "Central Standard Time"), (3, "Eastern Standard Time"), (4, "Pacific Standard Time"), (5, "Pacific Standard Time"), (6, "Pacific Standard Time") })
                 await access.Insert(new eStore { StoreID = 600 + id, Country = "Canada", Province = "Ontario", City = "Kenora", TimeZone = zone });
 

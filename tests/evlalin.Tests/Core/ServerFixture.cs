@@ -70,9 +70,9 @@ namespace evlalin.Tests.Core
             var access = new HttpCsvAccess(Server.BaseUrl);
             await access.Login(email, password);
             // As the app does after its login: work orders and reports convert times through Tz,
-            // which knows the zone the users' rows name.
-            if (!Tz.Initialized)
-                await CoreRows.InitTzAsync(access);
+            // which knows the zone the users' rows name. Tz is process-wide, and an earlier test
+            // (the app's login among them) may have loaded it from another server.
+            await CoreRows.InitTzAsync(access);
             return access;
         }
 

@@ -19,7 +19,6 @@ namespace evlalin.Tests.Core
             var access = await m_Server.LoginAsync();
             if ((await access.ReadAll<eTax>()).Count > 0)
                 return access;
-            await CoreRows.InitTzAsync(access);
             await access.Insert(new eSetting { SettingName = "tx.adminFeeRatio", SettingValue = "0.02" });
             await access.Insert(new eSetting { SettingName = "tx.saasCostRatio", SettingValue = "0.3" });
             await access.Insert(new eTax { TaxID = 1, TaxName = "GST", TaxRate = 0.05 });

@@ -184,7 +184,7 @@ namespace evlalin.Tests.Mobile
             using (var app = new AppDriver(server))
             {
                 // The remark's local time needs the server's time zones.
-                await CoreRows.InitTzAsync(await server.LoginAsync());
+                await server.LoginAsync();
                 var page = OpenParts(app);
                 app.Click("Email");
                 Assert.Equal("Alert: WO-00001001 Parts: This is no part request [Ok]", app.Answer("Ok"));

@@ -66,7 +66,7 @@ namespace evlalin.Tests.Mobile
         /// </summary>
         internal static WorkTasksPage Home(ServerFixture server, AppDriver app, string email = "tech@example.com", string password = "Secret#1")
         {
-            CoreRows.InitTzAsync(server.LoginAsync().GetAwaiter().GetResult()).GetAwaiter().GetResult();
+            server.LoginAsync().GetAwaiter().GetResult();
             app.LogIn(email, password);
             var page = app.WaitForPage<WorkTasksPage>();
             WaitForList(app);
