@@ -19,15 +19,12 @@ namespace evlalin
         }
 
         /// <summary>
-        /// Gets the value of a setting.
+        /// Gets the value of a setting, or null when the setting does not exist (as the app's
+        /// callers read a missing setting: empty).
         /// </summary>
-        /// <exception cref="AppException">Thrown when the setting does not exist.</exception>
-        public async Task<string> Get(string name)
+        public Task<string> Get(string name)
         {
-            var value = await GetNoThrow(name);
-            if (value == null)
-                throw new AppException("Setting {0} is not configured.", name);
-            return value;
+            return GetNoThrow(name);
         }
 
         /// <summary>
@@ -36,6 +33,18 @@ namespace evlalin
         public async Task<string> GetNoThrow(string name)
         {
             return (await m_access.Read<eSetting>("*", "[SettingName] = {0}", "", name)).FirstOrDefault()?.SettingValue;
+        }
+
+        /// <summary>
+        /// Gets the value of a setting that must exist.
+        /// </summary>
+        /// <exception cref="AppException">Thrown when the setting does not exist.</exception>
+        private async Task<string> GetRequired(string name)
+        {
+            var value = await GetNoThrow(name);
+            if (value == null)
+                throw new AppException("Setting {0} is not configured.", name);
+            return value;
         }
 
         /// <summary>
@@ -53,7 +62,7 @@ namespace evlalin
         /// <exception cref="AppException">Thrown when the setting does not exist or is not a number.</exception>
         public async Task<decimal> GetDecimal(string name)
         {
-            var text = await Get(name);
+            var text = await GetRequired(name);
             if (!decimal.TryParse(text, NumberStyles.Number, CultureInfo.InvariantCulture, out var value))
                 throw new AppException("Setting {0} is not a number: {1}", name, text);
             return value;
@@ -65,7 +74,7 @@ namespace evlalin
         /// <exception cref="AppException">Thrown when the setting does not exist or is not a number.</exception>
         public static async Task<double> GetDouble(Access access, string name)
         {
-            var text = await new Config(access).Get(name);
+            var text = await new Config(access).GetRequired(name);
             if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var value))
                 throw new AppException("Setting {0} is not a number: {1}", name, text);
             return value;
