@@ -186,11 +186,11 @@ namespace System.Date
 
         public override Boolean Matches(DateTime dateTime)
         {
-            // Works backward: every date that a rule could have moved onto dateTime is tested
-            // against the base date. The unmoved date itself is not tested.
-            foreach (var preImage in ConvertBackward(dateTime))
+            // Works backward: every date that a rule could have moved onto dateTime, and dateTime
+            // itself, is tested against the base date and must be moved onto dateTime.
+            foreach (var preImage in ConvertBackward(dateTime).Append(dateTime))
             {
-                if (RelativeTo.Matches(preImage))
+                if (RelativeTo.Matches(preImage) && ConvertForward(preImage).Date == dateTime.Date)
                 {
                     return true;
                 }

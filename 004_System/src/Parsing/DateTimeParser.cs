@@ -83,7 +83,7 @@ namespace System.Parsing
             if (Settings.AlwaysApplyUtcOffset || retint.Kind == DateTimeKind.Utc)
             {
                 if (values.TryGetValue(UtcOffset, out int utcOffset))
-                    retint = retint.AddMinutes(utcOffset);
+                    retint = retint.AddMinutes(-utcOffset);
             }
 
             ret = PerformConversions(retint);

@@ -42,6 +42,9 @@ namespace evlalin.Tests.System
             // 1 July 2029 is a Sunday: observed on Monday 2 July; in 2025 (a Tuesday) it stays.
             Assert.True(canadaDay.Matches(new DateTime(2029, 7, 2)));
             Assert.False(canadaDay.Matches(new DateTime(2026, 7, 2)));
+            // The date a year gives matches, moved or not; the Sunday it moves away from does not.
+            Assert.True(canadaDay.Matches(canadaDay.Instantiate(2024, DateTimeKind.Unspecified)));
+            Assert.False(canadaDay.Matches(new DateTime(2029, 7, 1)));
             var christmas = D.Parse("Observed previous Friday if Saturday, next Monday if Sunday 25 December");
             Assert.True(christmas.Matches(new DateTime(2021, 12, 24)));
             Assert.True(christmas.Matches(new DateTime(2022, 12, 26)));
@@ -58,6 +61,11 @@ namespace evlalin.Tests.System
             Assert.True(parser.TryParse("07:30", out dt));
             Assert.Equal(new DateTime(1972, 1, 1, 7, 30, 0), dt);
             Assert.False(parser.TryParse("noon", out _));
+            // A parsed UTC offset is taken off to give UTC.
+            parser.Settings.AddFormat("yyyy-MM-dd HH:mm zzz");
+            parser.Settings.DateTimeKind = DateTimeKind.Utc;
+            Assert.True(parser.TryParse("2024-03-05 14:30 +02:00", out dt));
+            Assert.Equal(new DateTime(2024, 3, 5, 12, 30, 0), dt);
 
             parser.Settings.EmptyToNull = true;
             Assert.True(parser.TryParseNullable(" ", out var none));
