@@ -82,6 +82,8 @@ namespace System.Data
             else if (expression is UnaryExpression)
             {
                 UnaryExpression unary = expression as UnaryExpression;
+                if (unary.NodeType == ExpressionType.Not && CurrentMethod == "Where")
+                    Filter.Append("NOT ");
                 process(unary.Operand);
             }
             else if (expression.NodeType == ExpressionType.Lambda)

@@ -210,6 +210,13 @@ namespace System.Data
                     throw new Exception(string.Format("non-lambda expression provided to method {0}", methodCall.Method.Name));
                 }
 
+                // Sort calls are read as they are walked, so the sort keeps the order of the calls.
+                if (methodCall.Method.Name.StartsWith("OrderBy") || methodCall.Method.Name.StartsWith("ThenBy"))
+                {
+                    OrderByClause.Add(new OrderingNode(!methodCall.Method.Name.EndsWith("Descending"), ExpressionReader.ReadLambdaExpression(lambda)));
+                    continue;
+                }
+
                 List<LambdaExpression> lambdas;
                 if (!Calls.TryGetValue(methodCall.Method.Name, out lambdas))
                 {
@@ -219,8 +226,6 @@ namespace System.Data
                 lambdas.Add(lambda);
             }
 
-            // Calls are grouped by method name, so OrderBy and ThenBy entries end up in the sort
-            // list in dictionary key order rather than strictly in query order.
             ReadAllCalls();
 
             // Method parameters are read in the reverse order from how they
@@ -240,10 +245,6 @@ namespace System.Data
                 {
                     case "Where" : ReadWhere(Calls[methodName]); break;
                     case "GroupBy" : ReadGroupBy(Calls[methodName]); break;
-                    case "OrderBy" :
-                    case "ThenBy" : ReadOrderBy(Calls[methodName], true); break;
-                    case "OrderByDescending" :
-                    case "ThenByDescending" : ReadOrderBy(Calls[methodName], false); break;
                      case "Select" : ReadSelect(Calls[methodName]); break;
                     default: throw new Exception(string.Format("call to method `{0}' not supported", methodName));
                 }
@@ -266,14 +267,6 @@ namespace System.Data
             foreach (var lambdaExpression in lambdaExpressions)
             {
                 GroupByClause.Add(ExpressionReader.ReadLambdaExpression(lambdaExpression));
-            }
-        }
-
-        private void ReadOrderBy(List<LambdaExpression> lambdaExpressions, bool ascending)
-        {
-            foreach (var lambdaExpression in lambdaExpressions)
-            {
-                OrderByClause.Add(new OrderingNode(ascending, ExpressionReader.ReadLambdaExpression(lambdaExpression)));
             }
         }
 

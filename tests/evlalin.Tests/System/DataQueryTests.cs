@@ -15,7 +15,7 @@ namespace evlalin.Tests.System
             conn.Open();
             conn.Execute(DataAccessTests.Table);
             conn.Insert(new eTestRow { Id = 1, Name = "a", Count = 5 }, new eTestRow { Id = 2, Name = "b", Count = 1 },
-                new eTestRow { Id = 3, Count = 9 }, new eTestRow { Id = 4, Name = "d", Count = 7 });
+                new eTestRow { Id = 3, Count = 9 }, new eTestRow { Id = 4, Name = "d", Count = 7, Done = true });
             var provider = new DataQueryProvider { Connection = conn };
 
             int min = 2;
@@ -24,6 +24,7 @@ namespace evlalin.Tests.System
             Assert.Equal(new[] { 4, 1 }, query.ToDbList().Select(r => r.Id));
             Assert.Equal(new[] { 4, 1 }, (await query.ToDbListAsync()).Select(r => r.Id));
             Assert.Equal(new[] { 2 }, provider.Query<eTestRow>().Where(r => r.Name == "b").ToDbList().Select(r => r.Id));
+            Assert.Equal(new[] { 1, 3 }, provider.Query<eTestRow>().Where(r => !r.Done && r.Count > min).ToDbList().Select(r => r.Id));
         }
 
         [Fact]
@@ -48,12 +49,13 @@ namespace evlalin.Tests.System
             var provider = new DataQueryProvider();
             int min = 3;
             long big = 5;
-            var q = provider.Query<eTestRow>().Where(r => r.Count > min && r.Id < big).OrderBy(r => r.Name).Select(r => r.Id).Take(4);
+            var q = provider.Query<eTestRow>().Where(r => r.Count > min && r.Id < big).OrderBy(r => r.Name).ThenBy(r => r.Count).ThenByDescending(r => r.When).ThenBy(r => r.Id)
+                .Select(r => r.Id).Take(4);
             var s = DataQuerySqlStatement2.Parse(q.Expression);
             Assert.Equal("(([Count] > {0}) AND ([Id] < {1}))", s.Filter);
             Assert.Equal(new object[] { 3, 5L }, s.Parameters);
             Assert.Equal("[Id]", s.Columns);
-            Assert.Equal("[Name] ASC", s.Sort);
+            Assert.Equal("[Name] ASC,[Count] ASC,[When] DESC,[Id] ASC", s.Sort);
             Assert.Equal(4, s.Limit);
         }
     }
