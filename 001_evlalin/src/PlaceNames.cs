@@ -64,14 +64,15 @@ namespace evlalin
         };
 
         /// <summary>
-        /// Gets the usual name of a country given under another name or code (e.g. "USA" gives "United States");
-        /// any other name comes back trimmed, and null stays null.
+        /// Gets the usual name of a country given under another name or code, or in another case (e.g. "USA" and
+        /// "united states" give "United States"); any other name comes back trimmed, and null stays null.
         /// </summary>
         public static string NormalizeCountryName(string country)
         {
             if (country == null) return null;
             country = country.Trim();
-            return CountryAliases.TryGetValue(country, out var name) ? name : country;
+            return CountryAliases.TryGetValue(country, out var name) ? name
+                : CountryAliases.Values.FirstOrDefault(usual => usual.Equals(country, StringComparison.OrdinalIgnoreCase)) ?? country;
         }
 
         /// <summary>

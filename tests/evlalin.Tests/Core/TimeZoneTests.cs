@@ -33,7 +33,8 @@ namespace evlalin.Tests.Core
             Assert.Equal("Eastern Standard Time", TimeZones.GetTimeZone("est5edt").Id);
             Assert.Equal("Pacific Standard Time", TimeZones.Default.Id);
             Assert.Null(TimeZones.GetTimeZone("Mars Standard Time"));
-            Assert.Equal(3, TimeZones.GetTimeZonesForCountry("Canada").Count);
+            Assert.Equal(3, TimeZones.GetTimeZonesForCountry("canada").Count);
+            Assert.True(TimeZones.TryGetTimeZonesForCountry(" united states ", out _));
             Assert.Throws<ArgumentException>(() => TimeZones.GetTimeZonesForCountry("Atlantis"));
         }
     }
