@@ -113,24 +113,21 @@ namespace evlalin
 				return;
 
 			string filter 					 = CRCUtil.FormatIDFilter("StoreID", storeIds);
-			// Only non-deleted rows are read. For a store whose latest version is deleted, the
-			// newest older row can match, and the next version number can then repeat one already
-			// stored.
-			DbList<eStoreInfoProperty> matches = await access.Read<eStoreInfoProperty>("*", "PropertyName={0} AND Deleted=0 AND " + filter, "Version DESC", property.PropertyName);
+			// Deleted rows are read too, so the next version number follows the highest one stored.
+			DbList<eStoreInfoProperty> matches = await access.Read<eStoreInfoProperty>("*", "PropertyName={0} AND " + filter, "Version DESC", property.PropertyName);
 			DbList<eStoreInfoProperty> updates = new DbList<eStoreInfoProperty>();
 
 			foreach (int storeID in storeIds)
 			{
 
-				// Rows are sorted by Version DESC, so the first match is the newest non-deleted
-				// version.
+				// Rows are sorted by Version DESC, so the first match is the newest version.
 				eStoreInfoProperty match = matches.Where(m => m.StoreID == storeID).FirstOrDefault();
 
 				if (match != null)
 				{
 					// Unlike SaveStoreInfoProperties, the comparison here ignores case in the
-					// value and checks the deleted flag not at all.
-					if (!match.PropertyValue.Equals(property.PropertyValue, StringComparison.InvariantCultureIgnoreCase))
+					// value; a deleted latest version is always followed by a new one.
+					if (match.Deleted || !match.PropertyValue.Equals(property.PropertyValue, StringComparison.InvariantCultureIgnoreCase))
 					{
 						eStoreInfoProperty update = property.Clone<eStoreInfoProperty>();
 						update.StoreID = match.StoreID;
