@@ -1282,6 +1282,8 @@ namespace evlalin {
                 }
                 UpdateDetailCost(detail, CostMode.Normal.ToString(), itemcost, string.Empty, 0);
             }
+            if (promotionEndedItem.Count > 0)
+                await InsertToAlertTable(userid, InsertItemPromotionEndAlertContent(promotionEndedItem));
         }
 
         private async Task InsertToAlertTable(int creatingUserID, string content) {

@@ -117,6 +117,28 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ALineWhosePromotionEndedTakesTheItemsCostAndTheSalesPersonIsAlerted()
+        {
+            var access = await SetUpAsync();
+            var scanner = new eItem { ItemID = 41, ItemShortName = "Scanner", PartNumber = "SC-1", UnitPrice = 120m, UnitCostCAD = 80m, TaxCodeID = 11 };
+            await access.Insert(scanner);
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.SalesPersonID = 7;
+            await tx.AddItem(scanner, 1, tx.AddSection().TxSectionID, 0, 0);
+            tx.Details[0].CostMode = CostMode.Promotion.ToString();
+            tx.Details[0].UnitCost = 60m;
+            await tx.Save();
+
+            await tx.UpdateCostInTxDetailFromItem(1);
+            Assert.Equal(("Normal", 80m), (tx.Details[0].CostMode, tx.Details[0].UnitCost));
+            var alert = Assert.Single(await access.ReadWhere<eWebPageNotification>("UserID = {0}", 7));
+            Assert.Equal(("/EditQuotation/" + tx.Tx.TxID, 1), (alert.Page, alert.CreatingUserID));
+            Assert.StartsWith("<tr><td>Scanner</td><td> SC-1 </td>", alert.Content);
+        }
+
+        [Fact]
         public async Task CheckSanityLeavesTheSaasOutOfTheTotalAndCatchesATotalThatKeepsTheTransactionDiscount()
         {
             var access = await SetUpAsync();
