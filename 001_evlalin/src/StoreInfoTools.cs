@@ -113,25 +113,29 @@ namespace evlalin
 				return;
 
 			string filter 					 = CRCUtil.FormatIDFilter("StoreID", storeIds);
-			// Deleted rows are read too, so the next version number follows the highest one stored.
-			DbList<eStoreInfoProperty> matches = await access.Read<eStoreInfoProperty>("*", "PropertyName={0} AND " + filter, "Version DESC", property.PropertyName);
+			// Only non-deleted rows are matched; the next version number follows the highest one
+			// stored, deleted or not.
+			DbList<eStoreInfoProperty> matches = await access.Read<eStoreInfoProperty>("*", "PropertyName={0} AND Deleted=0 AND " + filter, "Version DESC", property.PropertyName);
+			DbList<eStoreInfoProperty> stored  = await access.Read<eStoreInfoProperty>("StoreID, Version", "PropertyName={0} AND " + filter, "", property.PropertyName);
 			DbList<eStoreInfoProperty> updates = new DbList<eStoreInfoProperty>();
 
 			foreach (int storeID in storeIds)
 			{
 
-				// Rows are sorted by Version DESC, so the first match is the newest version.
+				// Rows are sorted by Version DESC, so the first match is the newest non-deleted
+				// version.
 				eStoreInfoProperty match = matches.Where(m => m.StoreID == storeID).FirstOrDefault();
+				int nextVersion = stored.Where(m => m.StoreID == storeID).Select(m => m.Version).DefaultIfEmpty(0).Max() + 1;
 
 				if (match != null)
 				{
 					// Unlike SaveStoreInfoProperties, the comparison here ignores case in the
-					// value; a deleted latest version is always followed by a new one.
-					if (match.Deleted || !match.PropertyValue.Equals(property.PropertyValue, StringComparison.InvariantCultureIgnoreCase))
+					// value and checks the deleted flag not at all.
+					if (!match.PropertyValue.Equals(property.PropertyValue, StringComparison.InvariantCultureIgnoreCase))
 					{
 						eStoreInfoProperty update = property.Clone<eStoreInfoProperty>();
 						update.StoreID = match.StoreID;
-						update.Version = match.Version + 1;
+						update.Version = nextVersion;
 
 						updates.Add(update);
 					}
@@ -139,7 +143,7 @@ namespace evlalin
 				else
 				{
 					eStoreInfoProperty update = property.Clone<eStoreInfoProperty>();
-					update.Version = 1;
+					update.Version = nextVersion;
 					update.StoreID = storeID;
 
 					updates.Add(update);

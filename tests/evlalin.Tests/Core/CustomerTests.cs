@@ -54,7 +54,7 @@ namespace evlalin.Tests.Core
             Assert.Equal(("9999", 2), (Assert.Single(properties).PropertyValue, properties[0].Version));
 
             // Wifi's latest version at store 5 is deleted: the next one follows it, and store 6 gets its first.
-            await StoreInfoTools.SaveStoreInfoMultiStore(access, new eStoreInfoProperty { PropertyName = "Wifi", PropertyValue = "guest" }, new List<int> { 5, 6 });
+            await StoreInfoTools.SaveStoreInfoMultiStore(access, new eStoreInfoProperty { PropertyName = "Wifi", PropertyValue = "staff" }, new List<int> { 5, 6 });
             Assert.Equal(3, (await StoreInfoTools.GetStoreInfoPropertiesForStore(access, 5)).Single(p => p.PropertyName == "Wifi").Version);
             Assert.Equal(1, Assert.Single(await StoreInfoTools.GetStoreInfoPropertiesForStore(access, 6)).Version);
         }
