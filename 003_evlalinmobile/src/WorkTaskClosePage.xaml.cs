@@ -83,11 +83,11 @@ namespace evlalin.mobile
 
 				await CloseData.Create();
 
-				if (CloseData.CloseType == nameof(SybenoCloseLineDialog))
+				if (CloseData.CloseType == "SybenoCloseLineDialog")
 				{
 					c_sybeno.IsVisible = true;
 				}
-				else if (CloseData.CloseType == nameof(RalsarexCloseLineDialog))
+				else if (CloseData.CloseType == "RalsarexCloseLineDialog")
 				{
 					c_ralsarex.IsVisible = true;
 				}
@@ -259,7 +259,7 @@ namespace evlalin.mobile
 		{
 			// Close mode only drives the buttons for that close type. Incomplete allows only
 			// Suspend; any other mode allows only Complete and clears the incomplete reason.
-			if (CloseData.CloseType != nameof(RalsarexCloseLineDialog)) return;
+			if (CloseData.CloseType != "RalsarexCloseLineDialog") return;
 
 			if (CloseData.CloseInfo.CloseMode == "Incomplete")
 			{
