@@ -36,13 +36,13 @@ namespace evlalin.Tests.Core
         {
             Directory.CreateDirectory(m_Dir);
             File.WriteAllText(Path.Combine(m_Dir, "seed.xml"), Seed.Replace("</Seed>", rows + "</Seed>"));
-            Server = Program.Start(new[] { "--db", Path.Combine(m_Dir, "test.db"), "--seed", Path.Combine(m_Dir, "seed.xml"),
-                "--mail", Path.Combine(m_Dir, "mail"), "--storage", Path.Combine(m_Dir, "storage") }.Concat(options).ToArray());
+            Server = Program.Start(options.Concat(new[] { "--db", Path.Combine(m_Dir, "test.db"), "--seed", Path.Combine(m_Dir, "seed.xml"),
+                "--mail", Path.Combine(m_Dir, "mail"), "--storage", Path.Combine(m_Dir, "storage") }).ToArray());
         }
 
         /// <summary>
         /// A server with these rows besides the usual ones, started with these options (e.g.
-        /// "--version", "7.0").
+        /// "--version", "7.0"; "--seed", ReadmeSeed for the README's rows instead).
         /// </summary>
         public static ServerFixture Start(string rows, params string[] options)
         {
@@ -59,6 +59,11 @@ namespace evlalin.Tests.Core
         }
 
         public Server Server { get; }
+
+        /// <summary>
+        /// The README's example rows, stubs/EvlalinServer/seed.xml.
+        /// </summary>
+        public static string ReadmeSeed => Path.GetFullPath(Path.Combine(global::System.AppContext.BaseDirectory, "../../../../../stubs/EvlalinServer/seed.xml"));
 
         /// <summary>
         /// Where the server writes the mail it sends.

@@ -16,10 +16,13 @@ namespace evlalin.Tests.Mobile
   <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='0' />
 ";
 
+        /// <summary>
+        /// On the README's rows, where Tina's team is only her.
+        /// </summary>
         [Fact]
         public void StartCarryingTheKeyThenStoreIt()
         {
-            using (var server = ServerFixture.Start(Rows))
+            using (var server = ServerFixture.Start("", "--seed", ServerFixture.ReadmeSeed))
             using (var app = new AppDriver(server))
             {
                 app.LogIn();
@@ -42,6 +45,10 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => page.FindByName<Label>("c_status").Text == "Stored", "the key stored");
                 Assert.Equal((1, false, false), Audit(server));
                 Assert.Equal("Locker", server.Query("SELECT Storage FROM eKeyAudit").Rows[0]["Storage"]);
+                app.Click("View Tech Key Status");
+                app.WaitForPage<TechKeyStatusPage>();
+                var list = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => Keys(list) == "Tina Tech: Locker", "the team's keys");
             }
         }
 

@@ -16,11 +16,11 @@ namespace evlalin.Tests.Mobile
     public class SessionTests
     {
         /// <summary>
-        /// Tina (user 1) and Sam (user 2) are technicians; Sam has a page request pending.
+        /// Tina (user 1) and Sam (user 2) are technicians; Sam has a page request pending. No
+        /// customer is hidden from Home (no mobile.workOrder.hiddenCustomers setting).
         /// </summary>
         const string Rows = @"<eTechnician UserID='1' Status='Active' ReportLocation='true' />
   <eTechnician UserID='2' Status='Active' />
-  <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='0' />
   <eSetting SettingName='mapping.locationReportingInterval' SettingValue='1' />
   <eWorkOrderPageRequest GUID='5d1f0a52-7b6a-4c1e-9f3e-2a4b8c6d0e11' WorkOrderID='1001' ReceiverID='2' SenderID='1' Status='Pending' EntryTime='2026-01-05 10:00:00' />
 ";
@@ -37,7 +37,8 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(0, App.UserID);
 
                 app.LogIn("tech@example.com", "Secret#1");
-                app.WaitForPage<WorkTasksPage>();
+                var home = app.WaitForPage<WorkTasksPage>();
+                app.WaitUntil(() => home.WorkTaskData.WorkTasks?.SingleOrDefault()?.WorkOrderID == 1001, "Home's list");
                 Assert.Equal(1, App.UserID);
                 Assert.Equal("Tina Tech", App.Tech.UserName);
                 Assert.False(string.IsNullOrEmpty(App.Access.Token));
