@@ -158,6 +158,8 @@ namespace evlalin.mobile
     }
     async Task GoToLoginPage()
     {
+      // Nobody is signed in any more, so the location service reports no one's location.
+      App.UserID = 0;
       // The login item is made visible before navigating, so the "//Login" route can be shown.
       AddLoginEntry();
       await Shell.Current.GoToAsync("//Login");

@@ -65,11 +65,13 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("Confirm: LANSARA Mobile: Do you want to logout? [Yes/No]", app.Answer("Yes"));
                 app.WaitForPage<LoginPage>();
                 Assert.True(app.Run(() => Shell.Current.Items[0].IsVisible));
+                Assert.Equal(0, App.UserID);
 
                 app.LogIn("tech@example.com", "Secret#1");
                 app.WaitForPage<WorkTasksPage>();
                 app.Tap("Logout");
                 app.WaitForPage<LoginPage>();
+                Assert.Equal(0, App.UserID);
             }
         }
 
@@ -99,6 +101,12 @@ namespace evlalin.Tests.Mobile
                 Assert.InRange(gap.TotalSeconds, 0.95, 2.5);
                 var notifications = (NotificationManager)app.Activity.GetSystemService(Context.NotificationService);
                 Assert.StartsWith("Updated At: ", notifications.ActiveNotifications[LocationService.SERVICE_RUNNING_NOTIFICATION_ID].ContentText);
+
+                app.Tap("Logout");
+                app.WaitForPage<LoginPage>();
+                var loggedOut = DateTime.UtcNow;
+                Thread.Sleep(2500);
+                Assert.DoesNotContain(server.Query(sql).Rows.Cast<global::System.Data.DataRow>(), r => (DateTime)r["Time"] > loggedOut);
             }
         }
     }
