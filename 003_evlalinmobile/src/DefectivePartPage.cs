@@ -100,7 +100,7 @@ namespace evlalin.mobile
             ShowItem();
 
             // Choosing from the list always replaces the serial number, even with an empty one.
-            c_sn.Text = e.SerialNumber;
+            c_sn.Text = e.SerialNumber ?? "";
         }
 
         void ShowItem()

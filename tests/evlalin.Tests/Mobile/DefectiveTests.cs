@@ -101,6 +101,18 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => Shown(app).EndsWith("; 5 Receipt printer Tina Tech"), "the part declared");
                 var row = server.Query("SELECT * FROM eDefective WHERE DefectiveID = 5 AND Defect = 'Paper jam'").Rows[0];
                 Assert.Equal("1 SN-9 1 1 1001 Queued 30 0", string.Join(" ", new[] { "StockItemID", "SerialNumber", "Quantity", "UserID", "WorkOrderID", "Status", "SourceWarehouseID", "DefectiveReturnID" }.Select(c => row[c])));
+
+                // A part picked that has no serial number is declared with none.
+                app.Tap(null);
+                page = app.WaitForPage<DefectivePartPage>();
+                app.FindPart("paper", "Paper roll");
+                app.WaitUntil(() => page.Item != null, "the part");
+                defect = app.Find<Editor>(e => e.Placeholder == "Defect").Single();
+                app.Run(() => defect.Text = "Torn");
+                app.Click("OK");
+                app.WaitForPage<DefectivePartsPage>();
+                app.WaitUntil(() => Shown(app).EndsWith("; 6 Paper roll Tina Tech"), "the part without serial declared");
+                Assert.Empty(server.Query("SELECT SerialNumber FROM eDefective WHERE DefectiveID = 6").Rows[0][0].ToString());
             }
         }
     }
