@@ -6,7 +6,8 @@ using Xamarin.Forms.Xaml;
 namespace evlalin.mobile
 {
     /// <summary>
-    /// Lists the open inventory counts; the chosen one is counted or its result posted.
+    /// Lists the open inventory counts; the chosen one is counted, the user's count of it ended, or
+    /// its result posted.
     /// </summary>
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class InventoryCountBatchPage : ContentPage
@@ -67,6 +68,34 @@ namespace evlalin.mobile
                 }
 
                 await Navigation.PushAsync(page);
+            }
+            catch (Exception ex)
+            {
+                await App.ShowMessage(ex, Title);
+            }
+        }
+
+        /// <summary>
+        /// Ends the user's open sub-count, so that the count can be posted.
+        /// </summary>
+        async void OnEnd(object sender, EventArgs e)
+        {
+            try
+            {
+                var count = GetSelectedCount();
+                var manager = new InventoryCountManager((Access)App.Access);
+
+                using (new InProgress(this))
+                {
+                    var batch = await manager.GetActiveSubCount(count.InventoryCountID, App.UserID);
+                    if (batch == null)
+                    {
+                        throw new AppException("You have no open count to end");
+                    }
+                    await manager.EndInventoryCountDetail(batch.InventoryCountDetailID);
+                }
+
+                await App.ShowMessage("Count ended", Title);
             }
             catch (Exception ex)
             {

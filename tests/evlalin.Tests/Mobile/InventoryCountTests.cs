@@ -23,7 +23,7 @@ namespace evlalin.Tests.Mobile
 ";
 
         [Fact]
-        public void CountAPartByBarcodeThenZeroOutAnUncountedOne()
+        public void CountAPartByBarcodeZeroOutAnUncountedOneThenEndAndPost()
         {
             using (var server = ServerFixture.Start(Rows))
             using (var app = new AppDriver(server))
@@ -62,9 +62,23 @@ namespace evlalin.Tests.Mobile
                 var list = app.Find<CollectionView>().Single();
                 app.WaitUntil(() => ItemNames(list).SequenceEqual(new[] { "Receipt printer" }), "the cable to leave the list");
 
+                // Tina ends her sub-count, so that the count posts.
+                app.Back();
+                app.WaitForPage<InventoryCountBatchPage>();
+                Pick(app, "Van 1", "Van 1");
+                app.Click("End");
+                Assert.Equal("Alert: Inventory Count: Count ended [Ok]", app.Answer("Ok"));
+                app.Click("Result");
+                app.WaitForPage<InventoryCountResultPage>();
+                var results = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => results.ItemsSource != null, "the result");
+                app.Click("Post");
+                Assert.Equal("Confirm: Inventory Count: Post inventory count? [Yes/No]", app.Answer("Yes"));
+                Assert.Equal("Alert: Inventory Count: Posted [Ok]", app.Answer("Ok"));
+
                 var txs = server.Query("SELECT d.UserID, d.EndTime, t.StockItemID, t.Count, t.FromDevice FROM eInventoryCountTx t JOIN eInventoryCountDetail d USING (InventoryCountDetailID) WHERE d.InventoryCountID = 1 ORDER BY t.InventoryCountTxID")
                     .Rows.Cast<global::System.Data.DataRow>().Select(r => (Id(r["UserID"]), r["EndTime"] is global::System.DBNull, Id(r["StockItemID"]), global::System.Convert.ToDouble(r["Count"]), (string)r["FromDevice"]));
-                Assert.Equal(new[] { (1, true, 2, 38d, "Mobile"), (1, true, 3, 0d, "Mobile") }, txs);
+                Assert.Equal(new[] { (1, false, 2, 38d, "Mobile"), (1, false, 3, 0d, "Mobile") }, txs);
             }
         }
 
