@@ -16,11 +16,11 @@ namespace evlalin.Tests.Mobile
     public class SessionTests
     {
         /// <summary>
-        /// Tina (user 1) and Sam (user 2) are technicians; Sam has a page request pending.
+        /// Tina (user 1) and Sam (user 2) are technicians; Sam has a page request pending. No
+        /// customer is hidden from Home (no mobile.workOrder.hiddenCustomers setting).
         /// </summary>
         const string Rows = @"<eTechnician UserID='1' Status='Active' ReportLocation='true' />
   <eTechnician UserID='2' Status='Active' />
-  <eSetting SettingName='mobile.workOrder.hiddenCustomers' SettingValue='0' />
   <eSetting SettingName='mapping.locationReportingInterval' SettingValue='1' />
   <eWorkOrderPageRequest GUID='5d1f0a52-7b6a-4c1e-9f3e-2a4b8c6d0e11' WorkOrderID='1001' ReceiverID='2' SenderID='1' Status='Pending' EntryTime='2026-01-05 10:00:00' />
 ";
@@ -37,7 +37,8 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(0, App.UserID);
 
                 app.LogIn("tech@example.com", "Secret#1");
-                app.WaitForPage<WorkTasksPage>();
+                var home = app.WaitForPage<WorkTasksPage>();
+                app.WaitUntil(() => home.WorkTaskData.WorkTasks?.SingleOrDefault()?.WorkOrderID == 1001, "Home's list");
                 Assert.Equal(1, App.UserID);
                 Assert.Equal("Tina Tech", App.Tech.UserName);
                 Assert.False(string.IsNullOrEmpty(App.Access.Token));
@@ -64,11 +65,13 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal("Confirm: LANSARA Mobile: Do you want to logout? [Yes/No]", app.Answer("Yes"));
                 app.WaitForPage<LoginPage>();
                 Assert.True(app.Run(() => Shell.Current.Items[0].IsVisible));
+                Assert.Equal(0, App.UserID);
 
                 app.LogIn("tech@example.com", "Secret#1");
                 app.WaitForPage<WorkTasksPage>();
                 app.Tap("Logout");
                 app.WaitForPage<LoginPage>();
+                Assert.Equal(0, App.UserID);
             }
         }
 
@@ -98,6 +101,12 @@ namespace evlalin.Tests.Mobile
                 Assert.InRange(gap.TotalSeconds, 0.95, 2.5);
                 var notifications = (NotificationManager)app.Activity.GetSystemService(Context.NotificationService);
                 Assert.StartsWith("Updated At: ", notifications.ActiveNotifications[LocationService.SERVICE_RUNNING_NOTIFICATION_ID].ContentText);
+
+                app.Tap("Logout");
+                app.WaitForPage<LoginPage>();
+                var loggedOut = DateTime.UtcNow;
+                Thread.Sleep(2500);
+                Assert.DoesNotContain(server.Query(sql).Rows.Cast<global::System.Data.DataRow>(), r => (DateTime)r["Time"] > loggedOut);
             }
         }
     }
