@@ -1,8 +1,11 @@
 // Stands in for an Android phone running the app: it launches MainActivity (see Host), prints each
-// page the app shows as it changes, and answers the app's dialogs with the lines it reads from
-// standard input. End of input or Ctrl-C stops it.
+// page the app shows (and what is on it) as it changes, and takes the lines it reads from standard
+// input as the user's answers to the app's dialogs or, when none waits, as touches on the screen
+// (see Screen). End of input or Ctrl-C stops it.
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.OS;
@@ -21,6 +24,15 @@ namespace AndroidHost
     {
         public static void Main(string[] args)
         {
+            Run(args, Console.In, Console.Out);
+        }
+
+        /// <summary>
+        /// Runs the phone with the user's lines read from input and the screen printed to output,
+        /// until input ends.
+        /// </summary>
+        public static void Run(string[] args, TextReader input, TextWriter output)
+        {
             string Option(string name, string fallback)
             {
                 var i = Array.IndexOf(args, name);
@@ -31,48 +43,84 @@ namespace AndroidHost
             var position = Option("--position", null)?.Split(',');
             if (position != null)
                 Geolocation.Position = new Location(double.Parse(position[0], CultureInfo.InvariantCulture), double.Parse(position[1], CultureInfo.InvariantCulture));
+            output = TextWriter.Synchronized(output);
 
-            // The user: each line answers the dialog on screen (a page's dialog, else the next of
-            // the app's UserDialogs).
-            var ended = new ManualResetEventSlim();
-            new Thread(() =>
-            {
-                string line;
-                while ((line = Console.ReadLine()) != null)
-                {
-                    try
-                    {
-                        if (PageDialog.Current != null)
-                            PageDialog.Current.Answer(line);
-                        else
-                            Acr.UserDialogs.UserDialogs.Answer(line);
-                    }
-                    catch (ArgumentException e)
-                    {
-                        Console.WriteLine(e.Message);
-                    }
-                }
-                ended.Set();
-            }) { IsBackground = true }.Start();
-
-            // The screen: prints the page shown whenever it or its title changes.
+            // The screen: prints the page shown, and what it shows, whenever it or its title changes.
             var handler = new Handler(Looper.MainLooper);
             string shown = null;
-            Action watch = null;
-            watch = () =>
+            void ShowPage()
             {
                 var page = Host.CurrentPage;
                 var text = page == null ? null : $"[page] {page.GetType().Name} \"{page.Title}\"";
                 if (text != shown && text != null)
-                    Console.WriteLine(text);
+                {
+                    output.WriteLine(text);
+                    foreach (var shows in Screen.Show(page))
+                        output.WriteLine(shows);
+                }
                 shown = text;
+            }
+            Action watch = null;
+            watch = () =>
+            {
+                ShowPage();
                 handler.PostDelayed(watch, 100);
             };
             handler.Post(watch);
 
             // The launch may wait for an answer (an alert at start), so it runs beside the input.
             var launch = Task.Run(() => Host.Launch(api, Option("--report", api), Option("--update", api)));
-            ended.Wait();
+
+            // The user: each line answers the dialog on screen (a page's dialog, else one of the
+            // app's UserDialogs), or else touches the page on screen.
+            int answered;
+            lock (Acr.UserDialogs.UserDialogs.Shown)
+                answered = Acr.UserDialogs.UserDialogs.Shown.Count;
+            // The user waits (at most 30 seconds) for the app to start and to settle, its loading
+            // indicator gone and its main thread idle, unless a dialog waits; and looks at the page.
+            void Settle()
+            {
+                var end = DateTime.UtcNow.AddSeconds(30);
+                while (PageDialog.Current == null && answered == Acr.UserDialogs.UserDialogs.Shown.Count && (!launch.IsCompleted || Acr.UserDialogs.UserDialogs.IsLoading || !Looper.MainLooper.WaitUntilIdle(TimeSpan.Zero)) && DateTime.UtcNow < end)
+                    Thread.Sleep(50);
+                if (launch.IsCompletedSuccessfully)
+                    Host.Instrumentation.RunOnMainSync(ShowPage);
+            }
+
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                Settle();
+                try
+                {
+                    if (PageDialog.Current != null)
+                        PageDialog.Current.Answer(line);
+                    else if (answered < Acr.UserDialogs.UserDialogs.Shown.Count)
+                    {
+                        answered++;
+                        Acr.UserDialogs.UserDialogs.Answer(line);
+                    }
+                    else
+                    {
+                        // What the line names may be still on its way to the screen: the user looks
+                        // for it for up to 5 seconds.
+                        string[] reply = null;
+                        for (var end = DateTime.UtcNow.AddSeconds(5); ; Thread.Sleep(100))
+                        {
+                            Host.Instrumentation.RunOnMainSync(() => reply = Screen.Touch(line, launch.IsCompletedSuccessfully ? launch.Result : null).Where(t => t != null).ToArray());
+                            if (reply.FirstOrDefault()?.StartsWith(Screen.NotOnScreen) != true || DateTime.UtcNow > end)
+                                break;
+                        }
+                        foreach (var text in reply)
+                            output.WriteLine(text);
+                    }
+                }
+                catch (ArgumentException e)
+                {
+                    output.WriteLine(e.Message);
+                }
+            }
+            Settle();
             if (launch.IsCompletedSuccessfully)
             {
                 Host.Instrumentation.RunOnMainSync(launch.Result.Finish);

@@ -265,13 +265,22 @@ namespace evlalin.Tests.Mobile
             }
             finally
             {
-                Looper.MainLooper.Quit();
-                Application.Current = null;
-                App.ReportLocationRunning = false;
-                App.UserID = 0;
-                App.Tech = null;
+                EndProcess();
                 Directory.Delete(m_Root, true);
             }
+        }
+
+        /// <summary>
+        /// What ends with the app's process: the main Looper stops (with the services on it), and
+        /// the app's static state goes.
+        /// </summary>
+        public static void EndProcess()
+        {
+            Looper.MainLooper.Quit();
+            Application.Current = null;
+            App.ReportLocationRunning = false;
+            App.UserID = 0;
+            App.Tech = null;
         }
 
         /// <summary>

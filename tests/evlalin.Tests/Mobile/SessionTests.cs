@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Android.App;
@@ -69,6 +70,29 @@ namespace evlalin.Tests.Mobile
                 app.WaitForPage<WorkTasksPage>();
                 app.Tap("Logout");
                 app.WaitForPage<LoginPage>();
+            }
+        }
+
+        [Fact]
+        public void HostsUserLogsInAndOpensATaskByTouchingTheScreen()
+        {
+            using (var server = ServerFixture.Start(Rows.Replace("ReportLocation='true'", "")))
+            {
+                var output = new StringWriter();
+                FileSystem.RootDirectory = Path.Combine(Path.GetTempPath(), "evlalin-phone-" + Guid.NewGuid().ToString("N"));
+                try
+                {
+                    AndroidHost.Program.Run(new[] { "--api", server.Server.BaseUrl }, new StringReader("type Email tech@example.com\ntype Password Secret#1\ntap Login\ntap 00001001\n"), output);
+                }
+                finally
+                {
+                    AppDriver.EndProcess();
+                    Directory.Delete(FileSystem.RootDirectory, true);
+                }
+                var printed = output.ToString();
+                Assert.StartsWith("[page] LoginPage \"\"\n  title: \n  label: CRC Mobile 6.0\n  field Email: \n  field Password: \n  button: Login\n", printed);
+                Assert.Contains("\n[page] WorkTasksPage \"Work Tasks\"\n", printed);
+                Assert.Contains("\n[page] WorkTaskDetailPage \"WO-00001001 Details\"\n  title: WO-00001001 Details\n", printed);
             }
         }
 
