@@ -28,12 +28,12 @@ namespace evlalin.Tests.Mobile
 ";
 
         /// <summary>
-        /// Puts task 1001-1 in TroubleShooting with that major code, logs in and finds the task by
-        /// its number in Home's search box (as tasks past Dispatched are found).
+        /// Puts task 1001-1 on site (TroubleShooting) with that major code, logs in and finds the
+        /// task by its number in Home's search box (as tasks past Arrived are found).
         /// </summary>
         internal static void FindTroubleShootingTask(ServerFixture server, AppDriver app, int majorCode = 0)
         {
-            server.Query("UPDATE eWorkOrderLine SET ProgressStatus = 'TroubleShooting', SCMajorID = {0}, ArrivalTime = '2026-01-05 15:00:00' WHERE WorkOrderID = 1001", majorCode);
+            server.Query("UPDATE eWorkOrderLine SET SCMajorID = {0}, ArrivalTime = '2026-01-05 15:00:00' WHERE WorkOrderID = 1001", majorCode);
             app.LogIn();
             var home = app.WaitForPage<WorkTasksPage>();
             app.Run(() =>

@@ -30,10 +30,9 @@ namespace evlalin.Tests.Mobile
                 var detail = Open(app, Home(server, app), 1004, 2);
                 app.Click("BACK");
                 Assert.Equal("Confirm: Work Order: Remove dispatch time [Yes/No]", app.Answer("Yes"));
-                var line = Line(server, app, 1004, 2, r => r["DispatchTime"] == DBNull.Value);
-                Assert.Equal(("Assigned", "Open"), (line["ProgressStatus"], line["Status"]));
+                Assert.Equal("Open", Line(server, app, 1004, 2, r => r["DispatchTime"] == DBNull.Value)["Status"]);
                 Assert.Equal("*** Task 2. Dispatch time removed by Tina Tech.", Remarks(server, 1004));
-                app.WaitUntil(() => detail.DetailData.Detail.ProgressStatus == "Assigned", "the details refreshed");
+                app.WaitUntil(() => detail.DetailData.Detail.ProgressStatus == "Dispatched", "the details refreshed");
 
                 app.Click("BACK");
                 Assert.Equal("Alert: Work Ordres: There is no progresss to reverse on this task [Ok]", app.Answer("Ok"));
@@ -147,6 +146,16 @@ namespace evlalin.Tests.Mobile
                 var request = server.Query("SELECT * FROM eWorkOrderPageRequest").Rows[0];
                 Assert.Equal((1003L, 1L, 2L, "Pending"), (Convert.ToInt64(request["WorkOrderID"]), Convert.ToInt64(request["ReceiverID"]), Convert.ToInt64(request["SenderID"]), request["Status"]));
                 app.WaitUntil(() => detail.DetailData.Detail.TechnicianID == 1, "the details refreshed");
+
+                app.Back();
+                app.WaitForPage<WorkTasksPage>();
+                app.Tap("Logout");
+                app.LogIn();
+                app.WaitForPage<AcknowledgePage>();
+                app.Tap("Home");
+                page = app.WaitForPage<WorkTasksPage>();
+                app.WaitUntil(() => Ids(page) == "1004/1,1004/2,1003/1,1003/3,1001/1,busy7", "Tina's tasks");
+                Assert.Equal("Dispatched", page.WorkTaskData.WorkTasks[3].ProgressStatus);
             }
         }
 

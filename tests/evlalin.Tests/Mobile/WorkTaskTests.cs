@@ -16,7 +16,7 @@ namespace evlalin.Tests.Mobile
     {
         /// <summary>
         /// Besides the fixture's 1001/1 (Tina's, Dispatched): 1002 for the hidden customer 2, 1003
-        /// at an Acme store with Tina's waiting line, a closed line and Sam's dispatched line; Tina's
+        /// at an Acme store with Tina's dispatched line, a closed line and Sam's dispatched line; Tina's
         /// lunch break (busy now) and an old one; Tina and Sam (user 2) are technicians of team 1.
         /// </summary>
         internal const string Rows = @"<eTechnician UserID='1' Status='Active' />
@@ -32,8 +32,8 @@ namespace evlalin.Tests.Mobile
   <eWorkOrder WorkOrderID='1002' StoreID='2' StoreName='Hidden Store' Status='Open' TimeZone='Eastern Standard Time' Severity='3' />
   <eWorkOrderLine WorkOrderID='1002' LineNumber='1' Status='Open' ProgressStatus='Arrived' TechnicianID='1' />
   <eWorkOrder WorkOrderID='1003' StoreID='1' StoreName='Acme Uptown' Address='20 King St' City='Toronto' Province='ON' Country='CA' Postal='M5H 1A1' Contact='Ann' ContactPhone='555-0111' AltContact='Bob' AltContactPhone='555-0122' Status='Open' TimeZone='Eastern Standard Time' Severity='1' ProblemDescription='No power' />
-  <eWorkOrderLine WorkOrderID='1003' LineNumber='1' Status='Open' ProgressStatus='Waiting' TechnicianID='1' />
-  <eWorkOrderLine WorkOrderID='1003' LineNumber='2' Status='Closed' ProgressStatus='Completed' TechnicianID='1' />
+  <eWorkOrderLine WorkOrderID='1003' LineNumber='1' Status='Open' ProgressStatus='Assigned' TechnicianID='1' />
+  <eWorkOrderLine WorkOrderID='1003' LineNumber='2' Status='Closed' ProgressStatus='Completed' TechnicianID='1' CompleteTime='2026-01-05T16:00:00' />
   <eWorkOrderLine WorkOrderID='1003' LineNumber='3' Status='Open' ProgressStatus='Dispatched' TechnicianID='2' />
   <eBusy BusyID='7' UserID='1' BusyReasonID='1' BusyReason='Lunch' Description='Back soon' StartTime='2026-01-05T17:00:00' DoNotPage='true' />
   <eBusy BusyID='8' UserID='1' BusyReasonID='1' BusyReason='Lunch' StartTime='2025-01-05T17:00:00' EndTime='2025-01-05T18:00:00' />
@@ -172,7 +172,7 @@ namespace evlalin.Tests.Mobile
                 var showHidden = app.Find<CheckBox>().Last();
                 app.Run(() => showHidden.IsChecked = true);
                 WaitForList(app, () => app.Click("Search"));
-                Assert.Equal("1003/3,1002/1,1001/1,busy7", Ids(page));
+                Assert.Equal("1003/1,1003/3,1002/1,1001/1,busy7", Ids(page));
             }
         }
 
@@ -228,44 +228,61 @@ namespace evlalin.Tests.Mobile
             return string.Join(" | ", server.Query("SELECT Content FROM eWorkOrderRemark WHERE WorkOrderID = {0} ORDER BY WorkOrderRemarkID", workOrderID).Rows.Cast<global::System.Data.DataRow>().Select(r => r[0]));
         }
 
+        /// <summary>
+        /// Tina walks the unassigned 1004/1 from Waiting to closed, each step shown as the server
+        /// works it out from the line's technician and times.
+        /// </summary>
         [Fact]
-        public void ActnClaimsDispatchesAndArrivesWithTheEtaAndSingleDispatchChecks()
+        public void ActnClaimsDispatchesArrivesAndClosesATaskWithTheEtaAndSingleDispatchChecks()
         {
             using (var server = ServerFixture.Start(Rows + @"<eEtaChangeNotificationSetting EtaChangeNotificationSettingID='1' AccountNumber='ACME01' />
-  <eWorkOrder WorkOrderID='1004' StoreID='1' StoreName='Acme Uptown' Status='Open' TimeZone='Eastern Standard Time' Severity='2' />
-  <eWorkOrderLine WorkOrderID='1004' LineNumber='1' Status='Open' ProgressStatus='Dispatched' TechnicianID='1' />
-  <eWorkOrderLine WorkOrderID='1004' LineNumber='2' Status='Open' ProgressStatus='Arrived' TechnicianID='1' DispatchTime='2026-01-05T15:00:00' />"))
+  <eWorkOrder WorkOrderID='1004' StoreID='1' StoreName='Acme Uptown' Status='Open' TimeZone='Eastern Standard Time' Severity='2' Eta='2026-01-05T18:00:00' />
+  <eWorkOrderLine WorkOrderID='1004' LineNumber='1' Status='Open' ProgressStatus='Entered' TechnicianID='0' />"))
             using (var app = new AppDriver(server))
             {
                 var page = Home(server, app);
-                Assert.Equal("1004/1,1004/2,1003/1,1001/1,busy7", Ids(page));
                 app.ShowItems();
-                var tasks = page.WorkTaskData.WorkTasks.ToList();
-                app.Click(tasks[0], "ACTN");
+                app.Click(page.WorkTaskData.WorkTasks[0], "ACTN");
                 Assert.Equal("Alert: Work Tasks: Please set ETA first [Ok]", app.Answer("Ok"));
 
-                app.Click(tasks[2], "ACTN");
+                var search = (WorkTaskSearchHander)app.Run(() => Shell.GetSearchHandler(page));
+                WaitForList(app, () => app.Run(() =>
+                {
+                    search.Query = "1004";
+                    ((ISearchHandlerController)search).QueryConfirmed();
+                }));
+                app.ShowItems();
+                var task = page.WorkTaskData.WorkTasks.Single();
+                Assert.Equal("Waiting", task.ProgressStatus);
+                app.Click(task, "ACTN");
                 Assert.Equal("Confirm: Work Order: Assign it to yoursefl? [Yes/No]", app.Answer("Yes"));
-                Assert.Equal("Assigned", Line(server, app, 1003, 1, r => r["ProgressStatus"].ToString() != "Waiting")["ProgressStatus"]);
-                Assert.Equal("*** Task 1. Assigned to Tina Tech", Remarks(server, 1003));
+                app.WaitUntil(() => task.ProgressStatus == "Dispatched", "the task claimed");
+                WaitForList(app, () => app.Click("My WO"));
+                Assert.Equal("1004/1,1003/1,1001/1,busy7", Ids(page));
+                task = page.WorkTaskData.WorkTasks[0];
+                Assert.Equal("Dispatched", task.ProgressStatus);
 
-                app.Click(tasks[3], "ACTN");
+                app.ShowItems();
+                app.Click(task, "ACTN");
                 Assert.Equal("Confirm: Work Order: Dispatch now? [Yes/No]", app.Answer("Yes"));
                 Assert.Equal("Alert: Work Tasks: You have dispatched yourself on other work orders. Please finish them first [Ok]", app.Answer("Ok"));
                 server.Query("UPDATE eTechnician SET AllowMultipleDispatch = 1 WHERE UserID = 1");
-                app.Click(tasks[3], "ACTN");
+                app.Click(task, "ACTN");
                 app.Answer("Yes");
-                Assert.Equal("Dispatched", Line(server, app, 1001, 1, r => r["DispatchTime"] != DBNull.Value)["ProgressStatus"]);
-                Assert.Equal("*** Task 1. Tina Tech dispatched", Remarks(server, 1001));
+                app.WaitUntil(() => task.ProgressStatus == "Arrived", "the task dispatched");
 
-                app.Click(tasks[1], "ACTN");
+                app.Click(task, "ACTN");
                 Assert.Equal("Confirm: Work Order: Arrived on site? [Yes/No]", app.Answer("Yes"));
-                Line(server, app, 1004, 2, r => r["ArrivalTime"] != DBNull.Value);
-                Assert.Equal("*** Task 2. Tina Tech arrived on site", Remarks(server, 1004));
+                app.WaitUntil(() => task.ProgressStatus == "TroubleShooting", "the task arrived");
+                Assert.Equal("*** Task 1. Assigned to Tina Tech | *** Task 1. Tina Tech dispatched | *** Task 1. Tina Tech arrived on site", Remarks(server, 1004));
+                app.WaitUntil(() => server.Server.Api.Notifications.Count(n => n.Contains("1004: TechDispatched") || n.Contains("1004: TechArrivedOnSite")) == 2, "the progress notifications");
+
+                CloseTaskTests.OpenClosePage(app);
+                app.Click("Complete");
+                Assert.Equal("Alert: WO-00001004 Close: Completed [Ok]", app.Answer("Ok"));
+                Assert.Equal("Completed", Line(server, app, 1004, 1, r => (string)r["Status"] == "Closed")["ProgressStatus"]);
                 app.WaitUntil(() => server.Query("SELECT * FROM eMutex").Rows.Count == 0, "the locks released");
-                Assert.True(server.Query("SELECT * FROM eChangeGroup").Rows.Count >= 3);
-                app.WaitUntil(() => server.Server.Api.Notifications.Count(n => n.Contains("1001: TechDispatched") || n.Contains("1004: TechArrivedOnSite")) == 2, "the progress notifications");
-                app.WaitUntil(() => tasks[1].ArrivalTimeLocal != null, "the card refreshed");
+                Assert.True(server.Query("SELECT * FROM eChangeGroup").Rows.Count >= 4);
             }
         }
     }
