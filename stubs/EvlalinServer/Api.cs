@@ -134,7 +134,7 @@ namespace EvlalinServer
         void Login(DbTransaction trans, XElement request, XElement response, string clientDescriptor, string address)
         {
             var now = DateTime.UtcNow;
-            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0} COLLATE NOCASE", request.GetAttrValue<string>("Email")).FirstOrDefault();
+            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0}", request.GetAttrValue<string>("Email")).FirstOrDefault();
             if (user == null || !CheckPassword(trans, user.UserID, request.GetAttrValue<string>("Password")))
                 throw new Exception("Invalid email or password.");
 
@@ -189,7 +189,7 @@ namespace EvlalinServer
         void CreateTemporaryPassword(DbTransaction trans, XElement request)
         {
             var email = request.GetAttrValue<string>("Email");
-            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0} COLLATE NOCASE", email).FirstOrDefault()
+            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0}", email).FirstOrDefault()
                 ?? throw new Exception("No user has this email.");
             const string chars = "ABCDEFGHJKLMNPQRSTUVWXYZabcdefghijkmnopqrstuvwxyz23456789";
             var password = new string(Enumerable.Range(0, 10).Select(i => chars[RandomNumberGenerator.GetInt32(chars.Length)]).ToArray());
@@ -204,7 +204,7 @@ namespace EvlalinServer
 
         void ResetCredentials(DbTransaction trans, XElement request)
         {
-            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0} COLLATE NOCASE", request.GetAttrValue<string>("Email")).FirstOrDefault();
+            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0}", request.GetAttrValue<string>("Email")).FirstOrDefault();
             var credential = user == null ? null : m_Store.ReadList<eUserCredential>(trans, "SELECT * FROM [eUserCredential] WHERE [UserID] = {0}", user.UserID).FirstOrDefault();
             if (credential == null || string.IsNullOrEmpty(credential.VerificationCode) || credential.VerificationCode != request.GetAttrValue<string>("VerificationCode")
                 || !(credential.VerificationExpiry > DateTime.UtcNow))

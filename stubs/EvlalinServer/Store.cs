@@ -22,12 +22,10 @@ namespace EvlalinServer
     {
         static readonly Assembly EntityAssembly = typeof(evlalin.Access).Assembly;
         static readonly Regex TopRegex = new Regex(@"^\s*top\s+(\d+)\s+", RegexOptions.IgnoreCase);
-        static readonly Regex FromRegex = new Regex(@"\bfrom\s+\[?(\w+)\]?", RegexOptions.IgnoreCase);
         static readonly Regex SelectTopRegex = new Regex(@"\bselect\s+top\s+(\d+)\s", RegexOptions.IgnoreCase);
         static readonly Regex IsNullRegex = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase);
         static readonly Regex AnyRegex = new Regex(@"=\s*any\s*\(", RegexOptions.IgnoreCase);
         static readonly Regex AllRegex = new Regex(@"([\w\]\[.]+)\s*=\s*all\s*\(", RegexOptions.IgnoreCase);
-        static readonly Regex SelectStarRegex = new Regex(@"\bselect\s+(?:distinct\s+)?(?:top\s+\d+\s+)?\[(\w+)\]\.\*", RegexOptions.IgnoreCase);
         static readonly Regex DateAddRegex = new Regex(@"\bdateadd\s*\(\s*(year|month|day|hour|minute|second)\s*,", RegexOptions.IgnoreCase);
         static readonly Regex ParenthesizedOperandRegex = new Regex(@"(\bas\s*\(\s*|\b(?:union(?:\s+all)?|except|intersect)\s*)\(\s*select\b", RegexOptions.IgnoreCase);
 
@@ -38,7 +36,18 @@ namespace EvlalinServer
             var fresh = !File.Exists(file);
             Connection = new SqliteConnection("Data Source=" + file);
             Connection.Open();
-            new DbMigration(Connection, null, new Version(1, 0, 0), evlalin.AppContext.Schema).Migrate();
+            // As on SQL Server, text compares case-insensitively (NOCASE on the column serves its keys
+            // and indexes too, which a replaced BINARY does not), and money keeps its fraction: as
+            // REAL a whole amount stays fractional (NUMERIC makes it an integer), and so do its sums.
+            var schema = evlalin.AppContext.Schema;
+            foreach (var column in schema.Tables.SelectMany(t => t.Columns))
+            {
+                if (column.DataType == "money")
+                    column.DataType = "real";
+                if (column.DataType == "ntext" || column.DataType == "nvarchar")
+                    (column.DataType, column.Length) = (column.DataType + (column.Length > 0 ? "(" + column.Length + ")" : "") + " COLLATE NOCASE", 0);
+            }
+            new DbMigration(Connection, null, new Version(1, 0, 0), schema).Migrate();
             // Seed rows go only into a new file, so restarting on the same file keeps its rows.
             if (fresh && seedFile != null)
             {
@@ -218,69 +227,48 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// Free SQL whose rows are an entity's (RowType) is typed by that entity; other SQL is typed by
-        /// what SQLite returns.
+        /// Free SQL answered as CSV with the columns it selects, typed as QueryTable types them.
         /// </summary>
         public string QueryCsv(DbTransaction trans, string sql, object[] parameters)
         {
-            var type = RowType(sql);
-            if (type != null)
-                return (string)Generic(nameof(ReadCsv), type).Invoke(this, new object[] { trans, sql, parameters });
             var ms = new MemoryStream();
-            using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
-            using (var reader = command.ExecuteReader())
+            using (var reader = QueryTable(trans, sql, parameters).CreateDataReader())
                 reader.ReadToCsv(ms);
             return new StreamReader(new MemoryStream(ms.ToArray())).ReadToEnd();
         }
 
         /// <summary>
-        /// The entity that the outer select's FROM names (the first outside parentheses, after any
-        /// WITH's bodies), or that the alias of its <c>SELECT [A].*</c> names (<c>JOIN [eItem] [A]</c>);
-        /// a FROM that names one of the WITH's own tables takes that table's type. Null if none.
-        /// </summary>
-        static Type RowType(string sql)
-        {
-            bool Outer(Match m) => sql.Take(m.Index).Count(c => c == '(') == sql.Take(m.Index).Count(c => c == ')');
-            var from = FromRegex.Matches(sql).FirstOrDefault(Outer) ?? FromRegex.Match(sql);
-            Type type = null;
-            if (from.Success)
-                type = EntityAssembly.GetType("evlalin." + from.Groups[1].Value);
-            var star = SelectStarRegex.Matches(sql).FirstOrDefault(Outer);
-            var alias = star == null ? null : new Regex(@"\[(\w+)\]\s+(?:as\s+)?\[" + Regex.Escape(star.Groups[1].Value) + @"\]", RegexOptions.IgnoreCase)
-                .Matches(sql).FirstOrDefault(Outer);
-            if (alias != null)
-                type = EntityAssembly.GetType("evlalin." + alias.Groups[1].Value) ?? type;
-            var cte = type == null && from.Success ? Regex.Match(sql, @"\[" + Regex.Escape(from.Groups[1].Value) + @"\]\s+as\s*\(", RegexOptions.IgnoreCase) : Match.Empty;
-            if (cte.Success)
-            {
-                int end = cte.Index + cte.Length;
-                for (int depth = 1; depth > 0; end++)
-                    depth += sql[end] == '(' ? 1 : sql[end] == ')' ? -1 : 0;
-                type = RowType(sql.Substring(cte.Index + cte.Length, end - 1 - cte.Index - cte.Length));
-            }
-            return type;
-        }
-
-        /// <summary>
-        /// A DataTable whose columns take their types from the declared column types of the schema
-        /// (datetime, int, money, float, bit …); a computed REAL is taken as decimal, as SQL Server
-        /// sums money into money.
+        /// A DataTable of the columns the SQL selects (a repeated name once, the first), typed as SQL
+        /// Server types them: a column of a table or view by its declared type (datetime, int, money,
+        /// float, bit …); a computed one by all its values: decimal if one is fractional (money is kept
+        /// as REAL, so sums of money are), else int if they are whole, else text.
         /// </summary>
         public DataTable QueryTable(DbTransaction trans, string sql, object[] parameters)
         {
             var table = new DataTable();
             using (var command = Connection.CreateDbCommand(trans, FromTSql(sql), parameters))
-            using (var reader = (SqliteDataReader)command.ExecuteReader())
+            using (var reader = command.ExecuteReader())
             {
-                for (int i = 0; i < reader.FieldCount; i++)
-                    table.Columns.Add(reader.GetName(i), ColumnType(reader.GetDataTypeName(i)));
+                // A statement that selects nothing (UPDATE …) has no schema.
+                var columns = reader.FieldCount == 0 ? null : reader.GetSchemaTable().Rows;
+                var rows = new List<object[]>();
                 while (reader.Read())
                 {
-                    var row = table.NewRow();
-                    for (int i = 0; i < reader.FieldCount; i++)
-                        row[i] = reader.IsDBNull(i) ? DBNull.Value : Coerce(reader.GetValue(i), table.Columns[i].DataType);
-                    table.Rows.Add(row);
+                    rows.Add(new object[reader.FieldCount]);
+                    reader.GetValues(rows[rows.Count - 1]);
                 }
+                var kept = new List<int>();
+                for (int i = 0; i < reader.FieldCount; i++)
+                {
+                    if (table.Columns.Contains(reader.GetName(i)))
+                        continue;
+                    var values = rows.Select(row => row[i]).Where(value => value != DBNull.Value).ToList();
+                    table.Columns.Add(reader.GetName(i), !(bool)columns[i]["IsExpression"] ? ColumnType((string)columns[i]["DataTypeName"])
+                        : values.Any(value => value is double) ? typeof(decimal) : values.All(value => value is long) ? typeof(int) : typeof(string));
+                    kept.Add(i);
+                }
+                foreach (var values in rows)
+                    table.Rows.Add(kept.Select((i, n) => values[i] == DBNull.Value ? DBNull.Value : Coerce(values[i], table.Columns[n].DataType)).ToArray());
             }
             return table;
         }

@@ -30,7 +30,7 @@ namespace evlalin.Tests.Core
             var access = await m_Server.LoginAsync();
             foreach (var (id, name) in new[] { (20, "Parts"), (21, "Labor"), (22, "Expense (Shipping)"), (23, "Taxable Item") })
                 await access.Insert(new eTaxCode { TaxCodeID = id, TaxCodeName = name });
-            await access.Insert(new eStore { StoreID = 900, StoreName = "Austin store", Country = "United States", City = "Austin", Postal = "78701 " });
+            await access.Insert(new eStore { StoreID = 900, StoreName = "Austin store", Country = "United States", City = "austin", Postal = "78701 " });
 
             await new TaxImporter(access).Process(Sheet("0.0825", "Austin_78701,Austin_78702"));
 

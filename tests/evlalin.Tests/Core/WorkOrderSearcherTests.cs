@@ -17,7 +17,9 @@ namespace evlalin.Tests.Core
         public async Task SearchFindsOrdersByTextAndStatus()
         {
             var access = await m_Server.LoginAsync();
-            await access.Insert(new eWorkOrder { WorkOrderID = 1002, StoreName = "Beta Uptown", Status = "Closed", Severity = 2 });
+            await access.Insert(new eCustomer { CustomerID = 30, AccountNumber = "BETA-1" });
+            await access.Insert(new eStore { StoreID = 31, CustomerID = 30, SiteID = "S-31" });
+            await access.Insert(new eWorkOrder { WorkOrderID = 1002, StoreID = 31, StoreName = "Beta Uptown", Status = "Closed", Severity = 2 });
             await access.Insert(new eWorkOrder { WorkOrderID = 1003, StoreName = "Acme Airport", Status = "Canceled", Severity = 2 });
             var searcher = new WorkOrderSearcher(access);
             searcher.Settings.Reset();
@@ -32,7 +34,8 @@ namespace evlalin.Tests.Core
 
             searcher.SearchText = "1002";
             await searcher.Query();
-            Assert.Equal(1002, Assert.Single(searcher.Results).WorkOrderID);
+            var found = Assert.Single(searcher.Results);
+            Assert.Equal((1002, "S-31", "BETA-1"), (found.WorkOrderID, found.SiteID, found.AccountNumber));
             await searcher.QueryWithoutSearchTextCondition();
             Assert.Equal(3, searcher.Results.Count);
 
