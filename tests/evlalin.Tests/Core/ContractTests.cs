@@ -60,6 +60,27 @@ namespace evlalin.Tests.Core
             Assert.Equal(4, loaded.ScheduledPayments.Count);
         }
 
+        [Fact]
+        public async Task AStoresActiveContractIsFoundAndItsUnpaidWholeDollarsMakeItOverdue()
+        {
+            var access = await m_Server.LoginAsync();
+            await access.Insert(new eStore { StoreID = 300, StoreName = "Mall kiosk", Country = "Canada", Province = "ON" });
+            await access.Insert(new eContract { ContractID = 70, StoreID = 300, Status = ContractStatus.Active.ToString() });
+            await access.Insert(new eContractRevision { ContractID = 70, RevisionNumber = 0, Total = 200m });
+            await access.Insert(new eContractItem { ContractID = 70, RevisionNumber = 0, ContractItemID = 700, ContractStartDate = new DateTime(2025, 1, 1), ContractEndDate = new DateTime(2025, 12, 31) });
+            await access.Insert(new eContractScheduledPayment { ContractID = 70, RevisionNumber = 0, ScheduledPaymentNumber = 1, Amount = 100m, DueTime = new DateTime(2025, 1, 1), DueTimeLocal = new DateTime(2025, 1, 1) });
+            await access.Insert(new eContractPayment { ContractID = 70, PaymentNumber = 1, Amount = 40m });
+            var day = new DateTime(2025, 3, 3, 10, 0, 0);
+
+            var contract = (await ContractTools.GetRelevantContractsForStore(access, 300, day)).Single();
+            Assert.Equal((70, "Mall kiosk"), (contract.ContractID, contract.StoreName));
+            var revision = (await ContractTools.GetRelevantContractRevisionsForStore(access, 300, day)).Single();
+            Assert.Equal((70, 200m, "Mall kiosk"), (revision.ContractID, revision.Total, revision.StoreName));
+            Assert.Equal(70, (await ContractTools.GetAllContractsWithOverduePayments(access, day)).Single().ContractID);
+            // 60.00 of the 100.00 due on 1 January is unpaid.
+            Assert.Equal(ContractScopeApplicability.PaymentOverdue, await ContractTools.GetContractScopeApplicability(access, 700, day));
+        }
+
         [Theory]
         [InlineData("2025-01-01", "2025-12-31", 1.0)]
         [InlineData("2024-01-01", "2024-12-31", 1.0)]
