@@ -313,7 +313,8 @@ namespace EvlalinServer
 
         /// <summary>
         /// A new transaction in progress, made with Transaction.Clone of the one given: the same
-        /// customer, sections, bundles, lines, taxes, SaaS and revisions under a new TxID. Returns its TxID.
+        /// customer, sections, bundles, lines, taxes, SaaS and revisions under a new TxID (the SaaS
+        /// row under a new TxSaasID too). Returns its TxID.
         /// </summary>
         int DuplicateTransaction(DbTransaction trans, XElement request, int userId)
         {
@@ -328,6 +329,8 @@ namespace EvlalinServer
                 foreach (var row in list ?? new object[0])
                     row.GetType().GetProperty("TxID").SetValue(row, txId);
             }
+            if (copy.TxSaas != null)
+                copy.TxSaas.TxSaasID = access.CreateID("TxSaasID", int.MaxValue, 1).GetAwaiter().GetResult();
             copy.Tx.Status = TransactionStatus.InProgress.ToString();
             copy.Save().GetAwaiter().GetResult();
             return txId;

@@ -75,6 +75,7 @@ namespace evlalin.Tests.Core
             var section = tx.AddSection();
             await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, TaxCodeID = 11 }, 2, section.TxSectionID, 0, 0);
             await tx.AddItem(new eItem { ItemID = 3, ItemName = "Cable", UnitPrice = 10m, TaxCodeID = 11 }, 3, section.TxSectionID, 0, 1);
+            tx.TxSaas = new eTxSaas { TxID = tx.Tx.TxID, Lanes = 2 };
             await tx.CalculateTotal();
             await tx.Save();
 
@@ -90,6 +91,8 @@ namespace evlalin.Tests.Core
             Assert.NotEqual(tx.Tx.TxID, copyId);
             Assert.Equal(reopened.Details.Select(d => (d.ItemID, d.Qty, d.Revision)), copy.Details.Select(d => (d.ItemID, d.Qty, d.Revision)));
             Assert.Equal((136.50m, 2, 1), (copy.Tx.Total, copy.Revisions.Count, copy.Sections.Count));
+            Assert.Equal(2, copy.TxSaas.Lanes);
+            Assert.NotEqual(reopened.TxSaas.TxSaasID, copy.TxSaas.TxSaasID);
 
             // The server takes the cable off the copy and saves it with its totals and revisions anew.
             var shorter = await access.TransactionDeleteItem(copyId, copy.Details.Single(d => d.ItemID == 3).LineNumber);
