@@ -115,6 +115,7 @@ namespace EvlalinServer
                     case "ResolveRevisions": ResolveRevisions(trans, request, userId); break;
                     case "DuplicateTransaction": response.SetElemValue("Value", DuplicateTransaction(trans, request, userId)); break;
                     case "TransactionDeleteItem": TransactionDeleteItem(trans, request, userId); break;
+                    case "TransactionAddItem": TransactionAddItem(trans, request, userId); break;
                     case "TransactionAddFavItem": TransactionAddFavItem(trans, request, userId); break;
                     case "BulkUpdateOrInsert": response.SetElemValue("Value", BulkUpdateOrInsert(trans, request)); break;
                     default:
@@ -300,6 +301,15 @@ namespace EvlalinServer
         void TransactionDeleteItem(DbTransaction trans, XElement request, int userId)
         {
             new StoreAccess(m_Store, trans, userId).TransactionDeleteItem(request.GetAttrValue<int>("TxID"), request.GetAttrValue<int>("LineNumber")).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// 001's server-side TransactionAddItem (DbAccess) as StoreAccess serves it on the store.
+        /// </summary>
+        void TransactionAddItem(DbTransaction trans, XElement request, int userId)
+        {
+            new StoreAccess(m_Store, trans, userId).TransactionAddItem(request.GetAttrValue<int>("TxID"), request.GetAttrValue<int>("UserID"),
+                request.GetAttrValue<int>("SectionID"), request.GetAttrValue<string>("Items")).GetAwaiter().GetResult();
         }
 
         /// <summary>

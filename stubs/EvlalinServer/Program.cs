@@ -46,6 +46,9 @@ namespace EvlalinServer
             }
 
             var store = new Store(Option("--db", Path.Combine(Path.GetTempPath(), "evlalin-" + Guid.NewGuid().ToString("N") + ".db")), Option("--seed", null));
+            // The transaction services' own 001 code converts times through Tz (TimeZones.Default), as
+            // the app does after its login; the server knows the zones of its store.
+            Tz.InitializeIfNecessary(store.Connection);
             var api = new Api(store, new Mailer(Option("--mail", null)), Option("--storage", Path.Combine(Path.GetTempPath(), "evlalin-storage")));
             var version = Option("--version", "6.0");
 

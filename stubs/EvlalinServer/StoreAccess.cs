@@ -4,6 +4,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using System.Data.SqlClient;
 using System.Threading.Tasks;
@@ -13,8 +14,8 @@ namespace EvlalinServer
 {
     /// <summary>
     /// DbAccess for one request: Read, ReadBase, Write, QueryGroup, SaveGroup and CreateID go to the
-    /// store (in the request's transaction, as the user of the session); DbAccess's own SQL Server
-    /// connection is never opened.
+    /// store (in the request's transaction, as the user of the session), and so do the reads of
+    /// TransactionAddItem; DbAccess's own SQL Server connection is never opened.
     /// </summary>
     public class StoreAccess : DbAccess
     {
@@ -71,6 +72,45 @@ namespace EvlalinServer
             }
             listGroup.AcceptChanges();
             return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// DbAccess.TransactionAddItem's steps with its reads on the store (DbAccess reads through its
+        /// own connection): each listed item as often as it is listed, named and priced by the user's
+        /// item memory or given a new memory, then its linked items once; totals; save.
+        /// </summary>
+        public override async Task<Transaction> TransactionAddItem(int txID, int userID, int sectionID, string items)
+        {
+            var transaction = new Transaction(this);
+            await transaction.Open(txID);
+            var ids = items.Split(',').Select(id => int.Parse(id.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture)).ToList();
+            var distinct = ids.Distinct().Cast<object>().ToArray();
+            foreach (var item in await Read<eItem>("*", "[ItemID] IN (" + string.Join(", ", distinct.Select((id, i) => "{" + i + "}")) + ")", "", distinct))
+            {
+                for (int i = 0; i < ids.Count(id => id == item.ItemID); i++)
+                {
+                    var memory = (await Read<eItemMemory>("*", "[UserID] = {0} AND [ItemID] = {1}", "", userID, item.ItemID)).FirstOrDefault();
+                    if (memory != null)
+                    {
+                        if (!string.IsNullOrEmpty(memory.PersonalItemName))
+                            item.ItemShortName = memory.PersonalItemName;
+                        if (memory.PersonalUnitPriceCAD != 0.0M && transaction.Tx.CurrencyCode == "CAD")
+                            item.UnitPrice = memory.PersonalUnitPriceCAD;
+                        if (memory.PersonalUnitPriceUSD != 0.0M && transaction.Tx.CurrencyCode == "USD")
+                            item.UnitPrice = memory.PersonalUnitPriceUSD;
+                    }
+                    else
+                    {
+                        await transaction.AddItemMemory(item, userID);
+                    }
+                    await transaction.AddItem(item, 1, sectionID, 0, 0);
+                }
+                foreach (var linked in await Read<eItem>("*", "[ItemID] IN (SELECT [ItemID] FROM [eLinkItem] WHERE [LinkItemID] = {0})", "", item.ItemID))
+                    await transaction.AddItem(linked, 1, sectionID, 0, 0);
+            }
+            await transaction.CalculateTotal();
+            await transaction.Save();
+            return transaction;
         }
     }
 }

@@ -120,6 +120,29 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task AddItemAddsTheListedItemsWithTheirLinkedItemsUnderTheUsersNameAndPrice()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eItem { ItemID = 50, ItemShortName = "Drawer", UnitPrice = 120m, TaxCodeID = 11 });
+            await access.Insert(new eItem { ItemID = 51, ItemShortName = "Drawer cable", UnitPrice = 10m, TaxCodeID = 11 });
+            await access.Insert(new eItem { ItemID = 52, ItemShortName = "Scanner", UnitPrice = 200m, TaxCodeID = 11 });
+            await access.Insert(new eLinkItem { LinkItemID = 50, LineNumber = 1, ItemID = 51 });
+            await access.Insert(new eItemMemory { ItemMemoryID = 90, UserID = 1, ItemID = 50, PersonalItemName = "Till drawer", PersonalUnitPriceCAD = 100m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            var section = tx.AddSection();
+            await tx.Save();
+
+            var added = await access.TransactionAddItem(tx.Tx.TxID, 1, section.TxSectionID, "50,52");
+            Assert.Equal(new[] { ("Till drawer", 100m), ("Drawer cable", 10m), ("Scanner", 200m) }, added.Details.OrderBy(d => d.LineNumber).Select(d => (d.ItemShortName, d.UnitPrice)));
+            Assert.Equal(325.50m, added.Tx.Total);
+            // The scanner had no memory of the user's; now it has one.
+            Assert.Single(await access.ReadWhere<eItemMemory>("[UserID] = 1 AND [ItemID] = 52"));
+        }
+
+        [Fact]
         public async Task CheckSanityLeavesTheSaasOutOfTheTotalAndCatchesATotalThatKeepsTheTransactionDiscount()
         {
             var access = await SetUpAsync();
