@@ -115,6 +115,7 @@ namespace EvlalinServer
                     case "ResolveRevisions": ResolveRevisions(trans, request, userId); break;
                     case "DuplicateTransaction": response.SetElemValue("Value", DuplicateTransaction(trans, request, userId)); break;
                     case "TransactionDeleteItem": TransactionDeleteItem(trans, request, userId); break;
+                    case "TransactionAddItem": TransactionAddItem(trans, request, userId); break;
                     case "TransactionAddFavItem": TransactionAddFavItem(trans, request, userId); break;
                     case "BulkUpdateOrInsert": response.SetElemValue("Value", BulkUpdateOrInsert(trans, request)); break;
                     default:
@@ -134,7 +135,7 @@ namespace EvlalinServer
         void Login(DbTransaction trans, XElement request, XElement response, string clientDescriptor, string address)
         {
             var now = DateTime.UtcNow;
-            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0} COLLATE NOCASE", request.GetAttrValue<string>("Email")).FirstOrDefault();
+            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0}", request.GetAttrValue<string>("Email")).FirstOrDefault();
             if (user == null || !CheckPassword(trans, user.UserID, request.GetAttrValue<string>("Password")))
                 throw new Exception("Invalid email or password.");
 
@@ -189,7 +190,7 @@ namespace EvlalinServer
         void CreateTemporaryPassword(DbTransaction trans, XElement request)
         {
             var email = request.GetAttrValue<string>("Email");
-            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0} COLLATE NOCASE", email).FirstOrDefault()
+            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0}", email).FirstOrDefault()
                 ?? throw new Exception("No user has this email.");
             const string chars = "ABCDEFGHJKLMNPQRSTUVWXYZabcdefghijkmnopqrstuvwxyz23456789";
             var password = new string(Enumerable.Range(0, 10).Select(i => chars[RandomNumberGenerator.GetInt32(chars.Length)]).ToArray());
@@ -204,7 +205,7 @@ namespace EvlalinServer
 
         void ResetCredentials(DbTransaction trans, XElement request)
         {
-            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0} COLLATE NOCASE", request.GetAttrValue<string>("Email")).FirstOrDefault();
+            var user = m_Store.ReadList<eUser>(trans, "SELECT * FROM [eUser] WHERE [Email] = {0}", request.GetAttrValue<string>("Email")).FirstOrDefault();
             var credential = user == null ? null : m_Store.ReadList<eUserCredential>(trans, "SELECT * FROM [eUserCredential] WHERE [UserID] = {0}", user.UserID).FirstOrDefault();
             if (credential == null || string.IsNullOrEmpty(credential.VerificationCode) || credential.VerificationCode != request.GetAttrValue<string>("VerificationCode")
                 || !(credential.VerificationExpiry > DateTime.UtcNow))
@@ -303,6 +304,15 @@ namespace EvlalinServer
         }
 
         /// <summary>
+        /// 001's server-side TransactionAddItem (DbAccess) as StoreAccess serves it on the store.
+        /// </summary>
+        void TransactionAddItem(DbTransaction trans, XElement request, int userId)
+        {
+            new StoreAccess(m_Store, trans, userId).TransactionAddItem(request.GetAttrValue<int>("TxID"), request.GetAttrValue<int>("UserID"),
+                request.GetAttrValue<int>("SectionID"), request.GetAttrValue<string>("Items")).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
         /// 001's server-side TransactionAddFavItem (DbAccess) on the store.
         /// </summary>
         void TransactionAddFavItem(DbTransaction trans, XElement request, int userId)
@@ -313,7 +323,8 @@ namespace EvlalinServer
 
         /// <summary>
         /// A new transaction in progress, made with Transaction.Clone of the one given: the same
-        /// customer, sections, bundles, lines, taxes, SaaS and revisions under a new TxID. Returns its TxID.
+        /// customer, sections, bundles, lines, taxes, SaaS and revisions under a new TxID (the SaaS
+        /// row under a new TxSaasID too). Returns its TxID.
         /// </summary>
         int DuplicateTransaction(DbTransaction trans, XElement request, int userId)
         {
@@ -328,6 +339,8 @@ namespace EvlalinServer
                 foreach (var row in list ?? new object[0])
                     row.GetType().GetProperty("TxID").SetValue(row, txId);
             }
+            if (copy.TxSaas != null)
+                copy.TxSaas.TxSaasID = access.CreateID("TxSaasID", int.MaxValue, 1).GetAwaiter().GetResult();
             copy.Tx.Status = TransactionStatus.InProgress.ToString();
             copy.Save().GetAwaiter().GetResult();
             return txId;

@@ -75,6 +75,7 @@ namespace evlalin.Tests.Core
             var section = tx.AddSection();
             await tx.AddItem(new eItem { ItemID = 2, ItemName = "Stand", UnitPrice = 50m, TaxCodeID = 11 }, 2, section.TxSectionID, 0, 0);
             await tx.AddItem(new eItem { ItemID = 3, ItemName = "Cable", UnitPrice = 10m, TaxCodeID = 11 }, 3, section.TxSectionID, 0, 1);
+            tx.TxSaas = new eTxSaas { TxID = tx.Tx.TxID, Lanes = 2 };
             await tx.CalculateTotal();
             await tx.Save();
 
@@ -90,6 +91,8 @@ namespace evlalin.Tests.Core
             Assert.NotEqual(tx.Tx.TxID, copyId);
             Assert.Equal(reopened.Details.Select(d => (d.ItemID, d.Qty, d.Revision)), copy.Details.Select(d => (d.ItemID, d.Qty, d.Revision)));
             Assert.Equal((136.50m, 2, 1), (copy.Tx.Total, copy.Revisions.Count, copy.Sections.Count));
+            Assert.Equal(2, copy.TxSaas.Lanes);
+            Assert.NotEqual(reopened.TxSaas.TxSaasID, copy.TxSaas.TxSaasID);
 
             // The server takes the cable off the copy and saves it with its totals and revisions anew.
             var shorter = await access.TransactionDeleteItem(copyId, copy.Details.Single(d => d.ItemID == 3).LineNumber);
@@ -136,6 +139,29 @@ namespace evlalin.Tests.Core
             var alert = Assert.Single(await access.ReadWhere<eWebPageNotification>("UserID = {0}", 7));
             Assert.Equal(("/EditQuotation/" + tx.Tx.TxID, 1), (alert.Page, alert.CreatingUserID));
             Assert.StartsWith("<tr><td>Scanner</td><td> SC-1 </td>", alert.Content);
+        }
+
+        [Fact]
+        public async Task AddItemAddsTheListedItemsWithTheirLinkedItemsUnderTheUsersNameAndPrice()
+        {
+            var access = await SetUpAsync();
+            await access.Insert(new eItem { ItemID = 50, ItemShortName = "Drawer", UnitPrice = 120m, TaxCodeID = 11 });
+            await access.Insert(new eItem { ItemID = 51, ItemShortName = "Drawer cable", UnitPrice = 10m, TaxCodeID = 11 });
+            await access.Insert(new eItem { ItemID = 52, ItemShortName = "Scanner", UnitPrice = 200m, TaxCodeID = 11 });
+            await access.Insert(new eLinkItem { LinkItemID = 50, LineNumber = 1, ItemID = 51 });
+            await access.Insert(new eItemMemory { ItemMemoryID = 90, UserID = 1, ItemID = 50, PersonalItemName = "Till drawer", PersonalUnitPriceCAD = 100m });
+            var tx = new Transaction(access);
+            await tx.Create();
+            tx.Tx.CurrencyCode = "CAD";
+            tx.Tx.TaxCodeID = 11;
+            var section = tx.AddSection();
+            await tx.Save();
+
+            var added = await access.TransactionAddItem(tx.Tx.TxID, 1, section.TxSectionID, "50,52");
+            Assert.Equal(new[] { ("Till drawer", 100m), ("Drawer cable", 10m), ("Scanner", 200m) }, added.Details.OrderBy(d => d.LineNumber).Select(d => (d.ItemShortName, d.UnitPrice)));
+            Assert.Equal(325.50m, added.Tx.Total);
+            // The scanner had no memory of the user's; now it has one.
+            Assert.Single(await access.ReadWhere<eItemMemory>("[UserID] = 1 AND [ItemID] = 52"));
         }
 
         [Fact]
