@@ -3,6 +3,7 @@
 // input as the user's answers to the app's dialogs or, when none waits, as touches on the screen
 // (see Screen). End of input or Ctrl-C stops it.
 using System;
+using System.Diagnostics.Metrics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -45,7 +46,20 @@ namespace AndroidHost
                 Geolocation.Position = new Location(double.Parse(position[0], CultureInfo.InvariantCulture), double.Parse(position[1], CultureInfo.InvariantCulture));
             output = TextWriter.Synchronized(output);
 
-            // The screen: prints the page shown, and what it shows, whenever it or its title changes.
+            // The app's requests on their way (a page fills in when their answers come).
+            long requests = 0;
+            using var network = new MeterListener();
+            network.InstrumentPublished = (instrument, listener) =>
+            {
+                if (instrument.Meter.Name == "System.Net.Http" && instrument.Name == "http.client.active_requests")
+                    listener.EnableMeasurementEvents(instrument);
+            };
+            network.SetMeasurementEventCallback<long>((instrument, change, tags, state) => Interlocked.Add(ref requests, change));
+            network.Start();
+
+            // The screen: prints the page shown, and what it shows, whenever it or its title changes
+            // (once the app's requests are answered and its loading indicator is gone, so that the
+            // page has filled in).
             var handler = new Handler(Looper.MainLooper);
             string shown = null;
             void ShowPage()
@@ -63,7 +77,8 @@ namespace AndroidHost
             Action watch = null;
             watch = () =>
             {
-                ShowPage();
+                if (Interlocked.Read(ref requests) == 0 && !Acr.UserDialogs.UserDialogs.IsLoading)
+                    ShowPage();
                 handler.PostDelayed(watch, 100);
             };
             handler.Post(watch);
@@ -77,11 +92,12 @@ namespace AndroidHost
             lock (Acr.UserDialogs.UserDialogs.Shown)
                 answered = Acr.UserDialogs.UserDialogs.Shown.Count;
             // The user waits (at most 30 seconds) for the app to start and to settle, its loading
-            // indicator gone and its main thread idle, unless a dialog waits; and looks at the page.
+            // indicator gone, its requests answered and its main thread idle, unless a dialog waits;
+            // and looks at the page.
             void Settle()
             {
                 var end = DateTime.UtcNow.AddSeconds(30);
-                while (PageDialog.Current == null && answered == Acr.UserDialogs.UserDialogs.Shown.Count && (!launch.IsCompleted || Acr.UserDialogs.UserDialogs.IsLoading || !Looper.MainLooper.WaitUntilIdle(TimeSpan.Zero)) && DateTime.UtcNow < end)
+                while (PageDialog.Current == null && answered == Acr.UserDialogs.UserDialogs.Shown.Count && (!launch.IsCompleted || Acr.UserDialogs.UserDialogs.IsLoading || Interlocked.Read(ref requests) > 0 || !Looper.MainLooper.WaitUntilIdle(TimeSpan.Zero)) && DateTime.UtcNow < end)
                     Thread.Sleep(50);
                 if (launch.IsCompletedSuccessfully)
                     Host.Instrumentation.RunOnMainSync(ShowPage);

@@ -95,7 +95,8 @@ namespace evlalin.Tests.Mobile
                 var printed = output.ToString();
                 Assert.StartsWith("[page] LoginPage \"\"\n  title: \n  label: CRC Mobile 6.0\n  field Email: \n  field Password: \n  button: Login\n", printed);
                 Assert.Contains("\n[page] WorkTasksPage \"Work Tasks\"\n", printed);
-                Assert.Contains("\n[page] WorkTaskDetailPage \"WO-00001001 Details\"\n  title: WO-00001001 Details\n", printed);
+                // The user waits for the page to fill in: it is printed with the task it shows.
+                Assert.Contains("\n[page] WorkTaskDetailPage \"WO-00001001 Details\"\n  title: WO-00001001 Details\n  label: 00001001\n", printed);
             }
         }
 
