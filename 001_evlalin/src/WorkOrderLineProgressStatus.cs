@@ -8,7 +8,6 @@ public enum WorkOrderLineProgressStatus
     Arrived,
     Completed,
     Waiting,
-    Started,
     TroubleShooting,
     Driving
 }

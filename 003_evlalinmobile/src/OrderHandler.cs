@@ -152,7 +152,7 @@ namespace evlalin.mobile
             var filter = "TechnicianID = {0}";
             filter = filter.AddFilter($"ProgressStatus in ('{WorkOrderLineProgressStatus.Arrived.ToString()}', '{WorkOrderLineProgressStatus.TroubleShooting.ToString()}')");
             // Any matching line counts, including one on this same work order.
-            var others = await App.Access.Read<eWorkOrderLine>("*", filter, "", App.UserID);
+            var others = await App.Access.Read<vWorkTaskInfo>("*", filter, "", App.UserID);
             if (others.Count > 0)
                 throw new System.Exception("You have dispatched yourself on other work orders. Please finish them first");
         }

@@ -123,7 +123,7 @@ namespace evlalin.mobile
             StatusList.Add(WorkOrderLineProgressStatus.Waiting);
             StatusList.Add(WorkOrderLineProgressStatus.Dispatched);
             StatusList.Add(WorkOrderLineProgressStatus.Arrived);
-            StatusList.Add(WorkOrderLineProgressStatus.Started);
+            StatusList.Add(WorkOrderLineProgressStatus.TroubleShooting);
         }
 
         public void Sort(string selection)
@@ -167,7 +167,7 @@ namespace evlalin.mobile
                     return 2;
                 case nameof(WorkOrderLineProgressStatus.Arrived):
                     return 3;
-                case nameof(WorkOrderLineProgressStatus.Started):
+                case nameof(WorkOrderLineProgressStatus.TroubleShooting):
                     return 4;
                 case nameof(WorkOrderLineProgressStatus.Completed):
                     return 5;

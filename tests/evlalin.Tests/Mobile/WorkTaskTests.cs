@@ -30,7 +30,7 @@ namespace evlalin.Tests.Mobile
   <eCustomer CustomerID='2' AccountNumber='HIDE01' BizName='Hidden Co' Status='Active' />
   <eStore StoreID='2' CustomerID='2' StoreName='Hidden Store' SiteID='H01' TimeZone='Eastern Standard Time' />
   <eWorkOrder WorkOrderID='1002' StoreID='2' StoreName='Hidden Store' Status='Open' TimeZone='Eastern Standard Time' Severity='3' />
-  <eWorkOrderLine WorkOrderID='1002' LineNumber='1' Status='Open' ProgressStatus='Arrived' TechnicianID='1' />
+  <eWorkOrderLine WorkOrderID='1002' LineNumber='1' Status='Open' ProgressStatus='Assigned' TechnicianID='1' />
   <eWorkOrder WorkOrderID='1003' StoreID='1' StoreName='Acme Uptown' Address='20 King St' City='Toronto' Province='ON' Country='CA' Postal='M5H 1A1' Contact='Ann' ContactPhone='555-0111' AltContact='Bob' AltContactPhone='555-0122' Status='Open' TimeZone='Eastern Standard Time' Severity='1' ProblemDescription='No power' />
   <eWorkOrderLine WorkOrderID='1003' LineNumber='1' Status='Open' ProgressStatus='Assigned' TechnicianID='1' />
   <eWorkOrderLine WorkOrderID='1003' LineNumber='2' Status='Closed' ProgressStatus='Completed' TechnicianID='1' CompleteTime='2026-01-05T16:00:00' />
@@ -237,7 +237,8 @@ namespace evlalin.Tests.Mobile
         {
             using (var server = ServerFixture.Start(Rows + @"<eEtaChangeNotificationSetting EtaChangeNotificationSettingID='1' AccountNumber='ACME01' />
   <eWorkOrder WorkOrderID='1004' StoreID='1' StoreName='Acme Uptown' Status='Open' TimeZone='Eastern Standard Time' Severity='2' Eta='2026-01-05T18:00:00' />
-  <eWorkOrderLine WorkOrderID='1004' LineNumber='1' Status='Open' ProgressStatus='Entered' TechnicianID='0' />"))
+  <eWorkOrderLine WorkOrderID='1004' LineNumber='1' Status='Open' ProgressStatus='Entered' TechnicianID='0' />
+  <eWorkOrderLine WorkOrderID='1002' LineNumber='2' Status='Open' ProgressStatus='Dispatched' TechnicianID='1' DispatchTime='2026-01-05T15:00:00' />"))
             using (var app = new AppDriver(server))
             {
                 var page = Home(server, app);
@@ -266,6 +267,10 @@ namespace evlalin.Tests.Mobile
                 app.Click(task, "ACTN");
                 Assert.Equal("Confirm: Work Order: Dispatch now? [Yes/No]", app.Answer("Yes"));
                 Assert.Equal("Alert: Work Tasks: You have dispatched yourself on other work orders. Please finish them first [Ok]", app.Answer("Ok"));
+                server.Query("UPDATE eWorkOrderLine SET ArrivalTime = '2026-01-05T15:30:00', ProgressStatus = 'Arrived' WHERE WorkOrderID = 1002 AND LineNumber = 2");
+                app.Click(task, "ACTN");
+                app.Answer("Yes");
+                Assert.Equal("Alert: Work Tasks: You have dispatched yourself on other work orders. Please finish them first [Ok]", app.Answer("Ok"));
                 server.Query("UPDATE eTechnician SET AllowMultipleDispatch = 1 WHERE UserID = 1");
                 app.Click(task, "ACTN");
                 app.Answer("Yes");
@@ -276,6 +281,11 @@ namespace evlalin.Tests.Mobile
                 app.WaitUntil(() => task.ProgressStatus == "TroubleShooting", "the task arrived");
                 Assert.Equal("*** Task 1. Assigned to Tina Tech | *** Task 1. Tina Tech dispatched | *** Task 1. Tina Tech arrived on site", Remarks(server, 1004));
                 app.WaitUntil(() => server.Server.Api.Notifications.Count(n => n.Contains("1004: TechDispatched") || n.Contains("1004: TechArrivedOnSite")) == 2, "the progress notifications");
+                WaitForList(app, () => app.Click("My WO"));
+                app.Tap(page.ToolbarItems[0].Text);
+                app.Answer("Status");
+                app.WaitUntil(() => Ids(page) == "1004/1,busy7,1003/1,1001/1", "the list sorted by status");
+                Assert.Equal("TroubleShooting", page.WorkTaskData.WorkTasks[0].ProgressStatus);
 
                 CloseTaskTests.OpenClosePage(app);
                 app.Click("Complete");
