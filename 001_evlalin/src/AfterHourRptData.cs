@@ -170,10 +170,6 @@ namespace evlalin
             if (wh == null)
                 return (0, 0);
 
-            // Start is of type TimeSpan, convert it to DateTime
-            var start = detail.DispatchTimeLocal.Value.Date.Add(wh.Start);
-            var end = detail.DispatchTimeLocal.Value.Date.Add(wh.End);
-            
             var dispatchTime = detail.DispatchTimeLocal.Value.TrimToMinute();
 
             var totalMinute = 0;
@@ -183,14 +179,21 @@ namespace evlalin
             // a job from 16:58 to 17:02 counts 17:01 and 17:02, which is 2.
             while (dispatchTime <= detail.CompleteTimeLocal.Value.TrimToMinute())
             {
-                if (wh.IsDayOff || dispatchTime < start || dispatchTime > end)
+                var dayWh = WorkHours.Where(w => w.Dow == dispatchTime.DayOfWeek).FirstOrDefault() ?? wh;
+                var dayStart = dispatchTime.Date.Add(dayWh.Start);
+                var dayEnd = dispatchTime.Date.Add(dayWh.End);
+                if (dayWh.IsDayOff || dispatchTime < dayStart || dispatchTime > dayEnd)
                     totalMinute++;
                 
                 dispatchTime = dispatchTime.AddMinutes(1.0);
             }            
             
-            // Return travel is added only when completion lies outside the schedule. This test
-            // uses the untrimmed completion time, not the minute-trimmed one.
+            // Return travel is added only when completion lies outside the schedule of its day. This
+            // test uses the untrimmed completion time, not the minute-trimmed one.
+            var completeWh = WorkHours.Where(w => w.Dow == detail.CompleteTimeLocal.Value.DayOfWeek).FirstOrDefault() ?? wh;
+            // Start is of type TimeSpan, convert it to DateTime
+            var start = detail.CompleteTimeLocal.Value.Date.Add(completeWh.Start);
+            var end = detail.CompleteTimeLocal.Value.Date.Add(completeWh.End);
             if (detail.CompleteTimeLocal < start || detail.CompleteTimeLocal > end)
                 totalMinute += (int)detail.ReturnTravel;            
             

@@ -76,6 +76,22 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task AfterHourDataTakesEachDaysHoursForAJobPastMidnight()
+        {
+            // Technician 5 from Monday 16:00 to Tuesday 10:00 Eastern time, 09:00 to 17:00 both days: 17:01 to 08:59
+            // counts, and the 30 minutes' return travel do not, as Tuesday 10:00 is within hours.
+            await m_Access.Insert(new eWorkOrder { WorkOrderID = 2005, StoreName = "Delta", Status = "Closed" });
+            await m_Access.Insert(new eWorkOrderLine { WorkOrderID = 2005, LineNumber = 1, Status = "Closed", TechnicianID = 5, ScopeApplicability = "HW",
+                DispatchTime = Monday.AddHours(21), CompleteTime = Monday.AddHours(39),
+                DispatchTimeLocal = Monday.AddHours(16), CompleteTimeLocal = Monday.AddHours(34), ReturnTravel = 30 });
+            var report = new AfterHourRptData(m_Access) { TechnicianID = 5, FromDate = Monday, ToDate = Monday, WorkHours = new() {
+                new WorkHour(DayOfWeek.Monday, Monday.AddHours(9), Monday.AddHours(17)), new WorkHour(DayOfWeek.Tuesday, Monday.AddHours(9), Monday.AddHours(17)) } };
+            await report.GenerateData();
+
+            Assert.Equal(959, (int)Assert.Single(report.DetailTable.Rows.Cast<global::System.Data.DataRow>())["AfterHourMinutes"]);
+        }
+
+        [Fact]
         public async Task SlaReportCountsCoveredMinutesAgainstTheTarget()
         {
             var report = new SlaLiteData(m_Access) { Sla = new eSla { SlaID = 2 }, FromDate = Monday, ToDate = Monday };
