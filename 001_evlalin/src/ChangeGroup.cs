@@ -312,9 +312,12 @@ namespace evlalin
 				foreach (var change in _Changes.Values)
 					change.Undo();
 				// Keys are copied to an array because the loop assigns into the dictionary;
-				// afterwards every object is back to None with a fresh snapshot.
+				// afterwards undone additions are dropped and every other object is back to None
+				// with a fresh snapshot.
 				foreach (object obj in _Changes.Keys.ToArray())
-					_Changes[obj] = NoChange.Create(_Changes[obj].List, obj);
+					if (_Changes[obj].Action == ChangeAction.Added)
+						_Changes.Remove(obj);
+					else _Changes[obj] = NoChange.Create(_Changes[obj].List, obj);
 			}
 			finally
 			{
@@ -369,8 +372,9 @@ namespace evlalin
 			foreach (var obj in list)
 			{
 				// Objects already tracked under another list or singly are overwritten with None
-				// and lose their earlier state.
+				// and lose their earlier state; unsubscribing first keeps a single subscription.
 				_Changes[obj] = NoChange.Create(list, obj);
+				obj.PropertyChanged -= Obj_PropertyChanged;
 				obj.PropertyChanged += Obj_PropertyChanged;
 			}
 			list.CollectionChanged += List_CollectionChanged;
