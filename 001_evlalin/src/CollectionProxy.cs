@@ -54,8 +54,9 @@ namespace evlalin
 			{
 				case NotifyCollectionChangedAction.Add:
 					{
+						int index = e.NewStartingIndex < 0 ? Backing.Count : e.NewStartingIndex;
 						foreach (SourceElementType item in e.NewItems)
-							Backing.Add(CreateBackingItem(item));
+							Backing.Insert(index++, CreateBackingItem(item));
 					}
 					break;
 				case NotifyCollectionChangedAction.Move:
@@ -65,7 +66,7 @@ namespace evlalin
 						// Inserts first and removes afterwards. When the old index lies at or
 						// after the new one, the insert has shifted the item up by one. Example:
 						// moving from 5 to 2 inserts at 2 and then removes index 6.
-						Backing.Insert(e.NewStartingIndex, Backing[e.OldStartingIndex]);
+						Backing.Insert(e.NewStartingIndex + (e.OldStartingIndex < e.NewStartingIndex ? 1 : 0), Backing[e.OldStartingIndex]);
 						Backing.RemoveAt(e.OldStartingIndex + (e.OldStartingIndex >= e.NewStartingIndex ? 1 : 0));
 					}
 					break;
@@ -93,6 +94,12 @@ namespace evlalin
 		private void Backing_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 			CollectionChanged?.Invoke(this, e);
+		}
+		private void WithoutSourceEvents(System.Action action)
+		{
+			Source.CollectionChanged -= Source_CollectionChanged;
+			try { action(); }
+			finally { Source.CollectionChanged += Source_CollectionChanged; }
 		}
 		private void LoadSourceToBacking()
 		{
@@ -139,10 +146,10 @@ namespace evlalin
 		public void Add(ProxyElementType item)
 		{
 			item.PropertyChanged += BackingItem_PropertyChanged;
-			// Backing raises CollectionChanged before the source is updated, and the source's own
-			// Add event then also adds a copy to Backing.
+			// Backing raises CollectionChanged before the source is updated; the source's own
+			// Add event is not mirrored back into Backing.
 			Backing.Add(item);
-			AddHandler(item);
+			WithoutSourceEvents(() => AddHandler(item));
 		}
 		public void Clear()
 		{
@@ -156,19 +163,19 @@ namespace evlalin
 		public void Insert(int index, ProxyElementType item)
 		{
 			Backing.Insert(index, item);
-			InsertHandler(index, item);
+			WithoutSourceEvents(() => InsertHandler(index, item));
 		}
 		public bool Remove(ProxyElementType item)
 		{
 			bool removed = Backing.Remove(item);
 			// The handler runs even when the item wasn't in Backing.
-			RemoveHandler(item);
+			WithoutSourceEvents(() => RemoveHandler(item));
 			return removed;
 		}
 		public void RemoveAt(int index)
 		{
 			Backing.RemoveAt(index);
-			RemoveAtHandler(index);
+			WithoutSourceEvents(() => RemoveAtHandler(index));
 		}
 		IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 		public int Add(object value)
