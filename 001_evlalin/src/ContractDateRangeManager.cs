@@ -56,6 +56,7 @@ namespace evlalin
                 if (AdjustingIncongruencies)
                 {
                     ReadjustIncongruencies = true;
+                    return;
                 }
                 else
                 {
