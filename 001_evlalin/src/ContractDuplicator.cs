@@ -152,18 +152,18 @@ namespace evlalin
 
 				// With MoveEOLItems off every item is copied; with it on only items whose Status
 				// parses to Active stay here, and LoadEOLMetaSection adds the rest to the EOL meta
-				// section instead. item is not null-checked here, unlike in LoadEOLMetaSection.
+				// section instead. An item with no row counts as not active, as in LoadEOLMetaSection.
 				if (!MoveEOLItems ||
-					(Enum.TryParse(item.Status, out ItemStatus itemStatus) && itemStatus == ItemStatus.Active))
+					(Enum.TryParse(item?.Status, out ItemStatus itemStatus) && itemStatus == ItemStatus.Active))
 				{
 					// Map data
-					var mapping = itemProductTypeMappings.Where(m => m.ItemID == item.ItemID).FirstOrDefault();
+					var mapping = itemProductTypeMappings.Where(m => m.ItemID == originalItem.ItemID).FirstOrDefault();
 					var mappedProductType = mapping == null ? null : productTypes.Where(m => m.ProductTypeID == mapping.ProductTypeID).FirstOrDefault();
 
 					// apply item from original session
 						contract.Items.Add(new eContractItem
 						{
-							ContractID = originalItem.ContractID,
+							ContractID = contract.ContractId,
 							RevisionNumber = sectionEntity.RevisionNumber,
 							ContractItemID = Unique.Negative(contract.Items.Select(u => u.ContractItemID)),
 							SectionNumber = sectionEntity.SectionNumber,
@@ -215,15 +215,15 @@ namespace evlalin
 				// already moved stay there; LoadEOLMetaSection skips that section so they are not
 				// added twice.
 				if (!MoveEOLItems || metaSectionEntity.MetaTag == "EOL" ||
-					(Enum.TryParse(item.Status, out ItemStatus itemStatus) && itemStatus == ItemStatus.Active))
+					(Enum.TryParse(item?.Status, out ItemStatus itemStatus) && itemStatus == ItemStatus.Active))
 				{
 					// Map data
-					var mapping = itemProductTypeMappings.Where(m => m.ItemID == item.ItemID).FirstOrDefault();
+					var mapping = itemProductTypeMappings.Where(m => m.ItemID == originalMetaItem.ItemID).FirstOrDefault();
 					var mappedProductType = mapping == null ? null : productTypes.Where(m => m.ProductTypeID == mapping.ProductTypeID).FirstOrDefault();
 
 					contract.MetaItems.Add(new eContractMetaItem
 					{
-						ContractID = originalMetaItem.ContractID,
+						ContractID = contract.ContractId,
 						RevisionNumber = metaSectionEntity.RevisionNumber,
 						ContractItemID = Unique.Negative(contract.MetaItems.Select(u => u.ContractItemID)),
 						MetaSectionNumber = metaSectionEntity.MetaSectionNumber,

@@ -76,6 +76,20 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ARenewalMovesItemsWithoutAnItemRowToEndOfLife()
+        {
+            var original = await SavedContractAsync(await m_Server.LoginAsync());
+            // Item 199 has no eItem row: once in the section and once in a meta section.
+            original.Items.Add(new eContractItem { ContractItemID = -3, SectionNumber = 1, ItemID = 199, Quantity = 1, HardwareOrSoftware = "Hardware" });
+            original.MetaSections.Add(new eContractMetaSection { MetaSectionNumber = 1, MetaSectionName = "Spares", MetaTag = "Spares" });
+            original.MetaItems.Add(new eContractMetaItem { ContractItemID = -4, MetaSectionNumber = 1, ItemID = 199, Quantity = 1, HardwareOrSoftware = "Hardware" });
+
+            var renewal = await new ContractDuplicator(original) { StoreID = 40 }.DuplicateAsync();
+            Assert.Equal(new[] { 101, 199, 199 }, renewal.MetaItems.Select(i => i.ItemID).OrderBy(i => i));
+            Assert.Equal(100, renewal.Items.Single().ItemID);
+        }
+
+        [Fact]
         public async Task ASectionTakesItemsPricedByTheSchemeAndGoesWithItsItems()
         {
             var access = await m_Server.LoginAsync();
