@@ -36,10 +36,10 @@ namespace evlalin
                 if(WarrantyStartDateMin != null && WarrantyStartDateMax != null) predicates.Add($@"{SqlTools.MakeDateTime(WarrantyStartDateMin)} <= [vContractGroup].[SWWarrantyStartDate] AND [vContractGroup].[SWWarrantyStartDate] <= {SqlTools.MakeDateTime(WarrantyStartDateMax)}
                         OR {SqlTools.MakeDateTime(WarrantyStartDateMin)} <= [vContractGroup].[HWWarrantyStartDate] AND [vContractGroup].[HWWarrantyStartDate] <= {SqlTools.MakeDateTime(WarrantyStartDateMax)}");
                 
-                // This range compares the minimum with the hardware start and the maximum with the
-                // software start, and then the other way round.
-                if(ContractStartDateMin != null && ContractStartDateMax != null) predicates.Add($@"{SqlTools.MakeDateTime(ContractStartDateMin)} <= [vContractGroup].[HWContractStartDate] AND [vContractGroup].[SWContractStartDate] <= {SqlTools.MakeDateTime(ContractStartDateMax)}
-                        OR {SqlTools.MakeDateTime(ContractStartDateMin)} <= [vContractGroup].[SWContractStartDate] AND [vContractGroup].[HWContractStartDate] <= {SqlTools.MakeDateTime(ContractStartDateMax)}");
+                // This range compares the software start with both bounds, and then the hardware
+                // start with both bounds.
+                if(ContractStartDateMin != null && ContractStartDateMax != null) predicates.Add($@"{SqlTools.MakeDateTime(ContractStartDateMin)} <= [vContractGroup].[SWContractStartDate] AND [vContractGroup].[SWContractStartDate] <= {SqlTools.MakeDateTime(ContractStartDateMax)}
+                        OR {SqlTools.MakeDateTime(ContractStartDateMin)} <= [vContractGroup].[HWContractStartDate] AND [vContractGroup].[HWContractStartDate] <= {SqlTools.MakeDateTime(ContractStartDateMax)}");
                 
                 if (WarrantyExpiryDateMin != null && WarrantyExpiryDateMax != null) predicates.Add($@"{SqlTools.MakeDateTime(WarrantyExpiryDateMin)} <= [vContractGroup].[SWWarrantyEndDate] AND [vContractGroup].[SWWarrantyEndDate] <= {SqlTools.MakeDateTime(WarrantyExpiryDateMax)}
                         OR {SqlTools.MakeDateTime(WarrantyExpiryDateMin)} <= [vContractGroup].[HWWarrantyEndDate] AND [vContractGroup].[HWWarrantyEndDate] <= {SqlTools.MakeDateTime(WarrantyExpiryDateMax)}");

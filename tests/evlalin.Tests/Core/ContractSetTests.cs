@@ -185,6 +185,12 @@ namespace evlalin.Tests.Core
             searcher.Constraints.CreatedTimeMax = null;
             searcher.Constraints.ContractStartDateMin = null;
             Assert.Equal(902, Assert.Single(await searcher.SearchContractGroupsAsync()).ContractGroupID);
+            // 903 starts a year before the range for software and a year after it for hardware.
+            await access.Insert(new eContractGroup { ContractGroupID = 903, ContractGroupName = "Split", CreatedTime = new DateTime(2025, 3, 1),
+                SWContractStartDate = Start.AddYears(-1), HWContractStartDate = Start.AddYears(1) });
+            searcher.GeneralSearchText = "903";
+            searcher.Constraints.ContractStartDateMin = Start.AddDays(-1);
+            Assert.Empty(await searcher.SearchContractGroupsAsync());
         }
     }
 }
