@@ -147,14 +147,16 @@ namespace evlalin
                 sb.AppendFormat(" GROUP BY {0}", groupBy);
             if (!string.IsNullOrEmpty(sort))
                 sb.AppendFormat(" ORDER BY {0}", sort);
-            // Paging is only added when offset is above zero, so a limit alone is ignored; OFFSET
-            // also needs the ORDER BY given in sort.
-            if (offset > 0)
+            // Paging is added when offset is above zero, or limit with a sort; OFFSET
+            // also needs the ORDER BY given in sort. A limit without a sort becomes TOP.
+            if (offset > 0 || limit > 0 && !string.IsNullOrEmpty(sort))
             {
                 sb.AppendFormat(" OFFSET {0} ROWS", offset);
                 if (limit > 0)
                     sb.AppendFormat(" FETCH FIRST {0} ROWS ONLY", limit);
             }
+            else if (limit > 0)
+                columns = $"TOP {limit} {columns}";
 
             return Task.FromResult(Connection.Read<T>(columns, sb.ToString(), parameters));
         }
