@@ -126,10 +126,9 @@ namespace evlalin
             // Fourth O(m1+m2+...+mj) pass through values to map other classes 
             foreach (var connection in ConnectedGroups)
             {
-                // Each old id is rewritten on its own, so a new id that equals a later old id can
-                // be rewritten again; the map gives no order between keys.
-                foreach (var old in map.Keys)
-                    connection.Map(old, map[old]);
+                // Each reference is looked up once against the original value, so a new id that
+                // equals another old id is not rewritten again.
+                connection.MapAll(map);
             }
         }
 
@@ -144,6 +143,7 @@ namespace evlalin
         private interface IConnectedGroup
         {
             void Map(int oldValue, int newValue);
+            void MapAll(IDictionary<int, int> map);
         }
         private class ConnectedGroup<U> : IConnectedGroup
         {
@@ -173,6 +173,17 @@ namespace evlalin
                     foreach (var prop in IdProperties)
                     {
                         if (((int)prop.GetValue(item)) == oldValue) prop.SetValue(item, newValue);
+                    }
+                }
+            }
+
+            public void MapAll(IDictionary<int, int> map)
+            {
+                foreach (var item in Values)
+                {
+                    foreach (var prop in IdProperties)
+                    {
+                        if (map.TryGetValue((int)prop.GetValue(item), out int newValue)) prop.SetValue(item, newValue);
                     }
                 }
             }
