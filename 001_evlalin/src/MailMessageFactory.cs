@@ -412,7 +412,7 @@ namespace evlalin
             var result = new List<VariableProvider>();
             foreach (var prop in type.GetProperties())
             {
-                if (prop.CanRead == false) continue;
+                if (prop.CanRead == false || prop.GetIndexParameters().Length > 0) continue;
                 var value = prop.GetValue(obj);
                 if (value == null) continue;
                 // Strings are IEnumerable but are treated as single values; other collections

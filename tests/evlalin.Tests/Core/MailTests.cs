@@ -39,6 +39,9 @@ namespace evlalin.Tests.Core
             Assert.Equal("<html>Fish &amp; Chips owes 12.50; #1 #2</html>", html.Body);
 
             Assert.Equal("Fish & Chips", factory.Create("s", "{store name}").Body);
+
+            factory.AddEnumerableVariable("Parts", new[] { "Fuse", "V-belt" });
+            Assert.Equal(" [4] [6]", factory.Create("s", "{Parts [{Length}]}").Body);
         }
 
         [Fact]
