@@ -15,22 +15,26 @@ namespace evlalin
         private static Dictionary<string, string> OlsenToWindows;
         private static Dictionary<string, string> WindowsToOlsen;
         private static bool Initialized;
+        private static readonly object InitializeLock = new object();
 
         private const string MANIFEST_RESOURCE_LOCATION = "evlalin.Resources.windowsZones.xml";
 
 
         /// <summary>
-        /// The unguarded flag means two threads arriving first may both load the data. Initialized
+        /// A lock ensures only one thread loads the data while others wait. Initialized
         /// is set only after loading succeeds, so a failed load is retried on the next call.
         /// </summary>
         private static void InitializeIfNeccessary()
         {
-            if (!Initialized)
+            lock (InitializeLock)
             {
-                OlsenToWindows = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                WindowsToOlsen = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                LoadTimeZones();
-                Initialized = true;
+                if (!Initialized)
+                {
+                    OlsenToWindows = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    WindowsToOlsen = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    LoadTimeZones();
+                    Initialized = true;
+                }
             }
         }
 
