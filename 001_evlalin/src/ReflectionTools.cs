@@ -303,11 +303,11 @@ namespace evlalin
             }
             else if (type == typeof(float))
             {
-                obj = float.Parse(stringRepresentation, NumberStyles.Number, CultureInfo.InvariantCulture);
+                obj = float.Parse(stringRepresentation, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture);
             }
             else if (type == typeof(double))
             {
-                obj = double.Parse(stringRepresentation, NumberStyles.Number, CultureInfo.InvariantCulture);
+                obj = double.Parse(stringRepresentation, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture);
             }
             else if (type == typeof(char))
             {
