@@ -82,8 +82,8 @@ namespace evlalin
                 typesAndColors = DefaultTypes;
             }
 
-            // The lookup reads DefaultTypes, not the list found above, and the first match wins.
-            return DefaultTypes
+            // The lookup reads the list found above, and the first match wins.
+            return typesAndColors
                 .Where(type => string.Compare(type.Item1, remarkType, System.StringComparison.OrdinalIgnoreCase) == 0)
                 .Select(type => type.Item2)
                 ?.FirstOrDefault() ?? 0;
