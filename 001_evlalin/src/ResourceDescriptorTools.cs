@@ -32,7 +32,7 @@ namespace evlalin
 
 
             // On failure typeName stays set even though false is returned.
-            bool ok = int.TryParse(tokens[1], NumberStyles.Number, CultureInfo.InvariantCulture, out identifier);
+            bool ok = int.TryParse(tokens[1], NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out identifier);
 
             if (!ok)
                 return false;
