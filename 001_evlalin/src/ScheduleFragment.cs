@@ -61,18 +61,27 @@ namespace evlalin
             RetreivalTime = targetTime;
             ValidUntil = RetreivalTime + ScanBreadth;
 
-            switch (Target.TargetType)
+            try
             {
-                case SchedulerTarget.SchedulerTargetType.Software:
-                    await UpdateForSoftware();
-                    break;
-                case SchedulerTarget.SchedulerTargetType.Territory:
-                    await UpdateForTerritory();
-                    break;
-                default:
-                    // Only software and territory targets are supported; any other type leaves the
-                    // window set but the rows not reloaded.
-                    throw new Exception(string.Format("Bad target type: {0}.", Target.TargetType));
+                switch (Target.TargetType)
+                {
+                    case SchedulerTarget.SchedulerTargetType.Software:
+                        await UpdateForSoftware();
+                        break;
+                    case SchedulerTarget.SchedulerTargetType.Territory:
+                        await UpdateForTerritory();
+                        break;
+                    default:
+                        // Only software and territory targets are supported; any other type clears
+                        // the window so the fragment is valid for nothing.
+                        throw new Exception(string.Format("Bad target type: {0}.", Target.TargetType));
+                }
+            }
+            catch
+            {
+                RetreivalTime = null;
+                ValidUntil = null;
+                throw;
             }
         }
 
