@@ -108,9 +108,9 @@ namespace evlalin {
 			else
 				target = needle;
 			return string.Format("({0} = {1} OR " +
-			                     "{0} LIKE CONCAT('%,', REPLACE(REPLACE(REPLACE({1}, '\\', '\\\\'), '%', '\\%'), '_', '\\_'), ',%') OR " +
-			                     "{0} LIKE CONCAT(REPLACE(REPLACE(REPLACE({1}, '\\', '\\\\'), '%', '\\%'), '_', '\\_'), ',%') OR " +
-			                     "{0} LIKE CONCAT('%,', REPLACE(REPLACE(REPLACE({1}, '\\', '\\\\'), '%', '\\%'), '_', '\\_')))",
+			                     "{0} LIKE CONCAT('%,', REPLACE(REPLACE(REPLACE({1}, '\\', '\\\\'), '%', '\\%'), '_', '\\_'), ',%') ESCAPE '\\' OR " +
+			                     "{0} LIKE CONCAT(REPLACE(REPLACE(REPLACE({1}, '\\', '\\\\'), '%', '\\%'), '_', '\\_'), ',%') ESCAPE '\\' OR " +
+			                     "{0} LIKE CONCAT('%,', REPLACE(REPLACE(REPLACE({1}, '\\', '\\\\'), '%', '\\%'), '_', '\\_')) ESCAPE '\\')",
 				haystack, target);
 		}
 		
