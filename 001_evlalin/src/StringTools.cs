@@ -498,10 +498,9 @@ namespace evlalin {
 				type == typeof(char) ||
 				type == typeof(bool) ||
 				type.IsEnum) {
-				// These types use ToString with the current culture. Doubles and decimals may
-				// therefore render with a decimal comma that the invariant-culture parse does not
-				// read back the same way.
-				rendered = obj != null ? obj.ToString() : null;
+				// These types are rendered with the invariant culture, matching the
+				// invariant-culture parse.
+				rendered = obj != null ? Convert.ToString(obj, CultureInfo.InvariantCulture) : null;
 				return true;
 			}
 			else if (type == typeof(DateTime)) {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -18,6 +19,21 @@ namespace evlalin.Tests.Core
             Assert.Equal(1000, StringTools.Parse<int>("1,000"));
             Assert.False(StringTools.TryParse("12x", out int _));
             Assert.Throws<ArgumentException>(() => StringTools.Parse<Uri>("http://a"));
+        }
+
+        [Fact]
+        public void ParseReadsBackWhatRenderWroteInADecimalCommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(1.5m, StringTools.Parse<decimal>(StringTools.Render(1.5m)));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
