@@ -106,7 +106,7 @@ namespace evlalin
 			}
 
 			// Steps back over the whitespace just consumed, so it stays out of the URL.
-			if(!lexer.AtEnd)
+			if(char.IsWhiteSpace(lexer.Previous))
 			{
 				lexer.MoveBackward(1);
 			}

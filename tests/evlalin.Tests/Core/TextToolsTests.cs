@@ -50,6 +50,7 @@ namespace evlalin.Tests.Core
             var urls = TextDemarcationTools.FindUrls("See https://a.example/x?y=1, or FTP://files.example/f.zip.", "http", "https", "ftp").ToList();
             Assert.Equal(new[] { ("https://a.example/x?y=1", 4), ("FTP://files.example/f.zip", 32) }, urls);
             Assert.Empty(TextDemarcationTools.FindUrls("no links here", "http"));
+            Assert.Equal(("https://a.example/x", 4), Assert.Single(TextDemarcationTools.FindUrls("See https://a.example/x.\n", "https")));
         }
 
         [Fact]
