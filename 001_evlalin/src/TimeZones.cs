@@ -146,11 +146,14 @@ namespace evlalin
             {
                 return new HashSet<string>()
                     {
-                        "US Eastern Standard Time",
+                        "Mexico Standard Time",
+                        "Central Standard Time (Mexico)",
+                        "Eastern Standard Time (Mexico)",
                         "US Mountain Standard Time",
+                        "Mountain Standard Time (Mexico)",
                         "Mountain Standard Time",
                         "Central Standard Time",
-                        "Eastern Standard Time",
+                        "Pacific Standard Time (Mexico)",
                         "Pacific Standard Time",
                     };
             }
