@@ -68,7 +68,7 @@ namespace evlalin.Tools
 				case "Alberta":
 					return Tz.Instance.GetInfo("Mountain Standard Time");
 				case "Saskatchewan":
-					return await MakeStatisticalGuess("Canada", province, city, "Mountain Standard Time", "Canada Central Standard Time");
+					return await MakeStatisticalGuess("Canada", province, city, "Canada Central Standard Time", "Mountain Standard Time");
 				case "Manitoba":
 					return Tz.Instance.GetInfo("Central Standard Time");
 				case "Ontario":

@@ -45,5 +45,20 @@ namespace evlalin.Tests.Core
             Assert.Null(await guesser.Guess("United States", "Atlantis", ""));
             Assert.Null(await guesser.Guess("Atlantis", "", ""));
         }
+
+        [Fact]
+        public async Task SaskatchewanWithoutStoresGetsCentralTimeWithoutDaylightSaving()
+        {
+            var access = await m_Server.LoginAsync();
+            foreach (var (name, hours) in new[] { ("Canada Central", -6), ("Mountain", -7) })
+            {
+                var zone = TimeZoneInfo.CreateCustomTimeZone(name + " Standard Time", TimeSpan.FromHours(hours), name, name + " Standard Time");
+                await access.Insert(new eTimeZone { TimeZoneID = zone.Id, SerializedString = zone.ToSerializedString() });
+            }
+            await Tz.InitializeAsync(access);
+
+            var guesser = new TimeZoneGuesser(access);
+            Assert.Equal("Canada Central Standard Time", (await guesser.Guess("Canada", "Saskatchewan", "Regina")).Id);
+        }
     }
 }
