@@ -97,8 +97,8 @@ namespace evlalin
         {
             WorkOrder.Lines.Remove(Line);
             Actions.Clear();
-            Expenses.Clear();
-            Shipments.Clear();
+            Expenses?.Clear();
+            Shipments?.Clear();
         }
 
         /// <summary>
