@@ -789,6 +789,8 @@ namespace evlalin
                     // fields also start off.
                     RemarksContent     = false;
                     ContractItemName   = false;
+                    ItemName           = false;
+                    PartNumber         = false;
                     Technician         = true;
                     TeamName           = false;
                     TeamDescription    = false;
@@ -823,6 +825,8 @@ namespace evlalin
                     MajorAccount       = false;
                     RemarksContent     = false;
                     ContractItemName   = false;
+                    ItemName           = false;
+                    PartNumber         = false;
                     Technician         = false;
                     TeamName           = false;
                     TeamDescription    = false;

@@ -39,6 +39,15 @@ namespace evlalin.Tests.Core
             await searcher.QueryWithoutSearchTextCondition();
             Assert.Equal(3, searcher.Results.Count);
 
+            // Reset turns the item columns, switched on with the other line columns, off again.
+            await access.Insert(new eItem { ItemID = 32, ItemName = "Widget" });
+            await access.Insert(new eWorkOrderLine { WorkOrderID = 1002, LineNumber = 1, ItemID = 32 });
+            searcher.Settings.IncludedProperties.AllLineProperties = true;
+            searcher.Settings.Reset();
+            searcher.SearchText = "widget";
+            await searcher.Query();
+            Assert.Empty(searcher.Results);
+
             searcher.Settings.Clear();
             await Assert.ThrowsAsync<SearchException>(() => searcher.Query());
         }
