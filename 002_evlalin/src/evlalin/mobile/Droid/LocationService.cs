@@ -42,12 +42,13 @@ namespace evlalin.mobile.Droid
             m_handler = new Handler();
 
             // Each run reports once and then schedules itself again, so the period is m_interval
-            // plus however long the report took, and the loop ends only when OnDestroy removes the
-            // callback.
+            // plus however long the report took, and the loop ends when the service stops: OnDestroy
+            // removes a queued callback, and a run still reporting does not schedule itself again.
             m_runnable = async () =>
             {
                 await ReportTechLocation();
-                m_handler.PostDelayed(m_runnable, m_interval);
+                if (m_isStarted)
+                    m_handler.PostDelayed(m_runnable, m_interval);
             };
 
             
@@ -77,11 +78,11 @@ namespace evlalin.mobile.Droid
             // Read before the action is checked, so a stop intent, which has no extra, resets the
             // interval to the 60000 ms default. A sticky restart can also hand this method a null
             // intent.
-            m_interval = intent.GetIntExtra("Interval", 60000);
+            m_interval = intent?.GetIntExtra("Interval", 60000) ?? 60000;
 
             // A second start while running only updates the interval; it doesn't post the runnable
             // again, so two report loops never run at once.
-            if (intent.Action.Equals(ACTION_START_SERVICE))
+            if (intent == null || intent.Action.Equals(ACTION_START_SERVICE))
             {
                 if (m_isStarted)
                 {
