@@ -12,8 +12,8 @@ namespace evlalin.mobile
 	public partial class AccessoryPage : DialogPage
 	{
 		/// <summary>
-		/// Bound to c_parts in ShowParts; rows are only ever added, never cleared, so each load
-		/// appends to what is already here.
+		/// Bound to c_parts in ShowParts, which runs on the first appearance only, so the rows and
+		/// the quantities set on them stay when the page appears again.
 		/// </summary>
 		ObservableCollection<StockItemSelection> m_items {get; set;} = new ObservableCollection<StockItemSelection>();
 
@@ -30,10 +30,10 @@ namespace evlalin.mobile
 		{
 			try
 			{
-				// Counted on every appearance, but ShowParts still runs each time, so reappearing
-				// lists the stock items again.
+				// Counted on every appearance; the stock items are listed on the first only.
 				m_appearingCount++;
-				await ShowParts();
+				if (m_appearingCount == 1)
+					await ShowParts();
 			}
 			catch (Exception error)
 			{
@@ -102,8 +102,14 @@ namespace evlalin.mobile
 						wo.LineActions.Add(action);
 					}
 			
-					await wo.Save();
-					await wo.Unlock();
+					try
+					{
+						await wo.Save();
+					}
+					finally
+					{
+						await wo.Unlock();
+					}
 					wo.Unload();
 					await EndDialog(true);
 				}
