@@ -96,6 +96,7 @@ namespace evlalin.mobile
               // Answering yes cancels the pop, so the user comes back to the parts list, refreshed
               // with the accessories just added.
               args.Cancel();
+              token.Complete();
               await Navigation.PushDialogAsync(accessoryPage);
               var consumePage = page as ConsumePartsPage;
               if (consumePage != null)
@@ -133,6 +134,7 @@ namespace evlalin.mobile
             {
               // The pop is cancelled so the user stays on the remark page after setting the ETA.
               args.Cancel();
+              token.Complete();
               OrderHandler orderHandler = new OrderHandler(worktask, remarkPage);
               bool ok = await orderHandler.SetETA();
               if (ok)
