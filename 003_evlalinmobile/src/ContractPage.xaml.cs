@@ -72,21 +72,27 @@ namespace evlalin.mobile
                     // read in the database data and then update the model.
                     var workOrder = new MobileWorkOrder(App.Access);
                     await workOrder.Load(WorkOrderID);
-                    // Takes the lock before any line is edited. It is released only after Save, so
-                    // no other change can slip in between reading and saving.
+                    // Takes the lock before any line is edited. It is held until Save completes or
+                    // fails, so no other change can slip in between reading and saving.
                     await workOrder.Lock();
+                    try
+                    {
 
-                    var line = workOrder.Lines.Where(l => l.LineNumber == LineNumber).FirstOrDefault();
-                    // Throws when the work order has no line with this LineNumber. The catch below
-                    // shows the message and nothing is saved.
-                    if (line == default) throw new AppException("Cannot find work order line");
+                        var line = workOrder.Lines.Where(l => l.LineNumber == LineNumber).FirstOrDefault();
+                        // Throws when the work order has no line with this LineNumber. The catch below
+                        // shows the message and nothing is saved.
+                        if (line == default) throw new AppException("Cannot find work order line");
 
-                    // getting the description for the mobile comment.
-                    line.ItemID = itemInfo.ItemID;
-                    line.ContractItemID = itemInfo.ContractItemID;
-                    workOrder.AddInternalRemark($"Task {line.LineNumber}. Item changed to {itemInfo.Description} by {App.UserName}");
-                    await workOrder.Save();
-                    await workOrder.Unlock();
+                        // getting the description for the mobile comment.
+                        line.ItemID = itemInfo.ItemID;
+                        line.ContractItemID = itemInfo.ContractItemID;
+                        workOrder.AddInternalRemark($"Task {line.LineNumber}. Item changed to {itemInfo.Description} by {App.UserName}");
+                        await workOrder.Save();
+                    }
+                    finally
+                    {
+                        await workOrder.Unlock();
+                    }
                     workOrder.Unload();
 
                     // Let the userpage know about this changed item.
