@@ -85,47 +85,56 @@ namespace evlalin.mobile
                 await workOrder.Load(m_info.WorkOrderID);
                 // Each edit below follows the same order: load, lock, change, save, unlock,
                 // unload. Skipping Unlock would leave the order locked for other users. If an
-                // exception is thrown between Lock and Unlock, nothing here releases the lock.
+                // exception is thrown before Save, the lock is released and the exception rethrown.
                 await workOrder.Lock();
+                try
+                {
             
-                // The line is matched by LineNumber alone inside the loaded order. A missing line
-                // means the list the user acted on is stale.
-                var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
-                if (line == null)
-                    throw new AppException("Cannot find this task line");
+                    // The line is matched by LineNumber alone inside the loaded order. A missing line
+                    // means the list the user acted on is stale.
+                    var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
+                    if (line == null)
+                        throw new AppException("Cannot find this task line");
 
-                // The action depends on the status shown in the list (m_info), not on the freshly
-                // loaded line. The server works out the next progress status from the fields set
-                // here.
-                if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Waiting.ToString()) // waiting will trigger re-flow in server side
-                {
-                    line.TechnicianID = App.UserID;
-                    workOrder.RemoveDelayedAssignment(line.LineNumber);
-                    workOrder.AddInternalRemark($"Task {line.LineNumber}. Assigned to {App.UserName}");
-                }
-                else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Dispatched.ToString())
-                {
-                    // Dispatching yourself stamps DispatchTime. Taking someone else's Dispatched
-                    // line only moves TechnicianID and leaves DispatchTime unset.
-                    if (m_info.TechnicianID == App.UserID)
-                    {
-                        // Throws before anything is changed if the tech is blocked by the
-                        // single-dispatch rule.
-                        await CheckMultipleDispatch();
-                        line.DispatchTime = DateTime.UtcNow;
-                        workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} dispatched");
-                    }
-                    else
+                    // The action depends on the status shown in the list (m_info), not on the freshly
+                    // loaded line. The server works out the next progress status from the fields set
+                    // here.
+                    if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Waiting.ToString()) // waiting will trigger re-flow in server side
                     {
                         line.TechnicianID = App.UserID;
-                        workOrder.AddInternalRemark($"Task {line.LineNumber}.Re-Assigned To {App.UserName} ");
-                    }                         
+                        workOrder.RemoveDelayedAssignment(line.LineNumber);
+                        workOrder.AddInternalRemark($"Task {line.LineNumber}. Assigned to {App.UserName}");
+                    }
+                    else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Dispatched.ToString())
+                    {
+                        // Dispatching yourself stamps DispatchTime. Taking someone else's Dispatched
+                        // line only moves TechnicianID and leaves DispatchTime unset.
+                        if (m_info.TechnicianID == App.UserID)
+                        {
+                            // Throws before anything is changed if the tech is blocked by the
+                            // single-dispatch rule.
+                            await CheckMultipleDispatch();
+                            line.DispatchTime = DateTime.UtcNow;
+                            workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} dispatched");
+                        }
+                        else
+                        {
+                            line.TechnicianID = App.UserID;
+                            workOrder.AddInternalRemark($"Task {line.LineNumber}.Re-Assigned To {App.UserName} ");
+                        }                         
+                    }
+                    else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Arrived.ToString())
+                    {
+                        line.ArrivalTime = DateTime.UtcNow;
+                        workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} arrived on site");
+                    }                     
+
                 }
-                else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Arrived.ToString())
+                catch
                 {
-                    line.ArrivalTime = DateTime.UtcNow;
-                    workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} arrived on site");
-                }                     
+                    await workOrder.Unlock();
+                    throw;
+                }
 
                 await workOrder.Save();
                 await workOrder.Unlock();

@@ -267,6 +267,8 @@ namespace evlalin.Tests.Mobile
                 app.Click(task, "ACTN");
                 Assert.Equal("Confirm: Work Order: Dispatch now? [Yes/No]", app.Answer("Yes"));
                 Assert.Equal("Alert: Work Tasks: You have dispatched yourself on other work orders. Please finish them first [Ok]", app.Answer("Ok"));
+                // The refused dispatch leaves the work order unlocked for others.
+                Assert.Equal(0, server.Query("SELECT * FROM eMutex").Rows.Count);
                 server.Query("UPDATE eWorkOrderLine SET ArrivalTime = '2026-01-05T15:30:00', ProgressStatus = 'Arrived' WHERE WorkOrderID = 1002 AND LineNumber = 2");
                 app.Click(task, "ACTN");
                 app.Answer("Yes");
