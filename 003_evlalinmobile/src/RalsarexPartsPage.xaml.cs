@@ -96,28 +96,33 @@ namespace evlalin.mobile
                 using (new InProgress(this))
                 {
                     await m_wo.Lock();
-
-                    if (m_currentEditingRow != null)
+                    try
                     {
-                        // The edited row is the same object held in m_activity.Parts, so copying
-                        // into it updates the activity without re-adding it.
-                        Copy.CopyMembers(m_part, m_currentEditingRow);
-                    }
-                    else
-                    {
-                        // A fresh instance is stored because ClearAll resets m_part right after
-                        // saving, which would otherwise blank the saved line.
-                        var newPart = new RalsarexPart();
-                        Copy.CopyMembers(m_part, newPart);
-                        PartList.Add(newPart);
-                        m_activity.Parts.Add(newPart);
-                    }
+                        if (m_currentEditingRow != null)
+                        {
+                            // The edited row is the same object held in m_activity.Parts, so copying
+                            // into it updates the activity without re-adding it.
+                            Copy.CopyMembers(m_part, m_currentEditingRow);
+                        }
+                        else
+                        {
+                            // A fresh instance is stored because ClearAll resets m_part right after
+                            // saving, which would otherwise blank the saved line.
+                            var newPart = new RalsarexPart();
+                            Copy.CopyMembers(m_part, newPart);
+                            PartList.Add(newPart);
+                            m_activity.Parts.Add(newPart);
+                        }
 
-                    // The activities are written back into the work order before Save, otherwise
-                    // the change would not be persisted.
-                    SrInfo.Set(m_wo, m_srInfo);
-                    await m_wo.Save();
-                    await m_wo.Unlock();
+                        // The activities are written back into the work order before Save, otherwise
+                        // the change would not be persisted.
+                        SrInfo.Set(m_wo, m_srInfo);
+                        await m_wo.Save();
+                    }
+                    finally
+                    {
+                        await m_wo.Unlock();
+                    }
                     ClearAll();
                     // Other pages are told which work order and line changed.
                     MessagingCenter.Send<ContentPage, (int, int)>(this, "PartsUpdate", (WorkOrderID, LineNumber));
@@ -164,10 +169,16 @@ namespace evlalin.mobile
                 using (new InProgress(this))
                 {
                     await m_wo.Lock();
-                    m_activity.Parts.Remove(part);
-                    SrInfo.Set(m_wo, m_srInfo);
-                    await m_wo.Save();
-                    await m_wo.Unlock();
+                    try
+                    {
+                        m_activity.Parts.Remove(part);
+                        SrInfo.Set(m_wo, m_srInfo);
+                        await m_wo.Save();
+                    }
+                    finally
+                    {
+                        await m_wo.Unlock();
+                    }
                     ClearAll();
                     MessagingCenter.Send<ContentPage, (int, int)>(this, "PartsUpdate", (WorkOrderID, LineNumber));
                 }
