@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Reflection;
+using System.Globalization;
 
 namespace evlalin.mobile
 {
@@ -161,9 +162,9 @@ namespace evlalin.mobile
             // culture.
             if (objValue.GetType() == typeof(string) || objValue.GetType() == typeof(DateTime))
                 return string.Format("'{0}'", objValue.ToString().Replace("'", "''"));
-            // Other values use ToString, so numbers follow the current culture's decimal
-            // separator.
-            return objValue.ToString();
+            // Other values are formatted with the invariant culture, so numbers always use a
+            // period as the decimal separator.
+            return Convert.ToString(objValue, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
