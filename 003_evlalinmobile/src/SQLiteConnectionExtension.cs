@@ -268,8 +268,8 @@ namespace evlalin.mobile
                 return Convert.ToSingle(v);
             if (info.PropertyType == typeof(double))
                 return Convert.ToDouble(v);
-            // Only DateTime? is converted; a plain DateTime property gets the raw value.
-            if (info.PropertyType == typeof(DateTime?))
+            // Both DateTime and DateTime? are converted from the stored value.
+            if (info.PropertyType == typeof(DateTime?) || info.PropertyType == typeof(DateTime))
                 return Convert.ToDateTime(v);
 
             return v;
