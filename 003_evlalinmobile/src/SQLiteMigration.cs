@@ -53,15 +53,9 @@ namespace evlalin.mobile
             catch
             {
             }
-            try
-            {
-                // A failing view definition is ignored too, so the view may simply be absent
-                // afterwards.
-                Connection.Execute(Trans, "CREATE VIEW " + view.Name + " AS " + view.SQL);
-            }
-            catch
-            {
-            }
+            // A failing view definition is passed on to the caller, so migration stops
+            // before the version is stored.
+            Connection.Execute(Trans, "CREATE VIEW " + view.Name + " AS " + view.SQL);
         }
     }
 }
