@@ -96,7 +96,10 @@ namespace evlalin.mobile
                         if (record[i] != DBNull.Value)
                         {
                             // Assign the cell value to the object property
-                            obj.GetType().GetProperty(fieldName).SetValue(obj, record[i]);
+                            PropertyInfo prop = obj.GetType().GetProperty(fieldName);
+                            Type propType = Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType;
+                            object value = propType.IsInstanceOfType(record[i]) ? record[i] : Convert.ChangeType(record[i], propType);
+                            prop.SetValue(obj, value);
                         }
                     }
 
