@@ -214,7 +214,14 @@ namespace evlalin.mobile
 
 		private async void C_search_ItemSelected(object sender, ItemInfo e)
 		{
-			await AddPart(e.StockItemID);
+			try
+			{
+				await AddPart(e.StockItemID);
+			}
+			catch (Exception ex)
+			{
+				await App.ShowMessage(ex, Title);
+			}
 		}
 
 		private async System.Threading.Tasks.Task AddPart(int stockItemID)
@@ -268,39 +275,60 @@ namespace evlalin.mobile
 		}
 		private async void OnIncrease(object sender, System.EventArgs e)
 		{
-			vStockRequest part = c_parts.SelectedItem as vStockRequest;
-			if (part == null)
+			try
 			{
-				await this.ShowToastError("Select part first");
-				return;
-			}
+				vStockRequest part = c_parts.SelectedItem as vStockRequest;
+				if (part == null)
+				{
+					await this.ShowToastError("Select part first");
+					return;
+				}
 
-			await SetQty(part, part.Qty + 1);
+				await SetQty(part, part.Qty + 1);
+			}
+			catch (Exception ex)
+			{
+				await App.ShowMessage(ex, Title);
+			}
 		}
 
 		private async void OnDecrease(object sender, System.EventArgs e)
 		{
-			vStockRequest part = c_parts.SelectedItem as vStockRequest;
-			if (part == null)
+			try
 			{
-				await this.ShowToastError("Select part first");
-				return;
-			}
+				vStockRequest part = c_parts.SelectedItem as vStockRequest;
+				if (part == null)
+				{
+					await this.ShowToastError("Select part first");
+					return;
+				}
 
-			await SetQty(part, part.Qty - 1);
+				await SetQty(part, part.Qty - 1);
+			}
+			catch (Exception ex)
+			{
+				await App.ShowMessage(ex, Title);
+			}
 		}
 
 		private async void OnNumber(object sender, System.EventArgs e)
 		{
-			vStockRequest part = c_parts.SelectedItem as vStockRequest;
-			if (part == null)
+			try
 			{
-				await this.ShowToastError("Select part first");
-				return;
+				vStockRequest part = c_parts.SelectedItem as vStockRequest;
+				if (part == null)
+				{
+					await this.ShowToastError("Select part first");
+					return;
+				}
+				int n = c_qty.Text.ToInt();
+				if (n < 0) return;
+				await SetQty(part, n);
 			}
-			int n = c_qty.Text.ToInt();
-			if (n < 0) return;
-			await SetQty(part, n);
+			catch (Exception ex)
+			{
+				await App.ShowMessage(ex, Title);
+			}
 		}
 
 		private async void OnWarehouse(object sender, System.EventArgs e)
