@@ -162,62 +162,67 @@ namespace evlalin.mobile
             var wo = new MobileWorkOrder(App.Access);
             await wo.Load(WorkOrderID);
             await wo.Lock();
-
             var lineAction = new eWorkOrderLineAction();
-            lineAction.WorkOrderID = WorkOrderID;
-            lineAction.LineNumber = LineNumber;
-            // The action number is derived from the numbers already used on this line only, so
-            // numbering is per line, not per work order.
-            lineAction.ActionNumber = Unique.MostPositive(wo.LineActions.Where(l=>l.LineNumber == LineNumber).Select(action => action.ActionNumber));        
-            lineAction.ActionType = Action;
-            lineAction.Quantity = Quantity;
-            lineAction.SerialNumber = SerialNumber;
-            lineAction.StockItemID = Item.StockItemID;
-            lineAction.IsReplacement = IsReplacement;
-
-            // Defect is stored only for Discard and Return, urgency only for Request, and the
-            // warehouse only for Consume; other action types leave those fields at their defaults.
-            if (lineAction.ActionType == WorkOrderActionType.Discard.ToString() || lineAction.ActionType == WorkOrderActionType.Return.ToString())
-            {
-                lineAction.Defect = Defect;
-            }
-
-            if (lineAction.ActionType == WorkOrderActionType.Request.ToString())
-            {
-                lineAction.Urgency = Urgency;
-            }
-
-            lineAction.UserID = App.UserID;
-
-            if (lineAction.ActionType == WorkOrderActionType.Consume.ToString())
-            {
-                lineAction.WarehouseID = WarehouseID;
-            }
-
-            wo.LineActions.Add(lineAction);
-
             var vlineAction = new vWorkOrderLineAction();
-            // The view row is filled from the entity first, and the item display fields are set
-            // afterwards because the entity carries only StockItemID.
-            System.Copy.CopyMembers((object)lineAction, vlineAction);
-
-            vlineAction.ItemName = Item.ItemName;
-            vlineAction.ItemShortName = Item.ItemShortName;
-            vlineAction.PartNumber = Item.PartNumber;
-            vlineAction.Manufacturer = Item.Manufacturer;
-            vlineAction.ItemType = Item.ItemType;
-
-            //if the parts is Order, we don't have to add line action to remakrs
-            //dispathcer who handle the ordered parts, could add remarks
-            if (vlineAction.ActionType != WorkOrderActionType.Request.ToString())
+            try
             {
-                wo.AddInternalRemark(FormatActionRemark(vlineAction));
+                lineAction.WorkOrderID = WorkOrderID;
+                lineAction.LineNumber = LineNumber;
+                // The action number is derived from the numbers already used on this line only, so
+                // numbering is per line, not per work order.
+                lineAction.ActionNumber = Unique.MostPositive(wo.LineActions.Where(l=>l.LineNumber == LineNumber).Select(action => action.ActionNumber));        
+                lineAction.ActionType = Action;
+                lineAction.Quantity = Quantity;
+                lineAction.SerialNumber = SerialNumber;
+                lineAction.StockItemID = Item.StockItemID;
+                lineAction.IsReplacement = IsReplacement;
+
+                // Defect is stored only for Discard and Return, urgency only for Request, and the
+                // warehouse only for Consume; other action types leave those fields at their defaults.
+                if (lineAction.ActionType == WorkOrderActionType.Discard.ToString() || lineAction.ActionType == WorkOrderActionType.Return.ToString())
+                {
+                    lineAction.Defect = Defect;
+                }
+
+                if (lineAction.ActionType == WorkOrderActionType.Request.ToString())
+                {
+                    lineAction.Urgency = Urgency;
+                }
+
+                lineAction.UserID = App.UserID;
+
+                if (lineAction.ActionType == WorkOrderActionType.Consume.ToString())
+                {
+                    lineAction.WarehouseID = WarehouseID;
+                }
+
+                wo.LineActions.Add(lineAction);
+
+                // The view row is filled from the entity first, and the item display fields are set
+                // afterwards because the entity carries only StockItemID.
+                System.Copy.CopyMembers((object)lineAction, vlineAction);
+
+                vlineAction.ItemName = Item.ItemName;
+                vlineAction.ItemShortName = Item.ItemShortName;
+                vlineAction.PartNumber = Item.PartNumber;
+                vlineAction.Manufacturer = Item.Manufacturer;
+                vlineAction.ItemType = Item.ItemType;
+
+                //if the parts is Order, we don't have to add line action to remakrs
+                //dispathcer who handle the ordered parts, could add remarks
+                if (vlineAction.ActionType != WorkOrderActionType.Request.ToString())
+                {
+                    wo.AddInternalRemark(FormatActionRemark(vlineAction));
+                }
+
+
+                // Save must run before Unlock so the changes are written while the lock is still held.
+                await wo.Save();
             }
-
-
-            // Save must run before Unlock so the changes are written while the lock is still held.
-            await wo.Save();
-            await wo.Unlock();
+            finally
+            {
+                await wo.Unlock();
+            }
             wo.Unload();
 
             // The local list is updated only after a successful save, so a failed save leaves it
@@ -252,17 +257,22 @@ namespace evlalin.mobile
             var wo = new MobileWorkOrder(App.Access);
             await wo.Load(WorkOrderID);
             await wo.Lock();
-
-            // Matches on line and action number; if nothing matches, the order is still saved and
-            // the part is still dropped from the local list.
-            var obsoleteLineAction = wo.LineActions.Where(a => a.LineNumber == part.LineNumber && a.ActionNumber == part.ActionNumber).FirstOrDefault();
-            if (obsoleteLineAction != null)
+            try
             {
-                wo.LineActions.Remove(obsoleteLineAction);
-            }
+                // Matches on line and action number; if nothing matches, the order is still saved and
+                // the part is still dropped from the local list.
+                var obsoleteLineAction = wo.LineActions.Where(a => a.LineNumber == part.LineNumber && a.ActionNumber == part.ActionNumber).FirstOrDefault();
+                if (obsoleteLineAction != null)
+                {
+                    wo.LineActions.Remove(obsoleteLineAction);
+                }
 
-            await wo.Save();
-            await wo.Unlock();
+                await wo.Save();
+            }
+            finally
+            {
+                await wo.Unlock();
+            }
             wo.Unload();
 
             PartsList.Remove(part);
