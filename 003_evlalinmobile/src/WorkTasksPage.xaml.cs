@@ -103,6 +103,7 @@ namespace evlalin.mobile
 
             // Values are copied onto the existing instance rather than replacing it, so the list
             // keeps the same bound item. FirstRemark is named in the call.
+            if (task == null) return;
             task.CopyMembers(info, nameof(info.FirstRemark));
         }
 
