@@ -56,7 +56,8 @@ namespace Auth
 			// Setting replaces any earlier value under that name.
 			if (Buffer.ContainsKey(name)) Buffer.Remove(name);
 
-			// Values are kept by ToString, so a null value throws here.
+			// Values are kept by ToString; a null value leaves the field cleared.
+			if (value == null) return;
 			Buffer.Add(name, value.ToString());
 
 			return;
