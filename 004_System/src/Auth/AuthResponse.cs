@@ -64,7 +64,7 @@ namespace Auth
 
 					// Characters below 32 or above 127 are written as two-digit lowercase hex in
 					// brackets, so a tab becomes "[09]".
-					if (c < 32 || c > 127)
+					if (c < 32 || c > 127 || c == '[' || c == ']')
 						s2 += "[" + ((int)c).ToString("x02") + "]";
 					else
 						s2 += c.ToString();
