@@ -881,12 +881,18 @@ namespace System.Data.Async
             var watch = new Stopwatch();
             watch.Start();
             TimeSpan timeout = TimeSpan.FromSeconds(60);
+            bool overMax = false;
             while (watch.Elapsed < timeout)
             {
                 try
                 {
                     // A missing name reads as 0, which makes the first ID returned 1.
                     int id = await ExecuteScalarAsync<int>(conn, trans, "select CurrentID from eID where IDName={0}", name);
+                    if ((long)id + count > max)
+                    {
+                        overMax = true;
+                        break;
+                    }
                     // The update only succeeds when CurrentID is still the value just read. If
                     // another caller has moved it on, 0 rows change and the loop reads again. For
                     // example, with id 10 and count 5 the stored value becomes 15 and the call
@@ -914,6 +920,11 @@ namespace System.Data.Async
                     ex.Log();
                     await Task.Delay(TimeSpan.FromSeconds(0.1));
                 }
+            }
+
+            if (overMax)
+            {
+                throw new AppException("The maximum ID value was reached.");
             }
 
             throw new AppException("Timeout.");
