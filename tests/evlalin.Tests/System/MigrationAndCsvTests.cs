@@ -41,6 +41,17 @@ namespace evlalin.Tests.System
         }
 
         [Fact]
+        public async global::System.Threading.Tasks.Task AsyncMigrationToATwoPartVersionRuns()
+        {
+            using var conn = new SqliteConnection("Data Source=:memory:");
+            conn.Open();
+            var v2 = new AsyncMigration(conn, null, new Version(2, 1), DbDef.Parse(Def("")));
+            Assert.True(await v2.IsOutdatedAsync());
+            await v2.MigrateAsync();
+            Assert.Equal(new Version(2, 1, 0), await v2.GetVersionAsync());
+        }
+
+        [Fact]
         public void QueryResultsAsCsvAndTransactionScalars()
         {
             using var conn = new SqliteConnection("Data Source=:memory:");

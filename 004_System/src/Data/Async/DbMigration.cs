@@ -183,7 +183,10 @@ namespace System.Data.Async
             {
                 // Reading no rows is used as an existence test: if it throws, the table is taken
                 // to be missing and is created.
-                Connection.ReadToXml(table.Name, "*", "where 1=0");
+                using (var dbc = DbConnectionExtensions.CreateDbCommand(Connection, Trans, "select * from " + table.Name + " where 1=0"))
+                using (var reader = dbc.ExecuteReader())
+                {
+                }
             }
             catch
             {
@@ -304,13 +307,7 @@ namespace System.Data.Async
             {
             }
 
-            try
-            {
-                await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "CREATE VIEW " + view.Name + " AS " + view.SQL);
-            }
-            catch
-            {
-            }
+            await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "CREATE VIEW " + view.Name + " AS " + view.SQL);
         }
 
         private async Task MigrateCreateIndex(TableDef table, IndexDef index)
@@ -359,25 +356,16 @@ namespace System.Data.Async
         /// </summary>
         public async Task<bool> IsOutdatedAsync()
         {
-            try
+            Version ver = await GetVersionAsync();
+            // Only major, minor and build are compared; revision is ignored, which matches the
+            // three parts SetVersionAsync saves. An error is passed to the caller.
+            var checkVer = new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0));
+            if (checkVer > ver)
             {
-                Version ver = await GetVersionAsync();
-                // Only major, minor and build are compared; revision is ignored, which matches the
-                // three parts SetVersionAsync saves.
-                var checkVer = new Version(Version.Major, Version.Minor, Version.Build);
-                if (checkVer > ver)
-                {
-                    return true;
-                }
+                return true;
+            }
 
-                return false;
-            }
-            catch
-            {
-                // If the version cannot be read or compared, the database is treated as up to date
-                // and no migration runs.
-                return false;
-            }
+            return false;
         }
 
         /// <summary>
@@ -412,7 +400,7 @@ namespace System.Data.Async
         {
             // The old row is deleted first, so the table only ever holds one version.
             await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "DELETE FROM eVersion");
-            await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "INSERT INTO eVersion (Version) Values({0})", Version.ToString(3));
+            await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "INSERT INTO eVersion (Version) Values({0})", new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0)).ToString(3));
         }
 
         /// <summary>
