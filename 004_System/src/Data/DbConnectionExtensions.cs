@@ -576,7 +576,7 @@ namespace System.Data
                     {
                         dbc.CommandTimeout = 0;
                         var result = dbc.ExecuteScalar();
-                        if (result == null)
+                        if (result == null || result == DBNull.Value)
                             return default(T);
                         return (T)Convert.ChangeType(result, typeof(T));
                     }
@@ -610,7 +610,7 @@ namespace System.Data
         public static T ExecuteScalar<T>(this DbTransaction trans, string cmd, params object[] parameters)
         {
             var result = ExecuteScalar(trans.Connection, trans, cmd, parameters);
-            if (result == null)
+            if (result == null || result == DBNull.Value)
                 return default(T);
             return (T)Convert.ChangeType(result, typeof(T));
         }
@@ -618,7 +618,7 @@ namespace System.Data
         public static T ExecuteScalar<T>(this DbConnection conn, string cmd, params object[] parameters)
         {
             var result= ExecuteScalar(conn, null, cmd, parameters);
-            if (result == null)
+            if (result == null || result == DBNull.Value)
                 return default(T);
             // The scalar is converted, so e.g. a long count can be read as int.
             return (T)Convert.ChangeType(result, typeof(T));

@@ -52,6 +52,7 @@ namespace evlalin.Tests.System
             conn.Save(table);
             Assert.Equal("B", conn.ExecuteScalar<string>("select Name from eTestRow where Id = 2"));
             Assert.Equal(3, conn.ExecuteScalar<int>("select count(*) from eTestRow"));
+            Assert.Equal(0, conn.ExecuteScalar<int>("select max(Id) from eTestRow where Id > 100"));
 
             var copy = DbTableExtensions.FromXml(conn.Query("eTestRow").ToXml());
             Assert.Equal(new[] { "a", "B", "d" }, copy.Rows.Cast<DataRow>().Select(r => r.Value<string>("Name")));

@@ -61,6 +61,7 @@ namespace evlalin.Tests.System
             {
                 trans.Insert(new eTestRow { Id = 1, Name = "a, \"quoted\"" }, new eTestRow { Id = 2, Name = "b" });
                 Assert.Equal(2, trans.ExecuteScalar<int>("select count(*) from eTestRow"));
+                Assert.Equal(0, trans.ExecuteScalar<int>("select max(Id) from eTestRow where Id > 100"));
                 trans.Commit();
             }
             var stream = new MemoryStream();
