@@ -729,11 +729,25 @@ namespace System.Data
                     {
                         // A date is written with the current culture's ToString, so the filter
                         // only matches where DataTable parses that format back.
-                        expression += string.Format("{0}='{1}'", col.ColumnName, row[mainCol].ToString());
+                        if (row.IsNull(mainCol))
+                        {
+                            expression += string.Format("{0} IS NULL", col.ColumnName);
+                        }
+                        else
+                        {
+                            expression += string.Format("{0}='{1}'", col.ColumnName, row[mainCol].ToString());
+                        }
                     }
                     else
                     {
-                        expression += string.Format("{0}={1}", col.ColumnName, row[mainCol].ToString());
+                        if (row.IsNull(mainCol))
+                        {
+                            expression += string.Format("{0} IS NULL", col.ColumnName);
+                        }
+                        else
+                        {
+                            expression += string.Format("{0}={1}", col.ColumnName, row[mainCol].ToString());
+                        }
                     }
                 }
                 DataRow[] rows = lookupTable.Select(expression);
