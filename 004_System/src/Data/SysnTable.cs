@@ -19,7 +19,9 @@ namespace System.Data
             // A UID column, when present, marks each row: 1 for a new row, 2 for a changed one.
             var uidUse = dest.Columns.Contains("UID");
             //刪除目標多餘的資料列
-            foreach (DataRow row in dest.Rows)
+            var destRows = new DataRow[dest.Rows.Count];
+            dest.Rows.CopyTo(destRows, 0);
+            foreach (DataRow row in destRows)
             {
                 // Both tables need primary keys with the same columns, because the key read from
                 // one is looked up in the other.
@@ -27,8 +29,8 @@ namespace System.Data
                 var find = source.Rows.Find(key);
                 if (find == null)
                 {
-                    // Delete marks the row as deleted rather than removing it, which lets this
-                    // loop continue over the collection.
+                    // Delete may remove an added row from the collection, so this loop runs
+                    // over a copy of the rows.
                     row.Delete();
                 }
             }
