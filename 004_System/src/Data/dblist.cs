@@ -22,11 +22,12 @@ namespace System.Data {
         }
         /// <summary>
         /// Each item is marked Deleted before the base clears it, so a cleared list still reports
-        /// its saved items as deletions. Property handlers are not detached here.
+        /// its saved items as deletions. Property handlers are detached here.
         /// </summary>
         protected override void ClearItems() {
             foreach (var item in Items) {
                 SetItemState(item, ItemState.Deleted);
+                ((INotifyPropertyChanged)item).PropertyChanged -= Note_PropertyChanged;
             }
             base.ClearItems();
         }
@@ -35,7 +36,13 @@ namespace System.Data {
         /// implement INotifyPropertyChanged or the insert throws before anything is added.
         /// </summary>
         protected override void InsertItem(int index, T item) {
-            SetItemState(item, ItemState.Added);
+            var state0 = GetItemState(item);
+            if (state0 != null && state0.State == ItemState.Deleted) {
+                state0.State = ItemState.Modified;
+            }
+            else {
+                SetItemState(item, ItemState.Added);
+            }
             ((INotifyPropertyChanged)item).PropertyChanged += Note_PropertyChanged;
             base.InsertItem(index, item);
         }
@@ -272,7 +279,7 @@ namespace System.Data {
             return false;
         }
         /// <summary>
-        /// Items not yet present are added, which marks them Added, and then the other list's state
+        /// Items not yet present and not deleted are added, which marks them Added, and then the other list's state
         /// is applied under the SetItemState rules, so an Unchanged source state cannot undo a
         /// local change.
         /// </summary>
@@ -281,10 +288,11 @@ namespace System.Data {
                 throw new ArgumentNullException("list");
             }
             foreach(var item in list.ItemsStates.Keys) {
-                if (!Contains(item)) {
+                var state = list.ItemsStates[item].State;
+                if (!Contains(item) && state != ItemState.Deleted) {
                     Add(item);
                 }
-                SetItemState(item, list.ItemsStates[item].State);
+                SetItemState(item, state);
             }
         }
     }

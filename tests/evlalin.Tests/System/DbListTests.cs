@@ -41,5 +41,21 @@ namespace evlalin.Tests.System
             Assert.Equal(3, deleted.Key.Id);
             Assert.DoesNotContain(deleted.Key, back);
         }
+
+        [Fact]
+        public void ItemsAddedBackOrClearedLeaveNoStaleState()
+        {
+            var list = DbList<eTestRow>.FromEnumerable(new[] { new eTestRow { Id = 1, Name = "a" } });
+            var row = list[0];
+            list.Remove(row);
+            list.Add(row);
+            Assert.NotEqual(ItemState.Deleted, list.GetItemState(row).State);
+
+            var added = new eTestRow { Id = 2, Name = "b" };
+            list.Add(added);
+            list.Clear();
+            added.Name = "c";
+            Assert.Null(list.GetItemState(added));
+        }
     }
 }

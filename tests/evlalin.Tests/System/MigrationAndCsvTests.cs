@@ -87,5 +87,16 @@ namespace evlalin.Tests.System
             var xml = mine.ChangesToXml().ToList();
             Assert.Contains(xml, x => (string)x.Element("state") == "Added" && (string)x.Attribute("Name") == "c");
         }
+
+        [Fact]
+        public void MergeBringsInAnotherListsDeletion()
+        {
+            var mine = DbList<eTestRow>.FromEnumerable(new[] { new eTestRow { Id = 1, Name = "a" } });
+            var theirs = DbList<eTestRow>.FromEnumerable(new[] { new eTestRow { Id = 2, Name = "b" } });
+            theirs.Remove(theirs[0]);
+            mine.MergeWith(theirs);
+            Assert.Single(mine);
+            Assert.Contains(mine.ChangesToXml(), x => (string)x.Element("state") == "Deleted");
+        }
     }
 }
