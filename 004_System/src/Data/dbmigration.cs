@@ -193,19 +193,15 @@ namespace System.Data {
             }
         }
         /// <summary>
-        /// The view is dropped and recreated so its SQL always matches the def; both errors are
-        /// ignored.
+        /// The view is dropped and recreated so its SQL always matches the def; a failed drop is
+        /// ignored and a failed create is rethrown.
         /// </summary>
         public void MigrateView(ViewDef view) {
             try {
                 Connection.Execute(Trans, "DROP VIEW " + view.Name);
             }catch {
             }
-            try {
-                Connection.Execute(Trans, "CREATE VIEW " + view.Name + " AS " + view.SQL);
-            }catch(Exception ) {
-                
-            }
+            Connection.Execute(Trans, "CREATE VIEW " + view.Name + " AS " + view.SQL);
         }
         void MigrateCreateIndex(TableDef table, IndexDef index) {
 
@@ -237,7 +233,7 @@ namespace System.Data {
                     var dv = DbVersion;
                     // Only major, minor and build are compared, matching the three parts that
                     // SetVersion stores. Any failure while reading counts as outdated.
-                    if (new Version(Version.Major, Version.Minor, Version.Build) > dv) {
+                    if (new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0)) > dv) {
                         return true;
                     }else {
                         return false;
@@ -266,7 +262,7 @@ namespace System.Data {
         public void SetVersion() {
             // Clears the table before inserting so it holds exactly one version row.
             Connection.Execute(Trans, "DELETE FROM eVersion");
-            Connection.Execute(Trans, "INSERT INTO eVersion (Version) Values({0})", Version.ToString(3));
+            Connection.Execute(Trans, "INSERT INTO eVersion (Version) Values({0})", new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0)).ToString(3));
         }
         public void CreateIDTable() {
             try {

@@ -64,5 +64,16 @@ namespace evlalin.Tests.System
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void MigrationToATwoPartVersionStoresIt()
+        {
+            using (var conn = new SqliteConnection("Data Source=:memory:"))
+            {
+                conn.Open();
+                new DbMigration(conn, null, new global::System.Version(2, 1), DbDef.Parse(Def)).Migrate();
+                Assert.Equal("2.1.0", conn.ExecuteScalar<string>("select Version from eVersion"));
+            }
+        }
     }
 }
