@@ -141,11 +141,11 @@ namespace System.Date
 
         protected override DateTime InstantiateImpl(UInt32 year, DateTimeKind dateTimeKind)
         {
-            // Always instantiates the base as UTC, whatever kind the caller asked for.
+            // Instantiates the base with the kind the caller asked for.
             return
                 RelativeTo.Instantiate(
                     year,
-                    DateTimeKind.Utc
+                    dateTimeKind
                 )
                 .AddDays(Offset);
         }

@@ -17,6 +17,7 @@ namespace evlalin.Tests.System
             Assert.Equal(new DateTime(2025, 5, 26), Day("last Monday in May", 2025));
             Assert.Equal(new DateTime(2024, 12, 25), Day("25 December", 2024));
             Assert.Equal(new DateTime(2025, 4, 18), Day("2 days before Easter", 2025));
+            Assert.Equal(DateTimeKind.Unspecified, Day("2 days before Easter", 2025).Kind);
             // Victoria Day: the Monday before 25 May.
             Assert.Equal(new DateTime(2025, 5, 19), Day("Proximate Monday before 25 May", 2025));
             Assert.True(D.Parse("first Monday in September").Matches(new DateTime(2025, 9, 1)));
