@@ -76,7 +76,7 @@ namespace System
             var modulus = value % unit;
             // The remainder is compared after price rounding, so remainders below half a price
             // unit are dropped instead of rounding up a whole unit.
-            var roundup = PriceRound(modulus) == 0 ? 0 : unit - modulus;
+            var roundup = PriceRound(modulus) == 0 ? -modulus : unit - modulus;
 
             return value + roundup;
         }

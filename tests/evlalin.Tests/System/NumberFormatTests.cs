@@ -20,6 +20,7 @@ namespace evlalin.Tests.System
             Assert.Equal(1.23m, 1.239m.RoundDown(0.01m));
             Assert.Equal(1.235m, 1.2345m.PriceRound());
             Assert.Equal(1.24m, 1.2341m.PriceRoundUp(0.01m));
+            Assert.Equal(1.20m, 1.2003m.PriceRoundUp(0.01m));
             Assert.Equal(-2.35m, SysCurrency.Round(-2.345m, 0.01m));
             Assert.Equal(2.5, 2.57.RoundDown(0.5));
         }
