@@ -90,27 +90,30 @@ namespace System
         }
 
         /// <summary>
-        /// Deletes any existing file before writing. If serialization then fails, the old file is
-        /// already gone.
+        /// Writes to a temporary file first and only then replaces any existing file, so a failed
+        /// write leaves the old file in place.
         /// </summary>
         public static void Save<T>(this DirectoryInfo dir, string filename, T o)
         {
             FileInfo file = new FileInfo(Path.Combine(dir.FullName, filename));
-            if (file.Exists)
-                file.Delete();
+            string temp = file.FullName + ".tmp";
                 
             if (typeof(T) == typeof(XElement))
             {
-                ((XElement)(object)o).Save(file.FullName);
+                ((XElement)(object)o).Save(temp);
             }
             else
             {
-                using (StreamWriter sw = new StreamWriter(file.FullName))
+                using (StreamWriter sw = new StreamWriter(temp))
                 {
                     XmlSerializer ser = new XmlSerializer(typeof(T));
                     ser.Serialize(sw, o);
                 }
             }
+            if (file.Exists)
+                File.Replace(temp, file.FullName, null);
+            else
+                File.Move(temp, file.FullName);
         }
 
         public static DirectoryInfo ProfileDirectory
