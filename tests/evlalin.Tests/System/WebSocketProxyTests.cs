@@ -36,6 +36,12 @@ namespace evlalin.Tests.System
                 await web.ReceiveStream(received);
                 await sending;
                 Assert.Equal(data, received.ToArray());
+                // Only the given length is sent, as one whole message.
+                sending = server.SendStream(new MemoryStream(data), 10000);
+                received = new MemoryStream();
+                await web.ReceiveStream(received).WaitAsync(TimeSpan.FromSeconds(5));
+                await sending;
+                Assert.Equal(data.Take(10000), received.ToArray());
 
                 // The pair: the web side talks to the TCP peer through the proxy.
                 var tcp = new TcpClient();

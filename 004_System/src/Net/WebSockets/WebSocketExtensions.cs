@@ -38,7 +38,7 @@ namespace System.Net.WebSockets
 
             while (sent < length)
             {
-                var count = await stream.ReadAsync(buffer, 0, buffer.Length);
+                var count = await stream.ReadAsync(buffer, 0, (int)Math.Min(buffer.Length, length - sent));
 
                 if (count > 0)
                 {
