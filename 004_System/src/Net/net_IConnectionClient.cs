@@ -423,6 +423,8 @@ namespace System.Net
         {
             using (var response = await client.GetAsync(url))
             {
+                response.EnsureSuccessStatusCode();
+
                 return await response.Content.ReadAsByteArrayAsync();
             }
         }
