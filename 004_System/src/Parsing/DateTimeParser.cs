@@ -78,7 +78,8 @@ namespace System.Parsing
 
             if (day >= DateTime.DaysInMonth(year, month))
                 day = DateTime.DaysInMonth(year, month);
-            retint = new DateTime(year, month, day, hour, minute, second, fraction, Settings.DateTimeKind);
+            try { retint = new DateTime(year, month, day, hour, minute, second, fraction, Settings.DateTimeKind); }
+            catch (ArgumentOutOfRangeException) { ret = DateTime.MinValue; return false; }
 
             if (Settings.AlwaysApplyUtcOffset || retint.Kind == DateTimeKind.Utc)
             {
@@ -86,7 +87,8 @@ namespace System.Parsing
                     retint = retint.AddMinutes(-utcOffset);
             }
 
-            ret = PerformConversions(retint);
+            try { ret = PerformConversions(retint); }
+            catch (ArgumentException) { ret = DateTime.MinValue; return false; }
             return true;
         }
 

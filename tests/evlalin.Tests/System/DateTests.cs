@@ -62,6 +62,8 @@ namespace evlalin.Tests.System
             Assert.True(parser.TryParse("07:30", out dt));
             Assert.Equal(new DateTime(1972, 1, 1, 7, 30, 0), dt);
             Assert.False(parser.TryParse("noon", out _));
+            parser.Settings.AddFormat("yyyy-MM-dd HH:mm:ss");
+            Assert.False(parser.TryParse("2024-02-29 13:45:60", out _));
             // A parsed UTC offset is taken off to give UTC.
             parser.Settings.AddFormat("yyyy-MM-dd HH:mm zzz");
             parser.Settings.DateTimeKind = DateTimeKind.Utc;
