@@ -237,7 +237,7 @@ namespace System
 
 
         /// <summary>
-        /// This will also encode chars > 127 as [hex code]
+        /// This will also encode chars > 127 and the brackets themselves as [hex code]
         /// This allows <see cref="DecodeHexToInvisable"/> to translate when decoded.
         /// </summary>
         public static string EncodeInvisableToHex(this string str)
@@ -245,9 +245,9 @@ namespace System
             var sb = "";
             foreach (var c in str)
             {
-                // Characters below 32 or above 127 become "[xx]" in lowercase hex, e.g. tab
-                // becomes "[09]"; codes above 255 produce more digits.
-                if ((c < 32 || c > 127))
+                // Characters below 32 or above 127, and "[" and "]", become "[xx]" in lowercase
+                // hex, e.g. tab becomes "[09]"; codes above 255 produce more digits.
+                if ((c < 32 || c > 127 || c == '[' || c == ']'))
                 {
                     sb += "[" + ((int)c).ToString("x02") + "]";
                 }
@@ -268,13 +268,17 @@ namespace System
                 // An opening bracket starts collecting hex digits up to the next closing bracket.
                 if (c == '[')
                 {
+                    sb += hex;
                     hex = "[";
                 }
-                else if (c == ']')
+                else if (c == ']' && hex != "")
                 {
-                    // The text between the brackets must be valid hex, or Parse throws.
-                    var c2 = (char)Int32.Parse(hex.Substring(1), System.Globalization.NumberStyles.HexNumber);
-                    sb += c2.ToString();
+                    // Text between the brackets that is not valid hex is kept as written.
+                    int code;
+                    if (Int32.TryParse(hex.Substring(1), System.Globalization.NumberStyles.HexNumber, CultureInfo.InvariantCulture, out code))
+                        sb += ((char)code).ToString();
+                    else
+                        sb += hex + "]";
                     hex = "";
                 }
                 else if (hex != "")
@@ -286,7 +290,7 @@ namespace System
                     sb += c.ToString();
                 }
             }
-            return sb;
+            return sb + hex;
         }
 
 

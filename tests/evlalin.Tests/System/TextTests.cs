@@ -27,6 +27,7 @@ namespace evlalin.Tests.System
             Assert.Equal(("cd", "ab", "ab"), ("abcd".Right(2), "abcd".Left(2), "ab".Right(5)));
             Assert.Equal("a\u001cb", "a[1c]b".DecodeHexToInvisable());
             Assert.Equal("a[1c]b", "a\u001cb".EncodeInvisableToHex());
+            Assert.Equal("Ref [12] a]b", "Ref [12] a]b".EncodeInvisableToHex().DecodeHexToInvisable());
             Assert.Matches("^[0-9A-F]{32}$", Guid.NewGuid().Format());
             Assert.Equal("12345678", Guid.Parse("12345678-aaaa-bbbb-cccc-dddddddddddd").FormatDigit());
         }
