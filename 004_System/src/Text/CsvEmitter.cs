@@ -79,7 +79,7 @@ namespace System.Text {
         private string SanitizeEntry(string entry) {
             // Sanitize drops every character that would need quoting, including all non-ASCII and
             // control characters, so "é,x" becomes "x".
-            return new string(entry.ToCharArray().Where(c => !NeccessaryToQuote(c)).ToArray());
+            return new string((entry ?? string.Empty).ToCharArray().Where(c => !NeccessaryToQuote(c)).ToArray());
         }
 
         private bool ShouldQuoteEntry(string entry) {
