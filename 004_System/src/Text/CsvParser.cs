@@ -60,6 +60,9 @@ namespace System.Text {
             }
             // Blank lines before a row are skipped, so empty lines never produce rows.
             do {} while (AcceptNewLine());
+            if (AcceptEOF()) {
+                return false;
+            }
             do {
                 nextRow.Add(ReadEntry());
             } while (Accept(Delimiter));

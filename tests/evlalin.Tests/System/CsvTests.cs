@@ -40,5 +40,14 @@ namespace evlalin.Tests.System
                 Assert.Equal(rows[i].Data, back[i].Data ?? new byte[0]);
             }
         }
+
+        [Fact]
+        public void TrailingBlankLinesGiveNoRow()
+        {
+            var parser = new CsvParser().Bind(new MemoryStream(Encoding.UTF8.GetBytes("a,b\n\n\n")));
+            Assert.True(parser.NextRow(out var row));
+            Assert.Equal(new[] { "a", "b" }, row);
+            Assert.False(parser.NextRow(out _));
+        }
     }
 }
