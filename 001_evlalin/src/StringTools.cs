@@ -283,7 +283,8 @@ namespace evlalin {
 			else if (type == typeof(byte)) {
 				// The numeric branches use NumberStyles.Number with the invariant culture. This
 				// accepts thousands separators, a decimal point and leading or trailing signs, so
-				// "1,000" parses as 1000 whatever the current culture.
+				// "1,000" parses as 1000 whatever the current culture. Float and double also accept
+				// an exponent, as in "1E-05".
 				var temp = byte.TryParse(str, NumberStyles.Number, CultureInfo.InvariantCulture, out byte output);
 				if (temp)
 					value = output;
@@ -340,14 +341,14 @@ namespace evlalin {
 					return false;
 			}
 			else if (type == typeof(float)) {
-				var temp = float.TryParse(str, NumberStyles.Number, CultureInfo.InvariantCulture, out float output);
+				var temp = float.TryParse(str, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, out float output);
 				if (temp)
 					value = output;
 				else
 					return false;
 			}
 			else if (type == typeof(double)) {
-				var temp = double.TryParse(str, NumberStyles.Number, CultureInfo.InvariantCulture, out double output);
+				var temp = double.TryParse(str, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, out double output);
 				if (temp)
 					value = output;
 				else

@@ -16,6 +16,7 @@ namespace evlalin.Tests.Core
             Assert.Equal(bytes, StringTools.Parse<byte[]>(StringTools.Render(bytes)));
             Assert.Equal(TimeSpan.FromMinutes(90), StringTools.Parse<TimeSpan>(StringTools.Render(TimeSpan.FromMinutes(90))));
             Assert.Null(StringTools.Parse<int?>(StringTools.Render<int?>(null)));
+            Assert.Equal(0.00001, StringTools.Parse<double>(StringTools.Render(0.00001)));
             Assert.Equal(1000, StringTools.Parse<int>("1,000"));
             Assert.False(StringTools.TryParse("12x", out int _));
             Assert.Throws<ArgumentException>(() => StringTools.Parse<Uri>("http://a"));
