@@ -85,7 +85,7 @@ namespace evlalin.mobile
                 await workOrder.Load(m_info.WorkOrderID);
                 // Each edit below follows the same order: load, lock, change, save, unlock,
                 // unload. Skipping Unlock would leave the order locked for other users. If an
-                // exception is thrown before Save, the lock is released and the exception rethrown.
+                // exception is thrown before Unlock, the lock is released and the exception rethrown.
                 await workOrder.Lock();
                 try
                 {
@@ -129,6 +129,7 @@ namespace evlalin.mobile
                         workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} arrived on site");
                     }                     
 
+                    await workOrder.Save();
                 }
                 catch
                 {
@@ -136,7 +137,6 @@ namespace evlalin.mobile
                     throw;
                 }
 
-                await workOrder.Save();
                 await workOrder.Unlock();
 
                 // The local copy is dropped after saving because the server may change the order
@@ -196,19 +196,25 @@ namespace evlalin.mobile
             {
                 var workOrder = new MobileWorkOrder(App.Access);
                 await workOrder.Load(m_info.WorkOrderID);
-                await workOrder.Lock();
 
                 var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
                 if (line == null)
                     throw new AppException("Cannot find this task line");
+                await workOrder.Lock();
 
                 // assign to technician                
                 line.TechnicianID = tech2.UserID;
                 workOrder.RemoveDelayedAssignment(line.LineNumber);
                 workOrder.AddInternalRemark($"Task {line.LineNumber}. Assigned to {tech2.UserName}");
 
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // may be incomplete after save
 
                 // create notification
@@ -247,11 +253,11 @@ namespace evlalin.mobile
             {
                 var workOrder = new MobileWorkOrder(App.Access);
                 await workOrder.Load(m_info.WorkOrderID);
-                await workOrder.Lock();
 
                 var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
                 if (line == null)
                     throw new AppException("Cannot find this task line");
+                await workOrder.Lock();
 
                 line.TechRequestedOwnership = requestOwership;
 
@@ -260,8 +266,14 @@ namespace evlalin.mobile
                 else
                     workOrder.AddInternalRemark($"Task {line.LineNumber}. Unlocked from {App.UserName}");
 
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // may be incomplete after save
                 return true;
             }
@@ -301,11 +313,11 @@ namespace evlalin.mobile
             {
                 var workOrder = new MobileWorkOrder(App.Access);
                 await workOrder.Load(m_info.WorkOrderID);
-                await workOrder.Lock();
 
                 var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
                 if (line == null)
                     throw new AppException("Cannot find this task line");
+                await workOrder.Lock();
 
                 if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Completed.ToString())
                 {
@@ -328,8 +340,14 @@ namespace evlalin.mobile
                 line.Status = WorkOrderLineStatus.Open.ToString();
                 workOrder.Header.Status = WorkOrderStatus.Open.ToString(); // force into status available
 
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }            
@@ -639,8 +657,14 @@ namespace evlalin.mobile
                 }
 
                 workOrder.AddInternalRemark(remark);
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }
@@ -677,8 +701,14 @@ namespace evlalin.mobile
                 }
 
                 workOrder.AddInternalRemark(remark);
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }
@@ -724,8 +754,14 @@ namespace evlalin.mobile
                 workOrder.Header.Severity = severity;
                 string remark = string.Format("{0} changed severity from {1} to {2}", App.UserName, oldSeverity, severity);
                 workOrder.AddInternalRemark(remark);
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }
