@@ -113,8 +113,14 @@ namespace evlalin.mobile
             {
                 await m_wo.Lock();
                 new WorkOrderTagObjectHelper(m_wo.Tags).SetArray(WorkOrderTagNamespace.Sybeno, "EquipmentMoves", MoveList);
-                await m_wo.Save();
-                await m_wo.Unlock();
+                try
+                {
+                    await m_wo.Save();
+                }
+                finally
+                {
+                    await m_wo.Unlock();
+                }
                 MessagingCenter.Send<ContentPage, (int, int)>(this, "PartsUpdate", (WorkOrderID, LineNumber));
             }
         }
