@@ -123,7 +123,7 @@ namespace System.Data {
             // A failing zero-row read is taken to mean the table is absent, so it is created;
             // otherwise only missing columns are added.
             try {
-                Connection.ReadToXml(table.Name, "*", "where 1=0");
+                DbConnectionExtensions.ReadToXml(Connection, Trans, table.Name, "*", "where 1=0");
             }catch {
                 MigrateCreateTable(table);
                 migrateCreateTable = true;
