@@ -734,6 +734,8 @@ namespace System.Data
                     }
 
                     int currentID = dt.Rows[0].Value<int>("CurrentID", DataRowVersion.Default);
+                    if ((long)currentID + count > max)
+                        throw new AppException("The maximum ID value was reached.");
                     dt.Rows[0].SetValue<int>("CurrentID", currentID + count);
                     conn.SaveTable(trans, dt);
 
