@@ -214,6 +214,8 @@ namespace evlalin.mobile
                         ids.Add(id);
                     }
                     var cur = ids.First().CurrentID;
+                    if ((long)cur + count > max)
+                        throw new AppException("The maximum ID value was reached.");
                     ids.First().CurrentID = cur + count;
                     conn.Write(ids);
                     return cur + 1;
