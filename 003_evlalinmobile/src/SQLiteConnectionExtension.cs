@@ -273,6 +273,10 @@ namespace evlalin.mobile
             // Both DateTime and DateTime? are converted from the stored value.
             if (info.PropertyType == typeof(DateTime?) || info.PropertyType == typeof(DateTime))
                 return Convert.ToDateTime(v);
+            // Other nullable forms, such as int?, are converted to their underlying type.
+            var uType = Nullable.GetUnderlyingType(info.PropertyType);
+            if (uType != null)
+                return Convert.ChangeType(v, uType);
 
             return v;
         }
