@@ -85,49 +85,58 @@ namespace evlalin.mobile
                 await workOrder.Load(m_info.WorkOrderID);
                 // Each edit below follows the same order: load, lock, change, save, unlock,
                 // unload. Skipping Unlock would leave the order locked for other users. If an
-                // exception is thrown between Lock and Unlock, nothing here releases the lock.
+                // exception is thrown before Unlock, the lock is released and the exception rethrown.
                 await workOrder.Lock();
+                try
+                {
             
-                // The line is matched by LineNumber alone inside the loaded order. A missing line
-                // means the list the user acted on is stale.
-                var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
-                if (line == null)
-                    throw new AppException("Cannot find this task line");
+                    // The line is matched by LineNumber alone inside the loaded order. A missing line
+                    // means the list the user acted on is stale.
+                    var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
+                    if (line == null)
+                        throw new AppException("Cannot find this task line");
 
-                // The action depends on the status shown in the list (m_info), not on the freshly
-                // loaded line. The server works out the next progress status from the fields set
-                // here.
-                if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Waiting.ToString()) // waiting will trigger re-flow in server side
-                {
-                    line.TechnicianID = App.UserID;
-                    workOrder.RemoveDelayedAssignment(line.LineNumber);
-                    workOrder.AddInternalRemark($"Task {line.LineNumber}. Assigned to {App.UserName}");
-                }
-                else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Dispatched.ToString())
-                {
-                    // Dispatching yourself stamps DispatchTime. Taking someone else's Dispatched
-                    // line only moves TechnicianID and leaves DispatchTime unset.
-                    if (m_info.TechnicianID == App.UserID)
-                    {
-                        // Throws before anything is changed if the tech is blocked by the
-                        // single-dispatch rule.
-                        await CheckMultipleDispatch();
-                        line.DispatchTime = DateTime.UtcNow;
-                        workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} dispatched");
-                    }
-                    else
+                    // The action depends on the status shown in the list (m_info), not on the freshly
+                    // loaded line. The server works out the next progress status from the fields set
+                    // here.
+                    if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Waiting.ToString()) // waiting will trigger re-flow in server side
                     {
                         line.TechnicianID = App.UserID;
-                        workOrder.AddInternalRemark($"Task {line.LineNumber}.Re-Assigned To {App.UserName} ");
-                    }                         
-                }
-                else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Arrived.ToString())
-                {
-                    line.ArrivalTime = DateTime.UtcNow;
-                    workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} arrived on site");
-                }                     
+                        workOrder.RemoveDelayedAssignment(line.LineNumber);
+                        workOrder.AddInternalRemark($"Task {line.LineNumber}. Assigned to {App.UserName}");
+                    }
+                    else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Dispatched.ToString())
+                    {
+                        // Dispatching yourself stamps DispatchTime. Taking someone else's Dispatched
+                        // line only moves TechnicianID and leaves DispatchTime unset.
+                        if (m_info.TechnicianID == App.UserID)
+                        {
+                            // Throws before anything is changed if the tech is blocked by the
+                            // single-dispatch rule.
+                            await CheckMultipleDispatch();
+                            line.DispatchTime = DateTime.UtcNow;
+                            workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} dispatched");
+                        }
+                        else
+                        {
+                            line.TechnicianID = App.UserID;
+                            workOrder.AddInternalRemark($"Task {line.LineNumber}.Re-Assigned To {App.UserName} ");
+                        }                         
+                    }
+                    else if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Arrived.ToString())
+                    {
+                        line.ArrivalTime = DateTime.UtcNow;
+                        workOrder.AddInternalRemark($"Task {line.LineNumber}. {App.UserName} arrived on site");
+                    }                     
 
-                await workOrder.Save();
+                    await workOrder.Save();
+                }
+                catch
+                {
+                    await workOrder.Unlock();
+                    throw;
+                }
+
                 await workOrder.Unlock();
 
                 // The local copy is dropped after saving because the server may change the order
@@ -187,19 +196,25 @@ namespace evlalin.mobile
             {
                 var workOrder = new MobileWorkOrder(App.Access);
                 await workOrder.Load(m_info.WorkOrderID);
-                await workOrder.Lock();
 
                 var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
                 if (line == null)
                     throw new AppException("Cannot find this task line");
+                await workOrder.Lock();
 
                 // assign to technician                
                 line.TechnicianID = tech2.UserID;
                 workOrder.RemoveDelayedAssignment(line.LineNumber);
                 workOrder.AddInternalRemark($"Task {line.LineNumber}. Assigned to {tech2.UserName}");
 
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // may be incomplete after save
 
                 // create notification
@@ -238,11 +253,11 @@ namespace evlalin.mobile
             {
                 var workOrder = new MobileWorkOrder(App.Access);
                 await workOrder.Load(m_info.WorkOrderID);
-                await workOrder.Lock();
 
                 var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
                 if (line == null)
                     throw new AppException("Cannot find this task line");
+                await workOrder.Lock();
 
                 line.TechRequestedOwnership = requestOwership;
 
@@ -251,8 +266,14 @@ namespace evlalin.mobile
                 else
                     workOrder.AddInternalRemark($"Task {line.LineNumber}. Unlocked from {App.UserName}");
 
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // may be incomplete after save
                 return true;
             }
@@ -292,11 +313,11 @@ namespace evlalin.mobile
             {
                 var workOrder = new MobileWorkOrder(App.Access);
                 await workOrder.Load(m_info.WorkOrderID);
-                await workOrder.Lock();
 
                 var line = workOrder.Lines.Where(l => l.LineNumber == m_info.LineNumber).FirstOrDefault();
                 if (line == null)
                     throw new AppException("Cannot find this task line");
+                await workOrder.Lock();
 
                 if (m_info.ProgressStatus == WorkOrderLineProgressStatus.Completed.ToString())
                 {
@@ -319,8 +340,14 @@ namespace evlalin.mobile
                 line.Status = WorkOrderLineStatus.Open.ToString();
                 workOrder.Header.Status = WorkOrderStatus.Open.ToString(); // force into status available
 
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }            
@@ -630,8 +657,14 @@ namespace evlalin.mobile
                 }
 
                 workOrder.AddInternalRemark(remark);
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }
@@ -668,8 +701,14 @@ namespace evlalin.mobile
                 }
 
                 workOrder.AddInternalRemark(remark);
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }
@@ -715,8 +754,14 @@ namespace evlalin.mobile
                 workOrder.Header.Severity = severity;
                 string remark = string.Format("{0} changed severity from {1} to {2}", App.UserName, oldSeverity, severity);
                 workOrder.AddInternalRemark(remark);
-                await workOrder.Save();
-                await workOrder.Unlock();
+                try
+                {
+                    await workOrder.Save();
+                }
+                finally
+                {
+                    await workOrder.Unlock();
+                }
                 workOrder.Unload(); // things can change on server side
                 return true;
             }

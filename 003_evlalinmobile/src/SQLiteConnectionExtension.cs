@@ -214,6 +214,8 @@ namespace evlalin.mobile
                         ids.Add(id);
                     }
                     var cur = ids.First().CurrentID;
+                    if ((long)cur + count > max)
+                        throw new AppException("The maximum ID value was reached.");
                     ids.First().CurrentID = cur + count;
                     conn.Write(ids);
                     return cur + 1;
@@ -268,9 +270,13 @@ namespace evlalin.mobile
                 return Convert.ToSingle(v);
             if (info.PropertyType == typeof(double))
                 return Convert.ToDouble(v);
-            // Only DateTime? is converted; a plain DateTime property gets the raw value.
-            if (info.PropertyType == typeof(DateTime?))
+            // Both DateTime and DateTime? are converted from the stored value.
+            if (info.PropertyType == typeof(DateTime?) || info.PropertyType == typeof(DateTime))
                 return Convert.ToDateTime(v);
+            // Other nullable forms, such as int?, are converted to their underlying type.
+            var uType = Nullable.GetUnderlyingType(info.PropertyType);
+            if (uType != null)
+                return Convert.ChangeType(v, uType);
 
             return v;
         }

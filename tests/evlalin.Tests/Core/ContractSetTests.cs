@@ -76,6 +76,20 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public async Task ARenewalMovesItemsWithoutAnItemRowToEndOfLife()
+        {
+            var original = await SavedContractAsync(await m_Server.LoginAsync());
+            // Item 199 has no eItem row: once in the section and once in a meta section.
+            original.Items.Add(new eContractItem { ContractItemID = -3, SectionNumber = 1, ItemID = 199, Quantity = 1, HardwareOrSoftware = "Hardware" });
+            original.MetaSections.Add(new eContractMetaSection { MetaSectionNumber = 1, MetaSectionName = "Spares", MetaTag = "Spares" });
+            original.MetaItems.Add(new eContractMetaItem { ContractItemID = -4, MetaSectionNumber = 1, ItemID = 199, Quantity = 1, HardwareOrSoftware = "Hardware" });
+
+            var renewal = await new ContractDuplicator(original) { StoreID = 40 }.DuplicateAsync();
+            Assert.Equal(new[] { 101, 199, 199 }, renewal.MetaItems.Select(i => i.ItemID).OrderBy(i => i));
+            Assert.Equal(100, renewal.Items.Single().ItemID);
+        }
+
+        [Fact]
         public async Task ASectionTakesItemsPricedByTheSchemeAndGoesWithItsItems()
         {
             var access = await m_Server.LoginAsync();
@@ -171,6 +185,12 @@ namespace evlalin.Tests.Core
             searcher.Constraints.CreatedTimeMax = null;
             searcher.Constraints.ContractStartDateMin = null;
             Assert.Equal(902, Assert.Single(await searcher.SearchContractGroupsAsync()).ContractGroupID);
+            // 903 starts a year before the range for software and a year after it for hardware.
+            await access.Insert(new eContractGroup { ContractGroupID = 903, ContractGroupName = "Split", CreatedTime = new DateTime(2025, 3, 1),
+                SWContractStartDate = Start.AddYears(-1), HWContractStartDate = Start.AddYears(1) });
+            searcher.GeneralSearchText = "903";
+            searcher.Constraints.ContractStartDateMin = Start.AddDays(-1);
+            Assert.Empty(await searcher.SearchContractGroupsAsync());
         }
     }
 }

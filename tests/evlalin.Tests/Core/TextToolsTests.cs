@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -15,9 +16,25 @@ namespace evlalin.Tests.Core
             Assert.Equal(bytes, StringTools.Parse<byte[]>(StringTools.Render(bytes)));
             Assert.Equal(TimeSpan.FromMinutes(90), StringTools.Parse<TimeSpan>(StringTools.Render(TimeSpan.FromMinutes(90))));
             Assert.Null(StringTools.Parse<int?>(StringTools.Render<int?>(null)));
+            Assert.Equal(0.00001, StringTools.Parse<double>(StringTools.Render(0.00001)));
             Assert.Equal(1000, StringTools.Parse<int>("1,000"));
             Assert.False(StringTools.TryParse("12x", out int _));
             Assert.Throws<ArgumentException>(() => StringTools.Parse<Uri>("http://a"));
+        }
+
+        [Fact]
+        public void ParseReadsBackWhatRenderWroteInADecimalCommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(1.5m, StringTools.Parse<decimal>(StringTools.Render(1.5m)));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -34,6 +51,7 @@ namespace evlalin.Tests.Core
             var urls = TextDemarcationTools.FindUrls("See https://a.example/x?y=1, or FTP://files.example/f.zip.", "http", "https", "ftp").ToList();
             Assert.Equal(new[] { ("https://a.example/x?y=1", 4), ("FTP://files.example/f.zip", 32) }, urls);
             Assert.Empty(TextDemarcationTools.FindUrls("no links here", "http"));
+            Assert.Equal(("https://a.example/x", 4), Assert.Single(TextDemarcationTools.FindUrls("See https://a.example/x.\n", "https")));
         }
 
         [Fact]

@@ -41,6 +41,17 @@ namespace evlalin.Tests.System
         }
 
         [Fact]
+        public async global::System.Threading.Tasks.Task AsyncMigrationToATwoPartVersionRuns()
+        {
+            using var conn = new SqliteConnection("Data Source=:memory:");
+            conn.Open();
+            var v2 = new AsyncMigration(conn, null, new Version(2, 1), DbDef.Parse(Def("")));
+            Assert.True(await v2.IsOutdatedAsync());
+            await v2.MigrateAsync();
+            Assert.Equal(new Version(2, 1, 0), await v2.GetVersionAsync());
+        }
+
+        [Fact]
         public void QueryResultsAsCsvAndTransactionScalars()
         {
             using var conn = new SqliteConnection("Data Source=:memory:");
@@ -50,6 +61,7 @@ namespace evlalin.Tests.System
             {
                 trans.Insert(new eTestRow { Id = 1, Name = "a, \"quoted\"" }, new eTestRow { Id = 2, Name = "b" });
                 Assert.Equal(2, trans.ExecuteScalar<int>("select count(*) from eTestRow"));
+                Assert.Equal(0, trans.ExecuteScalar<int>("select max(Id) from eTestRow where Id > 100"));
                 trans.Commit();
             }
             var stream = new MemoryStream();
@@ -74,6 +86,17 @@ namespace evlalin.Tests.System
             Assert.Contains(mine, r => r.Id == 3 && mine.GetItemState(r).State == ItemState.Added);
             var xml = mine.ChangesToXml().ToList();
             Assert.Contains(xml, x => (string)x.Element("state") == "Added" && (string)x.Attribute("Name") == "c");
+        }
+
+        [Fact]
+        public void MergeBringsInAnotherListsDeletion()
+        {
+            var mine = DbList<eTestRow>.FromEnumerable(new[] { new eTestRow { Id = 1, Name = "a" } });
+            var theirs = DbList<eTestRow>.FromEnumerable(new[] { new eTestRow { Id = 2, Name = "b" } });
+            theirs.Remove(theirs[0]);
+            mine.MergeWith(theirs);
+            Assert.Single(mine);
+            Assert.Contains(mine.ChangesToXml(), x => (string)x.Element("state") == "Deleted");
         }
     }
 }
