@@ -219,7 +219,7 @@ namespace System.Parsing.Internal
         }
 
         /// <summary>Reads a named month.</summary>
-        /// <returns>The month (index starts at 0).</returns>
+        /// <returns>The month (index starts at 1).</returns>
         public int ReadNamedMonth()
         {
             var monthText = new StringBuilder();
