@@ -725,29 +725,19 @@ namespace System.Data
                         // Quotes in strings are doubled to keep the filter expression valid.
                         expression += string.Format("{0}='{1}'", col.ColumnName, row[mainCol].ToString().Replace("'", "''"));
                     }
+                    else if (row.IsNull(mainCol))
+                    {
+                        expression += string.Format("{0} IS NULL", col.ColumnName);
+                    }
                     else if (col.DataType == typeof(DateTime))
                     {
                         // A date is written with the current culture's ToString, so the filter
                         // only matches where DataTable parses that format back.
-                        if (row.IsNull(mainCol))
-                        {
-                            expression += string.Format("{0} IS NULL", col.ColumnName);
-                        }
-                        else
-                        {
-                            expression += string.Format("{0}='{1}'", col.ColumnName, row[mainCol].ToString());
-                        }
+                        expression += string.Format("{0}='{1}'", col.ColumnName, row[mainCol].ToString());
                     }
                     else
                     {
-                        if (row.IsNull(mainCol))
-                        {
-                            expression += string.Format("{0} IS NULL", col.ColumnName);
-                        }
-                        else
-                        {
-                            expression += string.Format("{0}={1}", col.ColumnName, row[mainCol].ToString());
-                        }
+                        expression += string.Format("{0}={1}", col.ColumnName, row[mainCol].ToString());
                     }
                 }
                 DataRow[] rows = lookupTable.Select(expression);
