@@ -128,7 +128,7 @@ namespace evlalin
             {
                 // Each reference is looked up once against the original value, so a new id that
                 // equals another old id is not rewritten again.
-                connection.MapAll(map);
+                connection.Map(map);
             }
         }
 
@@ -142,8 +142,7 @@ namespace evlalin
         /// </summary>
         private interface IConnectedGroup
         {
-            void Map(int oldValue, int newValue);
-            void MapAll(IDictionary<int, int> map);
+            void Map(IDictionary<int, int> map);
         }
         private class ConnectedGroup<U> : IConnectedGroup
         {
@@ -163,21 +162,9 @@ namespace evlalin
                 }).ToList();
             }
             /// <summary>
-            /// Scans every item and property for each mapped id, so the cost is items times
-            /// properties times map size.
+            /// Scans every item and property once and looks each id up in the map.
             /// </summary>
-            public void Map(int oldValue, int newValue)
-            {
-                foreach (var item in Values)
-                {
-                    foreach (var prop in IdProperties)
-                    {
-                        if (((int)prop.GetValue(item)) == oldValue) prop.SetValue(item, newValue);
-                    }
-                }
-            }
-
-            public void MapAll(IDictionary<int, int> map)
+            public void Map(IDictionary<int, int> map)
             {
                 foreach (var item in Values)
                 {
