@@ -183,10 +183,7 @@ namespace System.Data.Async
             {
                 // Reading no rows is used as an existence test: if it throws, the table is taken
                 // to be missing and is created.
-                using (var dbc = DbConnectionExtensions.CreateDbCommand(Connection, Trans, "select * from " + table.Name + " where 1=0"))
-                using (var reader = dbc.ExecuteReader())
-                {
-                }
+                await DbConnectionExtensions.ReadToXmlAsync(Connection, Trans, table.Name, "*", "where 1=0");
             }
             catch
             {
