@@ -13,6 +13,8 @@ namespace System.Data {
     /// </summary>
     public class DbMigration {
         Version Version { get; set; }
+        // The three parts that SetVersion stores; a two-part version gets build 0.
+        Version StoredVersion => new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0));
         List<DbDef> DefList { get; set; }
         DbTransaction Trans { get; set; }
         DbConnection Connection { get; set; }
@@ -233,7 +235,7 @@ namespace System.Data {
                     var dv = DbVersion;
                     // Only major, minor and build are compared, matching the three parts that
                     // SetVersion stores. Any failure while reading counts as outdated.
-                    if (new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0)) > dv) {
+                    if (StoredVersion > dv) {
                         return true;
                     }else {
                         return false;
@@ -262,7 +264,7 @@ namespace System.Data {
         public void SetVersion() {
             // Clears the table before inserting so it holds exactly one version row.
             Connection.Execute(Trans, "DELETE FROM eVersion");
-            Connection.Execute(Trans, "INSERT INTO eVersion (Version) Values({0})", new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0)).ToString(3));
+            Connection.Execute(Trans, "INSERT INTO eVersion (Version) Values({0})", StoredVersion.ToString(3));
         }
         public void CreateIDTable() {
             try {

@@ -27,6 +27,8 @@ namespace System.Data.Async
         } = new DbDef[0];
 
         private Version Version { get; set; }
+        // The three parts that SetVersionAsync stores; a two-part version gets build 0.
+        private Version StoredVersion => new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0));
         private DbTransaction Trans { get; set; }
         private DbConnection Connection { get; set; }
 
@@ -356,7 +358,7 @@ namespace System.Data.Async
             Version ver = await GetVersionAsync();
             // Only major, minor and build are compared; revision is ignored, which matches the
             // three parts SetVersionAsync saves. An error is passed to the caller.
-            var checkVer = new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0));
+            var checkVer = StoredVersion;
             if (checkVer > ver)
             {
                 return true;
@@ -397,7 +399,7 @@ namespace System.Data.Async
         {
             // The old row is deleted first, so the table only ever holds one version.
             await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "DELETE FROM eVersion");
-            await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "INSERT INTO eVersion (Version) Values({0})", new Version(Version.Major, Version.Minor, Math.Max(Version.Build, 0)).ToString(3));
+            await DbConnectionExtensions.ExecuteAsync(Connection, Trans, "INSERT INTO eVersion (Version) Values({0})", StoredVersion.ToString(3));
         }
 
         /// <summary>
