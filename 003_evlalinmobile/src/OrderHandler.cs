@@ -131,13 +131,10 @@ namespace evlalin.mobile
 
                     await workOrder.Save();
                 }
-                catch
+                finally
                 {
                     await workOrder.Unlock();
-                    throw;
                 }
-
-                await workOrder.Unlock();
 
                 // The local copy is dropped after saving because the server may change the order
                 // again, for example by re-flowing it. Callers reload it when true is returned.
