@@ -170,6 +170,10 @@ namespace evlalin
             if (wh == null)
                 return (0, 0);
 
+            // Each moment is held against its own weekday's schedule; a weekday with no entry
+            // takes the dispatch day's.
+            WorkHour HoursOf(DateTime time) => WorkHours.Where(w => w.Dow == time.DayOfWeek).FirstOrDefault() ?? wh;
+
             var dispatchTime = detail.DispatchTimeLocal.Value.TrimToMinute();
 
             var totalMinute = 0;
@@ -179,7 +183,7 @@ namespace evlalin
             // a job from 16:58 to 17:02 counts 17:01 and 17:02, which is 2.
             while (dispatchTime <= detail.CompleteTimeLocal.Value.TrimToMinute())
             {
-                var dayWh = WorkHours.Where(w => w.Dow == dispatchTime.DayOfWeek).FirstOrDefault() ?? wh;
+                var dayWh = HoursOf(dispatchTime);
                 var dayStart = dispatchTime.Date.Add(dayWh.Start);
                 var dayEnd = dispatchTime.Date.Add(dayWh.End);
                 if (dayWh.IsDayOff || dispatchTime < dayStart || dispatchTime > dayEnd)
@@ -190,7 +194,7 @@ namespace evlalin
             
             // Return travel is added only when completion lies outside the schedule of its day. This
             // test uses the untrimmed completion time, not the minute-trimmed one.
-            var completeWh = WorkHours.Where(w => w.Dow == detail.CompleteTimeLocal.Value.DayOfWeek).FirstOrDefault() ?? wh;
+            var completeWh = HoursOf(detail.CompleteTimeLocal.Value);
             // Start is of type TimeSpan, convert it to DateTime
             var start = detail.CompleteTimeLocal.Value.Date.Add(completeWh.Start);
             var end = detail.CompleteTimeLocal.Value.Date.Add(completeWh.End);
