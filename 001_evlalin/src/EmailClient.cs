@@ -49,8 +49,8 @@ namespace evlalin
         }
 
         /// <summary>
-        /// Only To, Subject, IsBodyHtml, Body and attachments are copied into the request; From, CC
-        /// and BCC on the message are not sent.
+        /// To, CC, BCC, Subject, IsBodyHtml, Body and attachments are copied into the request; From
+        /// on the message is not sent.
         /// </summary>
         public static void Send(MailMessage mm)
         {
@@ -59,6 +59,8 @@ namespace evlalin
             request.SetAttrValue("Secret", ServiceSecret);
 
             request.SetAttrValue("To", mm.To.ToString());
+            request.SetAttrValue("CC", mm.CC.ToString());
+            request.SetAttrValue("Bcc", mm.Bcc.ToString());
             request.SetAttrValue("Subject", mm.Subject);
             request.SetAttrValue("IsBodyHtml", mm.IsBodyHtml);
             request.SetElementValue("Body", mm.Body);

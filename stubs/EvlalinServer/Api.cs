@@ -413,7 +413,7 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// The mail service's <c>email/send</c>: To, Subject, IsBodyHtml, Body and attachments (as
+        /// The mail service's <c>email/send</c>: To, CC, Bcc, Subject, IsBodyHtml, Body and attachments (as
         /// EmailClient sends them), refused when the secret differs from the one the server was given.
         /// </summary>
         public void SendEmail(XElement request, string secret)
@@ -422,7 +422,7 @@ namespace EvlalinServer
                 throw new UnauthorizedAccessException("Bad mail service secret.");
             var attachments = request.Elements("Attachment").Select(a => new MailAttachment(a.GetAttrValue<string>("Name"), null,
                 Convert.FromBase64String((string)a.Element("Data") ?? ""))).ToArray();
-            m_Mailer.Send(null, request.GetAttrValue<string>("To"), null, null, request.GetAttrValue<string>("Subject"),
+            m_Mailer.Send(null, request.GetAttrValue<string>("To"), request.GetAttrValue<string>("CC"), request.GetAttrValue<string>("Bcc"), request.GetAttrValue<string>("Subject"),
                 (string)request.Element("Body") ?? "", request.GetAttrValue<bool>("IsBodyHtml"), attachments);
         }
 

@@ -68,11 +68,11 @@ namespace evlalin.Tests.Core
             await access.SendMail(message, new MailAttachment("list.txt", "text/plain", new byte[] { 65, 66 }));
 
             EmailClient.ServiceAddress = new Uri(m_Server.Server.BaseUrl);
-            EmailClient.Send("tech@example.com", "boss@example.com", "Daily report", "<b>All done</b>");
+            EmailClient.Send("tech@example.com", "boss@example.com", "lead@example.com", "", "Daily report", "<b>All done</b>");
 
             var mails = Directory.GetFiles(m_Server.MailDir, "*.txt").Select(File.ReadAllText).ToList();
             Assert.Contains(mails, m => m.Contains("To: office@example.com") && m.Contains("Subject: Parts used") && m.Contains("Attachment: list.txt (text/plain, 2 bytes)"));
-            Assert.Contains(mails, m => m.Contains("To: boss@example.com") && m.Contains("Content-Type: text/html") && m.Contains("<b>All done</b>"));
+            Assert.Contains(mails, m => m.Contains("To: boss@example.com") && m.Contains("Cc: lead@example.com") && m.Contains("Content-Type: text/html") && m.Contains("<b>All done</b>"));
             Assert.Equal("AB", File.ReadAllText(Directory.GetFiles(m_Server.MailDir, "*-list.txt").Single()));
         }
     }
