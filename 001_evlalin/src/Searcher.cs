@@ -14,8 +14,8 @@ namespace evlalin {
 	/// </summary>
 	public class Searcher : IDisposable {
 		/// <summary>
-		/// The CTE keeps only rows that no other row outranks by ItemPriority, so the text filter
-		/// then runs over the top-priority rows alone. The key matches anywhere in the four columns
+		/// The CTE keeps only rows that no other row of the same part number outranks by
+		/// ItemPriority, so the text filter then runs over each part's top-priority rows alone. The key matches anywhere in the four columns
 		/// and is passed as a parameter.
 		/// </summary>
 		public static async Task<DbList<vSupplierItem>> SearchSupplierItems(Access access, string searchKey) {
@@ -23,7 +23,7 @@ namespace evlalin {
             "                    SELECT [A].*"+
             "                    FROM [vSupplierItem] [A]"+
             "                    LEFT JOIN [vSupplierItem] [B]"+
-            "                           ON [B].[ItemPriority] > [A].[ItemPriority]"+
+            "                           ON [B].[PartNumber] = [A].[PartNumber] AND [B].[ItemPriority] > [A].[ItemPriority]"+
             "                    WHERE [B].[ItemID] IS NULL"+
             "                  )"+
             "                  SELECT * FROM [PrioritizedItems]"+

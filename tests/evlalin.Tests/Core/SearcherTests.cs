@@ -42,6 +42,8 @@ namespace evlalin.Tests.Core
                 (await searcher.SearchWithSupplierPriority<eItem>("hex")).Select(i => i.ItemID)));
             var supplied = Assert.Single(await Searcher.SearchSupplierItems(access, "cutter"));
             Assert.Equal((2, "Prime Tools"), (supplied.ItemID, supplied.SupplierName));
+            // Another part's item is found even though its supplier ranks lower.
+            Assert.Equal(3, Assert.Single(await Searcher.SearchSupplierItems(access, "hex")).ItemID);
 
             await searcher.RemoveItemSearchRecords(2);
             Assert.Empty(await searcher.Search<eItem>("xl"));
