@@ -500,10 +500,10 @@ namespace evlalin {
             decimal netPricePerUnit = detail.UnitPrice - detail.UnitCost - detail.UnitDiscount;
 
             if(netPricePerUnit > 0.0m && detail.UnitPrice > 0.0m) {
-                // The unit ratio is multiplied by 0.01. Example: a unit price of 100 with a unit
-                // cost of 60 gives 0.4 and then 0.004.
+                // The unit ratio, like Tx.Margin. Example: a unit price of 100 with a unit cost
+                // of 60 gives 0.4.
                 double margin = (double) netPricePerUnit / (double) detail.UnitPrice;
-                detail.Margin = margin * 0.01;
+                detail.Margin = margin;
             } else {
                 detail.Margin = 0d;
             }
@@ -880,8 +880,7 @@ namespace evlalin {
                 detail.UnitPrice = item.CustomItemUnitPriceCAD;
             }else if (Tx.CurrencyCode == evlalin.Currency.UnitedStatesDollar)
             {
-                // The USD branch also reads the CAD custom price.
-                detail.UnitPrice = item.CustomItemUnitPriceCAD;
+                detail.UnitPrice = item.CustomItemUnitPriceUSD;
             }else
             {
                 detail.UnitPrice = item.UnitPrice;                

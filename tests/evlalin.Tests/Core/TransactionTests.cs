@@ -53,6 +53,7 @@ namespace evlalin.Tests.Core
             Assert.Equal(new[] { (1, 12.15m), (2, 13.65m) }, tx.TxTaxes.OrderBy(t => t.TaxID).Select(t => (t.TaxID, t.Amount)));
             Assert.Equal((240m, 25.80m, 3m, 268.80m), (tx.Tx.Subtotal, tx.Tx.Taxes, tx.Tx.EcoFee, tx.Tx.Total));
             Assert.Equal((100m, 0.4167, 2.80m), (tx.Tx.Profit, tx.Tx.Margin, tx.Tx.AdminFee));
+            Assert.Equal(new[] { 0.4, 0.6 }, tx.Details.Select(d => d.Margin));
             Assert.Equal((240m, 265.80m), (section.SubTotal, section.Total));
 
             var clone = tx.Clone();
@@ -117,6 +118,10 @@ namespace evlalin.Tests.Core
             var added = await access.TransactionAddFavItem(tx.Tx.TxID, section.TxSectionID, new[] { new FavoriteItem { FavoriteCategoryID = 4, LineNumber = 1 }, new FavoriteItem { FavoriteCategoryID = 4, LineNumber = 9 } }.ToList());
             var line = Assert.Single(added.Details);
             Assert.Equal(("Desk printer", 280m, 294m), (line.ItemShortName, line.UnitPrice, added.Tx.Total));
+
+            tx.Tx.CurrencyCode = "USD";
+            var kit = await tx.AddBundleDetailItem(new vBundleDetailItem { ItemID = 40, ItemShortName = "Printer", CustomItemUnitPriceCAD = 280m, CustomItemUnitPriceUSD = 210m, TaxCodeID = 11 }, 1, section.TxSectionID, 1, 0);
+            Assert.Equal(210m, kit.UnitPrice);
         }
 
         [Fact]
