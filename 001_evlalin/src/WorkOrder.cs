@@ -369,7 +369,7 @@ namespace evlalin
             WorkOrderId = workOrderId;
             // Only the header and tags are loaded; the line, remark and other lists are left as
             // they were.
-            LoadHeaderImpl(await this.Access.QueryGroup(Query.New<eWorkOrder>("WHERE [WorkOrderID] = {0}", WorkOrderId)));
+            LoadHeaderImpl(await this.Access.QueryGroup(Query.NewMulti<eWorkOrder, eWorkOrderTag>("WHERE [WorkOrderID] = {0}", WorkOrderId)));
             BindToChangeGroup();
         }
 
@@ -668,7 +668,7 @@ namespace evlalin
             // completed line, or, when no line is complete, the highest-numbered open line.
             // Example: lines 1 (done 10:00), 2 (open), 3 (done 09:00) give line 1. With no lines
             // it is null and every line-derived header value becomes null.
-            eWorkOrderLine mainLine = Lines.OrderBy( line => line.CompleteTime == null ? 1 : 0 ).ThenBy( line => line.CompleteTime ).ThenBy( line => line.LineNumber ).LastOrDefault();
+            eWorkOrderLine mainLine = Lines.OrderBy( line => line.CompleteTime == null ? 0 : 1 ).ThenBy( line => line.CompleteTime ).ThenBy( line => line.LineNumber ).LastOrDefault();
 
             if ( Header.LineDispatchTime != mainLine?.DispatchTime ) Header.LineDispatchTime = mainLine?.DispatchTime;
             if ( Header.LineDispatchTimeLocal != ToLocal( Header.LineDispatchTime ) ) Header.LineDispatchTimeLocal = ToLocal( Header.LineDispatchTime );

@@ -44,6 +44,16 @@ namespace evlalin.Tests.Core
             Assert.Equal("Closed", closed.Status);
             Assert.NotNull(closed.ClosedTime);
             Assert.Equal(1, closed.LineCompleteTechnicianID);
+
+            // A new open line leaves the header on the line completed last; a header-only load brings the tags.
+            loaded.CreateNewLine().TechnicianID = 2;
+            loaded.Tags.Set(WorkOrderTagNamespace.Default, "po", "PO-7");
+            await loaded.Save();
+            var reopened = (await access.ReadWhere<eWorkOrder>("WorkOrderID = {0}", wo.WorkOrderId)).Single();
+            Assert.Equal((closed.LineCompleteTime, 1), (reopened.LineCompleteTime, reopened.LineCompleteTechnicianID));
+            var header = new WorkOrder(access);
+            await header.LoadHeader(wo.WorkOrderId);
+            Assert.Equal("PO-7", header.Tags.Get(WorkOrderTagNamespace.Default, "po"));
         }
 
         [Fact]
