@@ -465,7 +465,7 @@ namespace evlalin
                 tc.TaxCodeName = this.getTaxCodeName(entity);
                 tc.Province = this.getStateProvince(entity);
                 tc.City = entity.City;
-                tc.County = entity.Country;
+                tc.Country = entity.Country;
 
                 newTaxCodes.Add(tc);
             }

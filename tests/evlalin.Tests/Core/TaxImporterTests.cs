@@ -15,12 +15,12 @@ namespace evlalin.Tests.Core
             m_Server = server;
         }
 
-        static DataTable Sheet(string rate, string cities)
+        static DataTable Sheet(string rate, string cities, string name = "TX_AUSTIN")
         {
             var table = new DataTable();
             foreach (var column in new[] { "Internal ID", "Inactive", "Name", "Rate", "City", "Default Code", "Country", "Parts", "Labor", "Shipping", "Taxable" })
                 table.Columns.Add(column);
-            table.Rows.Add("11", "No", "TX_AUSTIN", rate, cities, "", "United States", "Y", "n", "", "y");
+            table.Rows.Add("11", "No", name, rate, cities, "", "United States", "Y", "n", "", "y");
             return table;
         }
 
@@ -45,6 +45,10 @@ namespace evlalin.Tests.Core
             await new TaxImporter(access).Process(Sheet("0.085", "Austin_78701"));
             Assert.Equal(0.085, (await access.ReadWhere<eTax>("TaxID = {0}", tax.TaxID)).Single().TaxRate);
             Assert.Equal("78701", (await access.ReadAll<eNetsuiteTax>()).Single().Zipcode);
+
+            await new TaxImporter(access).CreateAllTaxcodes(Sheet("0.0825", "Dallas_75201", "TX_DALLAS"));
+            var dallas = (await access.ReadWhere<eTaxCode>("TaxCodeName = {0}", "TX_DALLAS")).Single();
+            Assert.Equal("United States", dallas.Country);
         }
     }
 }
