@@ -91,6 +91,9 @@ namespace System.Data
                 // Body is read by reflection because the node's runtime type is a generic lambda
                 // subclass.
                 Expression exp = expression.GetType().GetProperty("Body").GetValue(expression) as Expression;
+                // A further Where's predicate is joined to the ones before it with AND.
+                if (CurrentMethod == "Where" && Filter.Length > 0)
+                    Filter.Append(" AND ");
                 process(exp);
             }
             else if (expression is MemberExpression)

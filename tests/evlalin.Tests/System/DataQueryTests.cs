@@ -25,6 +25,9 @@ namespace evlalin.Tests.System
             Assert.Equal(new[] { 4, 1 }, (await query.ToDbListAsync()).Select(r => r.Id));
             Assert.Equal(new[] { 2 }, provider.Query<eTestRow>().Where(r => r.Name == "b").ToDbList().Select(r => r.Id));
             Assert.Equal(new[] { 1, 3 }, provider.Query<eTestRow>().Where(r => !r.Done && r.Count > min).ToDbList().Select(r => r.Id));
+            var chained = provider.Query<eTestRow>().Where(r => r.Count > 1).Where(r => r.Name != "a");
+            Assert.Equal("[Count]>{0} AND [Name]<>{1}", new DataQuerySqlStatement(chained.Expression).Filter.ToString());
+            Assert.Equal(new[] { 4 }, chained.ToDbList().Select(r => r.Id));
         }
 
         [Fact]
