@@ -198,6 +198,19 @@ namespace System.Data
                         throw new Exception(string.Format("multiple instances of {0} method in query not permitted", methodCall.Method.Name));
                     }
 
+                    // A Where after Take or Skip filters within the page, which one statement
+                    // cannot express.
+                    if (Calls.ContainsKey("Where"))
+                    {
+                        throw new Exception(string.Format("Where after {0} method in query not permitted", methodCall.Method.Name));
+                    }
+
+                    // A Skip after Take skips within the taken rows, so fewer are left.
+                    if (methodCall.Method.Name == "Take" && Constants.ContainsKey("Skip"))
+                    {
+                        amount = Math.Max(amount - Constants["Skip"], 0);
+                    }
+
                     Constants[methodCall.Method.Name] = amount;
                     continue;
                 }

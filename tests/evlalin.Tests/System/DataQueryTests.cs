@@ -60,6 +60,11 @@ namespace evlalin.Tests.System
             Assert.Equal("[Id]", s.Columns);
             Assert.Equal("[Name] ASC,[Count] ASC,[When] DESC,[Id] ASC", s.Sort);
             Assert.Equal(4, s.Limit);
+            var page = DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Take(10).Skip(5).Expression);
+            Assert.Equal((5, 5), (page.Offset, page.Limit));
+            page = DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Skip(5).Take(10).Expression);
+            Assert.Equal((5, 10), (page.Offset, page.Limit));
+            Assert.Throws<global::System.Exception>(() => DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Take(3).Where(r => r.Count > min).Expression));
         }
     }
 }
