@@ -12,6 +12,12 @@ namespace evlalin.Tests.System
     [Collection("Culture")]
     public class XmlTests
     {
+        private class Square
+        {
+            public int Side { get; set; }
+            public int Area => Side * Side;
+        }
+
         [Fact]
         public void ObjectsRoundTripThroughAttributes()
         {
@@ -25,6 +31,7 @@ namespace evlalin.Tests.System
             Assert.Equal((1.25m, row.When, (int?)3), (back[0].Amount, back[0].When, back[0].Count));
             Assert.Equal(row.Data, back[0].Data);
             Assert.Null(back[1].Count);
+            Assert.Equal(3, new XElement("Response", new Square { Side = 3 }.FromObject()).ToObject<Square>().Side);
 
             var settings = new XElement("Settings");
             settings.SetElemValue("Port", 8080);

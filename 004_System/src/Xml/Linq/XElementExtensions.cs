@@ -74,7 +74,7 @@ namespace System.Xml.Linq
                 foreach (PropertyInfo pi in properties)
                 {
                     XAttribute xa = x.Attribute(pi.Name);
-                    if (xa != null)
+                    if (xa != null && pi.CanWrite)
                     {
                         object value = xa.ToValue(pi.PropertyType);
                         pi.SetValue(o, value, null);
