@@ -25,6 +25,9 @@ namespace evlalin.Tests.System
             Assert.Equal(new[] { 4, 1 }, (await query.ToDbListAsync()).Select(r => r.Id));
             Assert.Equal(new[] { 2 }, provider.Query<eTestRow>().Where(r => r.Name == "b").ToDbList().Select(r => r.Id));
             Assert.Equal(new[] { 1, 3 }, provider.Query<eTestRow>().Where(r => !r.Done && r.Count > min).ToDbList().Select(r => r.Id));
+            var chained = provider.Query<eTestRow>().Where(r => r.Count > 1).Where(r => r.Name != "a");
+            Assert.Equal("[Count]>{0} AND [Name]<>{1}", new DataQuerySqlStatement(chained.Expression).Filter.ToString());
+            Assert.Equal(new[] { 4 }, chained.ToDbList().Select(r => r.Id));
         }
 
         [Fact]
@@ -57,6 +60,11 @@ namespace evlalin.Tests.System
             Assert.Equal("[Id]", s.Columns);
             Assert.Equal("[Name] ASC,[Count] ASC,[When] DESC,[Id] ASC", s.Sort);
             Assert.Equal(4, s.Limit);
+            var page = DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Take(10).Skip(5).Expression);
+            Assert.Equal((5, 5), (page.Offset, page.Limit));
+            page = DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Skip(5).Take(10).Expression);
+            Assert.Equal((5, 10), (page.Offset, page.Limit));
+            Assert.Throws<global::System.Exception>(() => DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Take(3).Where(r => r.Count > min).Expression));
         }
     }
 }
