@@ -29,7 +29,7 @@ namespace evlalin
             {
                 (CustomerRemarkType.External.ToString(), 0xbfbfbf),
                 (CustomerRemarkType.Internal.ToString(), 0xffc0cb),
-                (CustomerRemarkType.Internal.ToString(), 0xc0ffcb),
+                (nameof(CustomerRemarkType.WorkOrder), 0xc0ffcb),
             },
         };
 

@@ -16,6 +16,13 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public void EachCustomerRemarkTypeHasItsOwnColour()
+        {
+            Assert.Equal(new[] { "External", "Internal", "WorkOrder" }, RemarkTypesAndColors.Get<eCustomerRemark, int>((a, r, g, b) => r << 16 | g << 8 | b).Select(t => t.Item1));
+            Assert.Equal((0xffc0cb, 0xc0ffcb), (RemarkTypesAndColors.GetColorInteger<eCustomerRemark>("internal"), RemarkTypesAndColors.GetColorInteger<eCustomerRemark>("WorkOrder")));
+        }
+
+        [Fact]
         public async Task ANewStoreAndItsRowsAreSavedUnderItsNewId()
         {
             var access = await m_Server.LoginAsync();
