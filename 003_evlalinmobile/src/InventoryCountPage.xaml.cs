@@ -86,11 +86,12 @@ namespace evlalin.mobile
         {
             var uih = new UIHelper(Navigation);
             var (item, serial) = await uih.FindPart(barcode);
-            // Clear empties the fields but leaves Item unchanged, so OK after a failed lookup
-            // still records against the last found part.
+            // The last found part is dropped with the fields, so OK after a failed lookup asks
+            // for a part.
             if (item is null)
             {
                 await App.ShowMessage("Cannot find this item", Title);
+                Item = null;
                 Clear();
                 return;
             }

@@ -46,6 +46,12 @@ namespace evlalin.Tests.Mobile
                 app.SetEntry("Quantity", "38");
                 app.Click("OK");
                 app.WaitUntil(() => server.Query("SELECT * FROM eInventoryCountTx").Rows.Count == 1, "the count");
+                // A barcode that finds nothing drops the part, so OK no longer counts it.
+                app.SetEntry("Barcode", "999");
+                app.Run(() => barcode.SendCompleted());
+                Assert.Equal("Alert: Inventory Count: Cannot find this item [Ok]", app.Answer("Ok"));
+                app.Click("OK");
+                Assert.Equal("Alert: Inventory Count: Please find parts first [Ok]", app.Answer("Ok"));
 
                 app.Back();
                 app.WaitForPage<InventoryCountBatchPage>();
