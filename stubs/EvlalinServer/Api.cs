@@ -413,17 +413,14 @@ namespace EvlalinServer
         }
 
         /// <summary>
-        /// The mail service's <c>email/send</c>: To, CC, Bcc, Subject, IsBodyHtml, Body and attachments (as
-        /// EmailClient sends them), refused when the secret differs from the one the server was given.
+        /// The mail service's <c>email/send</c>: the request that EmailClient sends, read as SendMail reads
+        /// it, refused when the secret differs from the one the server was given.
         /// </summary>
         public void SendEmail(XElement request, string secret)
         {
             if (secret != null && request.GetAttrValue<string>("Secret") != secret)
                 throw new UnauthorizedAccessException("Bad mail service secret.");
-            var attachments = request.Elements("Attachment").Select(a => new MailAttachment(a.GetAttrValue<string>("Name"), null,
-                Convert.FromBase64String((string)a.Element("Data") ?? ""))).ToArray();
-            m_Mailer.Send(null, request.GetAttrValue<string>("To"), request.GetAttrValue<string>("CC"), request.GetAttrValue<string>("Bcc"), request.GetAttrValue<string>("Subject"),
-                (string)request.Element("Body") ?? "", request.GetAttrValue<bool>("IsBodyHtml"), attachments);
+            SendMail(request);
         }
 
         void Notify(XElement request, int userId)
