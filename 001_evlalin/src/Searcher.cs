@@ -15,8 +15,8 @@ namespace evlalin {
 	public class Searcher : IDisposable {
 		/// <summary>
 		/// The CTE keeps only rows that no other row of the same part number outranks by
-		/// ItemPriority, so the text filter then runs over each part's top-priority rows alone. The key matches anywhere in the four columns
-		/// and is passed as a parameter.
+		/// ItemPriority, so the text filter then runs over each part's top-priority rows alone. The
+		/// key matches anywhere in the four columns and is passed as a parameter.
 		/// </summary>
 		public static async Task<DbList<vSupplierItem>> SearchSupplierItems(Access access, string searchKey) {
 			return await access.ReadBase<vSupplierItem>("WITH [PrioritizedItems] AS ("+
