@@ -39,6 +39,7 @@ namespace evlalin.Tests.System
             Assert.Equal(8080, settings.GetElementValue<int>("Port"));
             Assert.Equal(ItemState.Modified, settings.GetElementValue<ItemState>("Mode"));
             Assert.Equal(0, settings.GetElementValue<int>("Missing"));
+            Assert.Null(settings.GetElementValue<byte[]>("Missing"));
         }
 
         [Fact]

@@ -102,6 +102,7 @@ namespace System.Xml.Linq
             if (node == null || node.Value == "")
             {
                 if (type == typeof(string)) return "";
+                // A missing element gives null for other classes, as a missing attribute does.
                 if (type.IsByRef || type.GetTypeInfo().IsClass)
                     return null;
                 else return Activator.CreateInstance(type);
@@ -177,9 +178,8 @@ namespace System.Xml.Linq
             if(node == null)
             {
                 if (type == typeof(string)) return "";
-                // A null element with a reference type other than string reaches CreateInstance,
-                // which throws when the type has no parameterless constructor.
-                if (type.IsByRef)
+                // A missing element gives null for other classes, as a missing attribute does.
+                if (type.IsByRef || type.GetTypeInfo().IsClass)
                     return null;
                 else
                     return Activator.CreateInstance(type);
