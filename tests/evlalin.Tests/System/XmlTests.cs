@@ -40,6 +40,7 @@ namespace evlalin.Tests.System
             Assert.Equal(ItemState.Modified, settings.GetElementValue<ItemState>("Mode"));
             Assert.Equal(0, settings.GetElementValue<int>("Missing"));
             Assert.Null(settings.GetElementValue<byte[]>("Missing"));
+            Assert.Equal(default(ItemState), settings.GetElementValue<ItemState>("Missing"));
         }
 
         [Fact]

@@ -285,12 +285,13 @@ namespace System.Xml.Linq
                 node.SetElementValue(name, value);
         }
         /// <summary>
-        /// Enums are parsed case-sensitively here, unlike ToValue, which ignores case.
+        /// Enums are parsed case-sensitively here, unlike ToValue, which ignores case. A missing
+        /// enum element gives the default value, as a missing attribute does.
         /// </summary>
         public static T GetElementValue<T>(this XElement node, XName name)
         {
             XElement x = node.Element(name);
-            if (typeof(T).GetTypeInfo().IsEnum)
+            if (typeof(T).GetTypeInfo().IsEnum && x != null)
                 return (T)Enum.Parse(typeof(T), (string)x);
             else
                 return (T)x.ToValue(typeof(T));
