@@ -70,6 +70,9 @@ namespace evlalin.Tests.System
             var error = Assert.Throws<AppException>(() => reply.CheckError());
             Assert.Equal("Order 42 is closed", error.Message);
             Assert.Equal(new object[] { 42, "closed" }, error.Parameters);
+            reply = new XElement("Responses");
+            reply.SetError(new AppException("Setting {0} is not configured.", (object)null));
+            Assert.Equal(new object[] { null }, Assert.Throws<AppException>(() => reply.CheckError()).Parameters);
             Assert.Equal("", new XElement("Responses").CheckLoginMobileError());
         }
     }
