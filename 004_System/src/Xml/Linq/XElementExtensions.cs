@@ -102,7 +102,6 @@ namespace System.Xml.Linq
             if (node == null || node.Value == "")
             {
                 if (type == typeof(string)) return "";
-                // A missing element gives null for other classes, as a missing attribute does.
                 if (type.IsByRef || type.GetTypeInfo().IsClass)
                     return null;
                 else return Activator.CreateInstance(type);
