@@ -39,6 +39,8 @@ namespace evlalin.Tests.System
             Assert.Equal(8080, settings.GetElementValue<int>("Port"));
             Assert.Equal(ItemState.Modified, settings.GetElementValue<ItemState>("Mode"));
             Assert.Equal(0, settings.GetElementValue<int>("Missing"));
+            Assert.Null(settings.GetElementValue<byte[]>("Missing"));
+            Assert.Equal(default(ItemState), settings.GetElementValue<ItemState>("Missing"));
         }
 
         [Fact]
@@ -68,6 +70,9 @@ namespace evlalin.Tests.System
             var error = Assert.Throws<AppException>(() => reply.CheckError());
             Assert.Equal("Order 42 is closed", error.Message);
             Assert.Equal(new object[] { 42, "closed" }, error.Parameters);
+            reply = new XElement("Responses");
+            reply.SetError(new AppException("Setting {0} is not configured.", (object)null));
+            Assert.Equal(new object[] { null }, Assert.Throws<AppException>(() => reply.CheckError()).Parameters);
             Assert.Equal("", new XElement("Responses").CheckLoginMobileError());
         }
     }

@@ -177,9 +177,8 @@ namespace System.Xml.Linq
             if(node == null)
             {
                 if (type == typeof(string)) return "";
-                // A null element with a reference type other than string reaches CreateInstance,
-                // which throws when the type has no parameterless constructor.
-                if (type.IsByRef)
+                // A missing element gives null for other classes, as a missing attribute does.
+                if (type.IsByRef || type.GetTypeInfo().IsClass)
                     return null;
                 else
                     return Activator.CreateInstance(type);
@@ -285,12 +284,13 @@ namespace System.Xml.Linq
                 node.SetElementValue(name, value);
         }
         /// <summary>
-        /// Enums are parsed case-sensitively here, unlike ToValue, which ignores case.
+        /// Enums are parsed case-sensitively here, unlike ToValue, which ignores case. A missing
+        /// enum element gives the default value, as a missing attribute does.
         /// </summary>
         public static T GetElementValue<T>(this XElement node, XName name)
         {
             XElement x = node.Element(name);
-            if (typeof(T).GetTypeInfo().IsEnum)
+            if (typeof(T).GetTypeInfo().IsEnum && x != null)
                 return (T)Enum.Parse(typeof(T), (string)x);
             else
                 return (T)x.ToValue(typeof(T));
