@@ -66,12 +66,17 @@ namespace System.Data
         }
 
         /// <summary>
-        /// Only the method name is kept; the instance target of an instance method call is not
-        /// rendered.
+        /// The method name is kept, and the instance target of an instance method call becomes its
+        /// first argument, so r.Name.Trim() renders as Trim([Name]).
         /// </summary>
         public ExpressionNode ReadMethodCallExpression(MethodCallExpression methodCallExpression)
         {
             var arguments = new List<ExpressionNode>();
+            if (methodCallExpression.Object != null)
+            {
+                arguments.Add(ReadExpression(methodCallExpression.Object));
+            }
+
             foreach (var argument in methodCallExpression.Arguments)
             {
                 arguments.Add(ReadExpression(argument));

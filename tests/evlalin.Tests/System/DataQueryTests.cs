@@ -60,6 +60,8 @@ namespace evlalin.Tests.System
             Assert.Equal("[Id]", s.Columns);
             Assert.Equal("[Name] ASC,[Count] ASC,[When] DESC,[Id] ASC", s.Sort);
             Assert.Equal(4, s.Limit);
+            // An instance method on a column keeps the column as its first argument.
+            Assert.Equal("(Trim([Name]) = {0})", DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Where(r => r.Name.Trim() == "a").Expression).Filter);
             var page = DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Take(10).Skip(5).Expression);
             Assert.Equal((5, 5), (page.Offset, page.Limit));
             page = DataQuerySqlStatement2.Parse(provider.Query<eTestRow>().Skip(5).Take(10).Expression);
