@@ -161,7 +161,11 @@ namespace System.Data {
             try {
                 Connection.Execute(Trans, sql);
             }catch {
-                throw;
+                // A table that holds rows takes a required column only with a default, which gives
+                // those rows the type's empty value: '' for text, 1900-01-01 for a date, else 0.
+                if (!col.Required) throw;
+                var type = col.DataType.ToLower();
+                Connection.Execute(Trans, sql + " DEFAULT " + (type.Contains("char") || type.Contains("text") ? "''" : type.Contains("date") ? "'1900-01-01'" : "0"));
             }
         }
         void MigrateAlterColumn(TableDef table, ColumnDef col) {

@@ -56,6 +56,12 @@ namespace evlalin.Tests.System
                         cmd.CommandText = "select Version from eVersion";
                         Assert.Equal("1.0.0", cmd.ExecuteScalar());
                     }
+
+                    // Required columns added to a table with rows give those rows empty values.
+                    var required = "<Length>100</Length></ColumnDef><ColumnDef><Name>Kind</Name><DataType>int</DataType><Required>true</Required></ColumnDef>"
+                        + "<ColumnDef><Name>Note</Name><DataType>nvarchar</DataType><Length>9</Length><Required>true</Required></ColumnDef>";
+                    new DbMigration(conn, null, new global::System.Version(1, 1, 0), DbDef.Parse(Def.Replace("<Length>100</Length></ColumnDef>", required))).Migrate();
+                    Assert.Equal(2, conn.ExecuteScalar<int>("select count(*) from eTestRow where Kind = 0 and Note = ''"));
                 }
             }
             finally
