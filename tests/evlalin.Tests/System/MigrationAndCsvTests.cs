@@ -31,12 +31,13 @@ namespace evlalin.Tests.System
             Assert.Equal(1, conn.ExecuteScalar<int>("select count(*) from vNote"));
             Assert.Equal(1, conn.ExecuteScalar<int>("select count(*) from sqlite_master where name = 'IX_eNote_Text'"));
 
-            var def2 = DbDef.Parse(DbDef.Parse(Def("<ColumnDef><Name>Due</Name><DataType>datetime</DataType></ColumnDef>")).ToXml().ToString());
+            var def2 = DbDef.Parse(DbDef.Parse(Def("<ColumnDef><Name>Due</Name><DataType>datetime</DataType></ColumnDef><ColumnDef><Name>Made</Name><DataType>datetime</DataType><Required>true</Required></ColumnDef>")).ToXml().ToString());
             var v2 = new AsyncMigration(conn, null, new Version(1, 1, 0), def2);
             Assert.True(await v2.IsOutdatedAsync());
             await v2.MigrateAsync();
             Assert.Equal(new Version(1, 1, 0), await v2.GetVersionAsync());
             Assert.Equal("kept", conn.ExecuteScalar<string>("select Text from eNote where Due is null"));
+            Assert.Equal(1, conn.ExecuteScalar<int>("select count(*) from eNote where Made = '1900-01-01'"));
             Assert.Equal(0, conn.ExecuteScalar<int>("select count(*) from eID"));
         }
 

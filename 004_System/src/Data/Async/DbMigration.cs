@@ -240,15 +240,23 @@ namespace System.Data.Async
 
         private async Task MigrateAddColumn(TableDef table, ColumnDef col)
         {
+            string cmd = "ALTER TABLE [" + table.Name + "] ADD " + FormatColumn(col);
             try
             {
-                // Errors from adding a column are ignored, so one failed column does not stop the
-                // others.
-                string cmd = "ALTER TABLE [" + table.Name + "] ADD " + FormatColumn(col);
+                // Errors from adding an optional column are ignored, so one failed column does not
+                // stop the others.
                 await DbConnectionExtensions.ExecuteAsync(Connection, Trans, cmd);
             }
             catch
-            { }
+            {
+                // A table that holds rows takes a required column only with a default, which gives
+                // those rows the type's empty value: '' for text, 1900-01-01 for a date, else 0.
+                if (col.Required)
+                {
+                    var type = col.DataType.ToLower();
+                    await DbConnectionExtensions.ExecuteAsync(Connection, Trans, cmd + " DEFAULT " + (type.Contains("char") || type.Contains("text") ? "''" : type.Contains("date") ? "'1900-01-01'" : "0"));
+                }
+            }
         }
 
         private async Task MigrateAlterColumn(TableDef table, ColumnDef col)
