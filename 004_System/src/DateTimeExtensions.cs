@@ -37,9 +37,9 @@ namespace System
             return value == DateTime.MinValue;
         }
         /// <summary>
-        /// The value is passed by copy, so the assignment does not reach the caller's variable.
+        /// The value is passed by reference, so the caller's variable becomes MinValue.
         /// </summary>
-        public static void SetNull(this DateTime value)
+        public static void SetNull(this ref DateTime value)
         {
             value = DateTime.MinValue;
         }

@@ -94,6 +94,8 @@ namespace evlalin.Tests.System
             Assert.Equal(new DateTime(2024, 6, 30), new DateTime(2024, 6, 30).FiscalQuarterEnd(fye));
             Assert.Equal(new DateTime(2024, 3, 31), new DateTime(2024, 3, 31).FiscalYearEnd(fye));
             Assert.Equal(new DateTime(2024, 2, 29), new DateTime(2023, 11, 30).AddMonthsMaintainingEnd(3));
+            d.SetNull();
+            Assert.True(d.IsNull());
         }
 
         [Fact]
