@@ -412,8 +412,8 @@ namespace evlalin
             }
 
             // Timestamps follow the status: moving back to Pending or Open clears closed, billed
-            // and canceled times, and existing ClosedTime and BilledTime are kept rather than
-            // overwritten on each save.
+            // and canceled times, and existing ClosedTime, BilledTime and CanceledTime are kept
+            // rather than overwritten on each save.
             switch ( this.WorkOrderStatus )
             {
                 case WorkOrderStatus.Pending:
@@ -443,8 +443,10 @@ namespace evlalin
                     }
                     break;
                 case WorkOrderStatus.Canceled:
-                    // CanceledTime is reset to now on every call while the order stays canceled.
-                    this.Header.CanceledTime = DateTime.UtcNow;
+                    if ( this.Header.CanceledTime == null )
+                    {
+                        this.Header.CanceledTime = DateTime.UtcNow;
+                    }
                     break;
             }
         }

@@ -54,6 +54,14 @@ namespace evlalin.Tests.Core
             var header = new WorkOrder(access);
             await header.LoadHeader(wo.WorkOrderId);
             Assert.Equal("PO-7", header.Tags.Get(WorkOrderTagNamespace.Default, "po"));
+
+            // A canceled order saved again keeps the time it was canceled.
+            loaded.WorkOrderStatus = WorkOrderStatus.Canceled;
+            await loaded.Save();
+            var canceledTime = loaded.Header.CanceledTime;
+            await Task.Delay(20);
+            await loaded.Save();
+            Assert.Equal((canceledTime != null, canceledTime), (true, loaded.Header.CanceledTime));
         }
 
         [Fact]
