@@ -134,7 +134,7 @@ namespace evlalin
         public void DeleteExpense(eWorkOrderLineExpense expense)
         {
             if (expense == null) { throw new ArgumentNullException(nameof(expense)); }
-            if (!Expenses.Remove(expense))
+            if (Expenses?.Remove(expense) != true)
             {
                 throw new ArgumentException($"Given {nameof(expense)} does not belong to this {nameof(WorkOrderLine)}.");
             }
@@ -143,7 +143,7 @@ namespace evlalin
         public void DeleteShipment(eWorkOrderLineShipment shipment)
         {
             if (shipment == null) { throw new ArgumentNullException(nameof(shipment)); }
-            if (!Shipments.Remove(shipment))
+            if (Shipments?.Remove(shipment) != true)
             {
                 throw new ArgumentException($"Given {nameof(shipment)} does not belong to this {nameof(WorkOrderLine)}.");
             }

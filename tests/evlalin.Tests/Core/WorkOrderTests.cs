@@ -30,6 +30,9 @@ namespace evlalin.Tests.Core
             Assert.Equal("Open", loaded.Header.Status);
             Assert.Equal(("Open", 1), (Assert.Single(loaded.Lines).Status, loaded.Lines[0].TechnicianID));
             Assert.True(Assert.Single(loaded.Remarks).WorkOrderRemarkID > 0);
+            // The order loads no shipments or expenses, so none belongs to its line.
+            Assert.Throws<ArgumentException>(() => loaded.GetLine(1).DeleteShipment(new eWorkOrderLineShipment { LineNumber = 1 }));
+            Assert.Throws<ArgumentException>(() => loaded.GetLine(1).DeleteExpense(new eWorkOrderLineExpense { LineNumber = 1 }));
             Assert.Equal(loaded.Remarks[0].WorkOrderRemarkID, loaded.Header.FirstRemarkID);
             Assert.Single(await access.ReadWhere<eTechnicianAssignment>("WorkOrderID = {0} AND UserID = 1", wo.WorkOrderId));
             var group = Assert.Single(await access.ReadWhere<eChangeGroup>("PrimaryTable = 'eWorkOrder' AND PrimaryID = {0}", wo.WorkOrderId));
