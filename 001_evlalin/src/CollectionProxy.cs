@@ -131,7 +131,12 @@ namespace evlalin
 		public ProxyElementType this[int index]
 		{
 			get => Backing[index];
-			set => Backing[index] = value;
+			set
+			{
+				value.PropertyChanged += BackingItem_PropertyChanged;
+				Backing[index] = value;
+				WithoutSourceEvents(() => { RemoveAtHandler(index); InsertHandler(index, value); });
+			}
 		}
 		public int Count => Backing.Count;
 		public bool IsReadOnly => false;
@@ -162,6 +167,7 @@ namespace evlalin
 		public int IndexOf(ProxyElementType item) => Backing.IndexOf(item);
 		public void Insert(int index, ProxyElementType item)
 		{
+			item.PropertyChanged += BackingItem_PropertyChanged;
 			Backing.Insert(index, item);
 			WithoutSourceEvents(() => InsertHandler(index, item));
 		}

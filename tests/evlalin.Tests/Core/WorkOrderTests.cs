@@ -68,6 +68,19 @@ namespace evlalin.Tests.Core
         }
 
         [Fact]
+        public void LineProxyWritesAssignedAndInsertedLinesAndTheirEditsBack()
+        {
+            var lines = new global::System.Data.DbList<eWorkOrderLine> { new eWorkOrderLine { LineNumber = 1 } };
+            var proxy = new CollectionProxy<eWorkOrderLine, eWorkOrderLine, global::System.Data.DbList<eWorkOrderLine>>(lines);
+            proxy.BindDefaultHandlers((line, p) => line.LineNumber == p.LineNumber);
+            proxy[0] = new eWorkOrderLine { LineNumber = 2 };
+            proxy[0].TechnicianID = 7;
+            proxy.Insert(0, new eWorkOrderLine { LineNumber = 3 });
+            proxy[0].TechnicianID = 8;
+            Assert.Equal(new[] { (3, 8), (2, 7) }, lines.Select(l => (l.LineNumber, l.TechnicianID)));
+        }
+
+        [Fact]
         public async Task OrderFromAStoreTakesItsAddressAndDefaultRemarks()
         {
             var access = await m_Server.LoginAsync();
