@@ -158,10 +158,10 @@ namespace evlalin.mobile
             object objValue = obj.GetType().GetProperty(propName).GetValue(obj);//获取字段对象
             if (objValue == null)
                 return "NULL";
-            // O'Brien becomes 'O''Brien'; dates use ToString, so their text follows the current
-            // culture.
+            // O'Brien becomes 'O''Brien'; dates are written as invariant ISO text
+            // (2024-03-05 14:30:00.5), the form Microsoft.Data.Sqlite gives a DateTime parameter.
             if (objValue.GetType() == typeof(string) || objValue.GetType() == typeof(DateTime))
-                return string.Format("'{0}'", objValue.ToString().Replace("'", "''"));
+                return string.Format("'{0}'", (objValue is DateTime date ? date.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) : objValue.ToString()).Replace("'", "''"));
             // Other values are formatted with the invariant culture, so numbers always use a
             // period as the decimal separator.
             return Convert.ToString(objValue, CultureInfo.InvariantCulture);

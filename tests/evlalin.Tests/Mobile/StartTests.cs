@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using evlalin.mobile;
 using evlalin.Tests.Core;
 using Xamarin.Forms;
@@ -26,6 +28,21 @@ namespace evlalin.Tests.Mobile
                     Assert.Equal("Alert: Check update: Unexpected response code 404. [Ok]", app.Answer("Ok"));
                     app.WaitForPage<LoginPage>();
                 }
+            }
+        }
+
+        [Fact]
+        public void LocalRowsWriteDatesAsInvariantIsoText()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal("'2024-03-05 14:30:00.5'", SQLCommandCreator.GetPropValue(new { Time = new DateTime(2024, 3, 5, 14, 30, 0, 500) }, "Time"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
     }
