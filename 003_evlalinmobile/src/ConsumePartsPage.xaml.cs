@@ -274,19 +274,27 @@ namespace evlalin.mobile
 
 			info.ActionConfirmed += async (object? sender, WorkOrderActionType actionType) =>
 			{
-
-				// Passes null rather than this page, since the handler runs while the defective
-				// info page is in front.
-				using (new InProgress(null))
+				try
 				{
-					// Action is switched to the returned type only for this save, then restored to
-					// Consume so the picker and confirm checks stay on the consume flow.
-					PartsData.Action = actionType.ToString();
-					var eline = await PartsData.AddParts();
-					await PartsData.AddDefectivePart(eline.WorkOrderID, eline.LineNumber, eline.ActionNumber, actionType.ToString());
+					// Passes null rather than this page, since the handler runs while the defective
+					// info page is in front.
+					using (new InProgress(null))
+					{
+						// Action is switched to the returned type only for this save, then restored to
+						// Consume so the picker and confirm checks stay on the consume flow.
+						PartsData.Action = actionType.ToString();
+						var eline = await PartsData.AddParts();
+						await PartsData.AddDefectivePart(eline.WorkOrderID, eline.LineNumber, eline.ActionNumber, actionType.ToString());
+						PartsData.Action = WorkOrderActionType.Consume.ToString();
+						PartsData.Clear();
+						c_item.Text = "";
+					}
+				}
+				catch (Exception err)
+				{
+					// A failed save restores Consume as well.
 					PartsData.Action = WorkOrderActionType.Consume.ToString();
-					PartsData.Clear();
-					c_item.Text = "";
+					await App.ShowMessage(err, Title);
 				}
 			};
 

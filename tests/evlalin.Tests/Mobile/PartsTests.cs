@@ -174,6 +174,25 @@ namespace evlalin.Tests.Mobile
                 app.WaitForPage<ConsumePartsPage>();
                 app.WaitUntil(() => page.PartsData.PartsList.Count == 4, "the printers on the task");
                 Assert.Equal(new[] { "P-2" }, Select(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
+
+                // A return that cannot be saved, as Sam holds the order, is shown and the page is back on Consume.
+                FindPart(app, "printer", "Receipt printer");
+                app.WaitForPage<SelectSerialNumberPage>();
+                serials = app.Find<CollectionView>().Single();
+                app.WaitUntil(() => serials.ItemsSource != null, "the serial numbers");
+                app.Run(() => serials.SelectedItem = "P-2");
+                app.Click("OK");
+                app.WaitForPage<ConsumePartsPage>();
+                app.WaitUntil(() => page.PartsData.SerialNumber == "P-2", "the serial picked");
+                app.Click("Consume");
+                app.WaitForPage<DefectiveInfoPage>();
+                var held = new WorkOrder(server.LoginAsync("super@example.com", "Secret#2").GetAwaiter().GetResult());
+                held.Load(1001).GetAwaiter().GetResult();
+                held.Lock().GetAwaiter().GetResult();
+                app.SetEntry("Defect Reason", "Cracked");
+                app.Click("RETURN");
+                Assert.StartsWith("Alert: WO-00001001 Parts: Resource is locked by Sam Super", app.Answer("Ok"));
+                Assert.Equal(("Consume", 5), app.Run(() => (page.PartsData.Action, page.PartsData.PartsList.Count)));
             }
         }
 
