@@ -30,6 +30,9 @@ namespace evlalin.Tests.Core
             Assert.Equal("Open", loaded.Header.Status);
             Assert.Equal(("Open", 1), (Assert.Single(loaded.Lines).Status, loaded.Lines[0].TechnicianID));
             Assert.True(Assert.Single(loaded.Remarks).WorkOrderRemarkID > 0);
+            // The order loads no shipments or expenses, so none belongs to its line.
+            Assert.Throws<ArgumentException>(() => loaded.GetLine(1).DeleteShipment(new eWorkOrderLineShipment { LineNumber = 1 }));
+            Assert.Throws<ArgumentException>(() => loaded.GetLine(1).DeleteExpense(new eWorkOrderLineExpense { LineNumber = 1 }));
             Assert.Equal(loaded.Remarks[0].WorkOrderRemarkID, loaded.Header.FirstRemarkID);
             Assert.Single(await access.ReadWhere<eTechnicianAssignment>("WorkOrderID = {0} AND UserID = 1", wo.WorkOrderId));
             var group = Assert.Single(await access.ReadWhere<eChangeGroup>("PrimaryTable = 'eWorkOrder' AND PrimaryID = {0}", wo.WorkOrderId));
@@ -54,6 +57,27 @@ namespace evlalin.Tests.Core
             var header = new WorkOrder(access);
             await header.LoadHeader(wo.WorkOrderId);
             Assert.Equal("PO-7", header.Tags.Get(WorkOrderTagNamespace.Default, "po"));
+
+            // A canceled order saved again keeps the time it was canceled.
+            loaded.WorkOrderStatus = WorkOrderStatus.Canceled;
+            await loaded.Save();
+            var canceledTime = loaded.Header.CanceledTime;
+            await Task.Delay(20);
+            await loaded.Save();
+            Assert.Equal((canceledTime != null, canceledTime), (true, loaded.Header.CanceledTime));
+        }
+
+        [Fact]
+        public void LineProxyWritesAssignedAndInsertedLinesAndTheirEditsBack()
+        {
+            var lines = new global::System.Data.DbList<eWorkOrderLine> { new eWorkOrderLine { LineNumber = 1 } };
+            var proxy = new CollectionProxy<eWorkOrderLine, eWorkOrderLine, global::System.Data.DbList<eWorkOrderLine>>(lines);
+            proxy.BindDefaultHandlers((line, p) => line.LineNumber == p.LineNumber);
+            proxy[0] = new eWorkOrderLine { LineNumber = 2 };
+            proxy[0].TechnicianID = 7;
+            proxy.Insert(0, new eWorkOrderLine { LineNumber = 3 });
+            proxy[0].TechnicianID = 8;
+            Assert.Equal(new[] { (3, 8), (2, 7) }, lines.Select(l => (l.LineNumber, l.TechnicianID)));
         }
 
         [Fact]
