@@ -161,12 +161,17 @@ namespace System.Data {
             try {
                 Connection.Execute(Trans, sql);
             }catch {
-                // A table that holds rows takes a required column only with a default, which gives
-                // those rows the type's empty value: '' for text, 1900-01-01 for a date, else 0.
                 if (!col.Required) throw;
-                var type = col.DataType.ToLower();
-                Connection.Execute(Trans, sql + " DEFAULT " + (type.Contains("char") || type.Contains("text") ? "''" : type.Contains("date") ? "'1900-01-01'" : "0"));
+                Connection.Execute(Trans, sql + EmptyDefault(col));
             }
+        }
+        /// <summary>
+        /// A table that holds rows takes a required column only with a default, which gives those
+        /// rows the type's empty value: '' for text, 1900-01-01 for a date, else 0.
+        /// </summary>
+        internal static string EmptyDefault(ColumnDef col) {
+            var type = col.DataType.ToLower();
+            return " DEFAULT " + (type.Contains("char") || type.Contains("text") ? "''" : type.Contains("date") ? "'1900-01-01'" : "0");
         }
         void MigrateAlterColumn(TableDef table, ColumnDef col) {
             string sql = "ALTER TABLE [" + table.Name + "] ALTER COLUMN " + FormatColumn(col);

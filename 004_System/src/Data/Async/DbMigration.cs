@@ -249,12 +249,10 @@ namespace System.Data.Async
             }
             catch
             {
-                // A table that holds rows takes a required column only with a default, which gives
-                // those rows the type's empty value: '' for text, 1900-01-01 for a date, else 0.
+                // A required column is added again with its type's empty value as default.
                 if (col.Required)
                 {
-                    var type = col.DataType.ToLower();
-                    await DbConnectionExtensions.ExecuteAsync(Connection, Trans, cmd + " DEFAULT " + (type.Contains("char") || type.Contains("text") ? "''" : type.Contains("date") ? "'1900-01-01'" : "0"));
+                    await DbConnectionExtensions.ExecuteAsync(Connection, Trans, cmd + System.Data.DbMigration.EmptyDefault(col));
                 }
             }
         }
