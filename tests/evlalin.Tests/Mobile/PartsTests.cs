@@ -69,6 +69,26 @@ namespace evlalin.Tests.Mobile
         }
 
         /// <summary>
+        /// Finds the receipt printer, picks the serial and taps Consume, which opens the defective
+        /// info page; returns the serials that were offered.
+        /// </summary>
+        static string[] ConsumePrinter(AppDriver app, ConsumePartsPage page, string serial)
+        {
+            FindPart(app, "printer", "Receipt printer");
+            app.WaitForPage<SelectSerialNumberPage>();
+            var serials = app.Find<CollectionView>().Single();
+            app.WaitUntil(() => serials.ItemsSource != null, "the serial numbers");
+            var offered = app.Run(() => ((IEnumerable<string>)serials.ItemsSource).ToArray());
+            app.Run(() => serials.SelectedItem = serial);
+            app.Click("OK");
+            app.WaitForPage<ConsumePartsPage>();
+            app.WaitUntil(() => page.PartsData.SerialNumber == serial, "the serial picked");
+            app.Click("Consume");
+            app.WaitForPage<DefectiveInfoPage>();
+            return offered;
+        }
+
+        /// <summary>
         /// The server's rows for the query.
         /// </summary>
         static List<DataRow> Select(ServerFixture server, string sql)
@@ -158,17 +178,7 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(("Discarded", 3, "Wet"), ((string)defective["Status"], (int)defective["Quantity"], (string)defective["Defect"]));
 
                 // A printer found by search: its serial is picked from those in her warehouses.
-                FindPart(app, "printer", "Receipt printer");
-                app.WaitForPage<SelectSerialNumberPage>();
-                var serials = app.Find<CollectionView>().Single();
-                app.WaitUntil(() => serials.ItemsSource != null, "the serial numbers");
-                Assert.Equal(new[] { "P-1", "P-2" }, app.Run(() => ((IEnumerable<string>)serials.ItemsSource).ToArray()));
-                app.Run(() => serials.SelectedItem = "P-1");
-                app.Click("OK");
-                app.WaitForPage<ConsumePartsPage>();
-                app.WaitUntil(() => page.PartsData.SerialNumber == "P-1", "the serial picked");
-                app.Click("Consume");
-                app.WaitForPage<DefectiveInfoPage>();
+                Assert.Equal(new[] { "P-1", "P-2" }, ConsumePrinter(app, page, "P-1"));
                 app.SetEntry("Defect Reason", "Cracked");
                 app.Click("RETURN");
                 app.WaitForPage<ConsumePartsPage>();
@@ -176,16 +186,7 @@ namespace evlalin.Tests.Mobile
                 Assert.Equal(new[] { "P-2" }, Select(server, "SELECT SerialNumber FROM eInventoryDetail").Select(r => (string)r[0]));
 
                 // A return that cannot be saved, as Sam holds the order, is shown and the page is back on Consume.
-                FindPart(app, "printer", "Receipt printer");
-                app.WaitForPage<SelectSerialNumberPage>();
-                serials = app.Find<CollectionView>().Single();
-                app.WaitUntil(() => serials.ItemsSource != null, "the serial numbers");
-                app.Run(() => serials.SelectedItem = "P-2");
-                app.Click("OK");
-                app.WaitForPage<ConsumePartsPage>();
-                app.WaitUntil(() => page.PartsData.SerialNumber == "P-2", "the serial picked");
-                app.Click("Consume");
-                app.WaitForPage<DefectiveInfoPage>();
+                ConsumePrinter(app, page, "P-2");
                 var held = new WorkOrder(server.LoginAsync("super@example.com", "Secret#2").GetAwaiter().GetResult());
                 held.Load(1001).GetAwaiter().GetResult();
                 held.Lock().GetAwaiter().GetResult();
